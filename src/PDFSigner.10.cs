@@ -20,20 +20,9 @@ using iTextSharp.text.pdf;
 
 
 using SigUtil;
-using SigUtil.signatures;
-using SigUtil.Operations;
-using SigUtil.certificates;
-using SigUtil.Structures;
-using SigUtil.Configuration;
 
-using System.Windows.Media;
-using SignTool.SignatureValidator;
-using Resources;
-using System.Windows.Documents;
 using System.Management;
-using SigCapture;
 using System.Collections.Generic;
-using ixsaLiaUtilities;
 
 namespace SignTool {
     public partial class PDFSigner : Form {
@@ -66,7 +55,7 @@ namespace SignTool {
 
 
                 AcroFields.Item cbitm = acroFlds.GetFieldItem(strFieldName);
-                IList<AcroFields.FieldPosition> arFgd = acroFlds.GetFieldPositions(strFieldName);
+                IList<FieldPosition> arFgd = acroFlds.GetFieldPositions5(strFieldName);
                 if (cbitm != null) {
                     PdfDictionary widPdfDic = cbitm.GetWidget(0);
                     if (widPdfDic != null) {
@@ -114,7 +103,7 @@ namespace SignTool {
                         }
 
                         PdfDictionary widgetPdfDic = null;
-                        IList<AcroFields.FieldPosition> arFgd1 = acroFlds.GetFieldPositions(strFieldName);
+                        IList<FieldPosition> arFgd1 = acroFlds.GetFieldPositions5(strFieldName);
                         if (arFgd1.Count > 0) {
                             for (int i = 0; i < arFgd1.Count; i++) {
                                 widPdfDic = null;
@@ -252,7 +241,7 @@ namespace SignTool {
                                 // template SOM. Its ui child's first element is scanned for a
                                 // manifest node, whose action gives the include or exclude option
                                 // and whose use attribute refers to a variables entry.
-                                Dictionary<String, System.Xml.XmlNode> nameNode = ((XfaForm.Xml2Som)_xfaform.TemplateSom).Name2Node;
+                                IDictionary<String, System.Xml.XmlNode> nameNode = ((XfaForm.Xml2Som)_xfaform.TemplateSom).Name2Node;
                                 if (nameNode != null && nameNode.ContainsKey(signFldName))
                                 {
                                     XmlNode _node = nameNode[signFldName];
@@ -372,7 +361,7 @@ namespace SignTool {
                             }
 
                             {
-                                IList<AcroFields.FieldPosition> sigPos = acroFlds.GetFieldPositions(signFldName);
+                                IList<FieldPosition> sigPos = acroFlds.GetFieldPositions5(signFldName);
                                 if (sigPos.Count > 0)
                                 {
                                     // The page selector is zero based while FieldPosition.page is
@@ -428,7 +417,7 @@ namespace SignTool {
                 about.GetLicensekeyInfo();
             }
             catch (Exception ex) {
-                MessageBox.Show(Resources.ResourceSigner.Main_MSG_ErrorMessage + ex.Message, Resources.ResourceSigner.Common_IxsaliaSigner, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                MessageBox.Show(ResourceSigner.Main_MSG_ErrorMessage + ex.Message, ResourceSigner.Common_IxsaliaSigner, MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
         }
 
@@ -442,7 +431,7 @@ namespace SignTool {
         /// reset here, so the count adds to earlier calls. _reader is closed and set to null on
         /// return.
         /// </summary>
-        private int GetTabOrder(int pageNo, IList<AcroFields.FieldPosition> fldPosition, int fldCount) {
+        private int GetTabOrder(int pageNo, IList<FieldPosition> fldPosition, int fldCount) {
             if (_pdfFile != null) {
                 if (_reader != null) { _reader.Close(); }
                 _reader = new PdfReader(_pdfFile);
@@ -474,7 +463,7 @@ namespace SignTool {
                 about.GetLicensekeyInfo();
             }
             catch (Exception ex) {
-                MessageBox.Show(Resources.ResourceSigner.Main_MSG_ErrorMessage + ex.Message, Resources.ResourceSigner.Common_IxsaliaSigner, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                MessageBox.Show(ResourceSigner.Main_MSG_ErrorMessage + ex.Message, ResourceSigner.Common_IxsaliaSigner, MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
         }
        
@@ -770,7 +759,7 @@ namespace SignTool {
         /// positions the widget at Index is tried first and the field dictionary second. With one
         /// position only the field dictionary is read.
         /// </summary>
-        private void GetFontdataFromdictionary(ref string ColorName, ref int fontsize, ref string ExistfontStyle, ref string fontFamilyname, IList<AcroFields.FieldPosition> fTxtPosition, PdfDictionary item, AcroFields.Item itm, bool _IsCopy, int Index) {
+        private void GetFontdataFromdictionary(ref string ColorName, ref int fontsize, ref string ExistfontStyle, ref string fontFamilyname, IList<FieldPosition> fTxtPosition, PdfDictionary item, AcroFields.Item itm, bool _IsCopy, int Index) {
             bool _IfExists = false;
             string[] fontData = null;
             PdfString pdfDAStr = null;

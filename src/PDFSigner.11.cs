@@ -7,12 +7,9 @@ using System.Reflection;
 using System.Runtime.InteropServices;
 using System.Threading;
 using System.Windows.Forms;
-using Ceml;
 using Microsoft.Win32;
-using SigCaptureClass;
 using SignTool.Properties;
 using log4net.Config;
-using ixsaLiaSignLibInternal;
 
 namespace SignTool
 {

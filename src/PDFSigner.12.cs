@@ -10,7 +10,6 @@ using ceTe.DynamicPDF.Rasterizer;
 
 using System.Management;
 using System.Runtime.InteropServices.ComTypes;
-using ixsaLia.SigCapture;
 
 using System.Security.Principal;
 using System.Xml.Serialization;

@@ -392,7 +392,7 @@ namespace SignTool
                     _reader = new PdfReader(_pdfFile);
                 }
 
-                List<String> signatureNameList = _reader.AcroFields.GetSignatureNames();
+                List<String> signatureNameList = new List<String>(_reader.AcroFields.GetSignatureNames());
 
                 // Any signature in the document disables stamp hit-testing, so a signed file never
                 // reports a stamp here.

@@ -1,5 +1,3 @@
-using Sig;
-using SigCap;
 using SignTool;
 using System;
 using System.Collections;

@@ -6,7 +6,6 @@ using System.Threading;
 using ceTe.DynamicPDF.Rasterizer;
 using iTextSharp.text;
 using iTextSharp.text.pdf;
-using SIGUTILLib;
 using System.Collections.Generic;
 using System.Data;
 using System.Globalization;
@@ -16,24 +15,19 @@ using System.Text.RegularExpressions;
 using System.Xml.Serialization;
 using System.Linq;
 using System.Management;
-using Topaz;
 using Topaz.MultiPlatformSDK.Embed.Helper;
 using Topaz.MultiPlatformSDK.Embed.PDFDocuments;
 using Topaz.MultiPlatformSDK.Embed.FormFields;
-using Topaz.MultiPlatformSDK.Embed.PDFWidgetAnnotations;
 using Topaz.MultiPlatformSDK.Embed.PDFSignatureDictionaries;
-using Topaz.MultiPlatformSDK.Embed.Collections;
 using Topaz.MultiPlatformSDK.Embed.Signature;
 using Topaz.MultiPlatformSDK.Embed.PDFSigner;
 using System.Net.NetworkInformation;
 using System.Diagnostics;
-using System.Threading.Tasks.Dataflow;
 using System.Runtime.Versioning;
 using System.Security.Authentication;
 using log4net;
 using log4net.Config;
 using System.Xml.XPath;
-using INTERSIGNLib;
 
 namespace SignTool
 {

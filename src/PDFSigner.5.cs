@@ -1,5 +1,3 @@
-using ixsalia.Util;
-using Scan2PDFGUI.Resources.Properties;
 using SignTool.Properties;
 using System;
 using System.Collections.Generic;
@@ -55,14 +53,14 @@ namespace SignTool
                 // PDF page numbers are 1-based and the navigation combo index is 0-based, hence
                 // the +1 here and in the page checks below.
                 int rotation = _reader.GetPageRotation(hToolcmbNavigation.SelectedIndex + 1);
-                List<string> li = _reader.AcroFields.GetSignatureNames();
+                List<string> li = new List<String>(_reader.AcroFields.GetSignatureNames());
 
                 for (int i = 0; i < li.Count; ++i)
                 {
                     // GetFieldPositions can return one entry per widget of a field. Only the first
                     // widget is tested, so a signature shown on several pages is only hit-tested
                     // on the page of its first widget.
-                    IList<AcroFields.FieldPosition> v = _reader.AcroFields.GetFieldPositions(li[i].ToString());
+                    IList<FieldPosition> v = _reader.AcroFields.GetFieldPositions5(li[i].ToString());
 
                     // The Count check must run first; without it v[0] would throw for a signature
                     // field that has no widget.
@@ -91,11 +89,11 @@ namespace SignTool
 
                 // Blank fields are checked after signed ones. On overlap, a blank field hides the
                 // validate items and overwrites the Tag.
-                List<String> blankSignList = _reader.AcroFields.GetBlankSignatureNames();
+                List<String> blankSignList = new List<String>(_reader.AcroFields.GetBlankSignatureNames());
 
                 for (int i = 0; i < blankSignList.Count; i++)
                 {
-                    IList<AcroFields.FieldPosition> sig = _reader.AcroFields.GetFieldPositions(blankSignList[i].ToString());
+                    IList<FieldPosition> sig = _reader.AcroFields.GetFieldPositions5(blankSignList[i].ToString());
 
                     if ((sig.Count > 0) && hToolcmbNavigation.SelectedIndex + 1 == sig[0].page)
                     {

@@ -4,21 +4,17 @@ using System.Data;
 using System.Drawing;
 using System.Windows.Forms;
 using System.Security.Cryptography.X509Certificates;
-using print;
 using System.IO;
 using iTextSharp.text.pdf;
 using iTextSharp.text;
 using System.Globalization;
-using pSignatures.csPdocUtil;
 using Org.BouncyCastle.Security;
 using Org.BouncyCastle.X509;
-using AnnotationsClassLib;
 using System.Text;
 using System.Security.Cryptography.Pkcs;
 using Org.BouncyCastle.Utilities.Collections;
 using Org.BouncyCastle.Cms;
 using Org.BouncyCastle.Tsp;
-using Org.BouncyCastle.Cert;
 using Org.BouncyCastle.Asn1;
 using System.Security.Principal;
 
@@ -47,7 +43,7 @@ namespace SignTool
 
 
                 //get all the signature fields.
-                List<string> sigfields = _reader.AcroFields.GetSignatureNames();
+                List<string> sigfields = new List<String>(_reader.AcroFields.GetSignatureNames());
 
                 //if there are signature fields, then a pencil rectangle is not looked up. Return.
                 if (sigfields.Count > 0)
@@ -220,11 +216,11 @@ namespace SignTool
                 if (_signedVersion == false)
 					{
                         //get all the unsigned field names.
-                        List<string> unsignedFields = _reader.AcroFields.GetBlankSignatureNames();
+                        List<string> unsignedFields = new List<String>(_reader.AcroFields.GetBlankSignatureNames());
                         for (int i = 0; i < unsignedFields.Count; i++)
                         {
                             //get field position values.
-                            IList<AcroFields.FieldPosition> fieldPositons = _reader.AcroFields.GetFieldPositions(unsignedFields[i].ToString());
+                            IList<FieldPosition> fieldPositons = _reader.AcroFields.GetFieldPositions5(unsignedFields[i].ToString());
 
                             if (fieldPositons.Count > 0 && (hToolcmbNavigation.SelectedIndex + 1) == fieldPositons[0].page)
 						    {
@@ -243,13 +239,13 @@ namespace SignTool
                         }
 					}
 				//get all the signed fields.
-                List<string> signaturenames = _reader.AcroFields.GetSignatureNames();
+                List<string> signaturenames = new List<String>(_reader.AcroFields.GetSignatureNames());
                 // Signed fields show the hand whatever their read-only flag, and whatever
                 // _signedVersion is.
                 for (int i = 0; i < signaturenames.Count; i++)
                 {
                     //get field position values.
-                   IList<AcroFields.FieldPosition> signaturefieldposition = _reader.AcroFields.GetFieldPositions(signaturenames[i].ToString());
+                   IList<FieldPosition> signaturefieldposition = _reader.AcroFields.GetFieldPositions5(signaturenames[i].ToString());
                     if (signaturefieldposition.Count > 0 && (hToolcmbNavigation.SelectedIndex + 1) == signaturefieldposition[0].page)
 					{
 						if (xPos <= signaturefieldposition[0].position.Right && xPos >= signaturefieldposition[0].position.Left &&
@@ -368,12 +364,12 @@ namespace SignTool
 				if (_signedVersion == false)
 				{
 
-					List<string> fields = _reader.AcroFields.GetBlankSignatureNames();
+					List<string> fields = new List<String>(_reader.AcroFields.GetBlankSignatureNames());
 					if (fields.Count > 0)
 					{
 						for (int i = 0; i < fields.Count; i++)
 						{
-							IList<AcroFields.FieldPosition> fieldPositons = _reader.AcroFields.GetFieldPositions(fields[i].ToString());
+							IList<FieldPosition> fieldPositons = _reader.AcroFields.GetFieldPositions5(fields[i].ToString());
 							if (fieldPositons.Count > 0 && (hToolcmbNavigation.SelectedIndex + 1) == fieldPositons[0].page)
 							{
                                 // This assigns the page that was just matched, so the selected
@@ -429,7 +425,7 @@ namespace SignTool
 						}
 					}
 				}
-				List<string> signames = _reader.AcroFields.GetSignatureNames();
+				List<string> signames = new List<String>(_reader.AcroFields.GetSignatureNames());
 				UpdateRegistry reg = new UpdateRegistry();
 				Dictionary<string, object> regValues = reg.GetRegistryValues();
 				// Any registry value other than "1" shows a text summary in the status panel
@@ -446,7 +442,7 @@ namespace SignTool
 					{
 						for (int i = 0; i < signames.Count; i++)
 						{
-							IList<AcroFields.FieldPosition> signaturefieldpositons = _reader.AcroFields.GetFieldPositions(signames[i].ToString());
+							IList<FieldPosition> signaturefieldpositons = _reader.AcroFields.GetFieldPositions5(signames[i].ToString());
 							if (signaturefieldpositons.Count > 0 && (hToolcmbNavigation.SelectedIndex + 1) == signaturefieldpositons[0].page)
 							{
                                 hToolcmbNavigation.SelectedIndex = signaturefieldpositons[0].page - 1;
@@ -504,7 +500,7 @@ namespace SignTool
         /// </summary>
         private string DisplaySignatureStatus(PdfReader _reader)
         {
-            List<string> names = _reader.AcroFields.GetSignatureNames();
+            List<string> names = new List<String>(_reader.AcroFields.GetSignatureNames());
             bool sigInvalid = false;
             UpdateRegistry reg = new UpdateRegistry();
             Dictionary<string, object> regValues = reg.GetRegistryValues();
@@ -514,7 +510,7 @@ namespace SignTool
                 for (int i = 0; i < names.Count; i++)
                 {
 
-                    IList<AcroFields.FieldPosition> signaturefieldpositons = _reader.AcroFields.GetFieldPositions(names[i].ToString());
+                    IList<FieldPosition> signaturefieldpositons = _reader.AcroFields.GetFieldPositions5(names[i].ToString());
                     if (signaturefieldpositons.Count > 0)
                     {
 
@@ -613,7 +609,7 @@ namespace SignTool
             {
                  // Only widgets on the currently selected page are checked. The first read-only
                  // one found returns true.
-                 IList<AcroFields.FieldPosition> signaturefieldpositons = reader.AcroFields.GetFieldPositions(signFldName);
+                 IList<FieldPosition> signaturefieldpositons = reader.AcroFields.GetFieldPositions5(signFldName);
                  if (signaturefieldpositons.Count > 0)
                  {
                      for (int i = 0; i < signaturefieldpositons.Count; i++)

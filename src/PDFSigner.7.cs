@@ -12,11 +12,8 @@ using iTextSharp.text.pdf;
 using iTextSharp.text.xml.xmp;
 using iTextSharp.text;
 
-using ixsaLia.SigEmbed;
-using ixsaLia.SigCapture;
 using System.Xml;
 using System.Security.Cryptography.X509Certificates;
-using ixsaLiaSign;
 using System.Linq;
 using System.Collections.Generic;
 
@@ -593,7 +590,7 @@ namespace SignTool
 
 
                 //Read the field positions where Textbox is available
-                IList<AcroFields.FieldPosition> fldPositions = acroFlds.GetFieldPositions(txtFldName);
+                IList<FieldPosition> fldPositions = acroFlds.GetFieldPositions5(txtFldName);
                 if (fldPositions.Count > 0)
                 {
                     //Iterate thru the number of copies of fields

@@ -7,19 +7,13 @@ using System.Drawing;
 using System.Text;
 using System.Threading;
 using System.Linq;
-using System.Drawing.IconLib;
 using System.Drawing.Drawing2D;
-using SigCapLib;
 using ceTe.DynamicPDF.Rasterizer;
-using ixsaLia;
-using ixsaLia.utility;
 using iTextSharp.text.pdf;
 using iTextSharp.text.pdf.security;
-using iTextSharp.text.pdf.parser;
 using iTextSharp.text;
 using Microsoft.Win32;
 using System.Security.Cryptography.X509Certificates;
-using iTextPDFSplitMerge;
 namespace SignTool
 {
     #region class PDFSigner

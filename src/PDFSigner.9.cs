@@ -56,7 +56,7 @@ namespace SignTool
 
                 // An unknown name returns null, and the method then does nothing.
                 AcroFields.Item fieldItems = acroFlds.GetFieldItem(fieldName);
-                IList<AcroFields.FieldPosition> fieldPositions = acroFlds.GetFieldPositions(fieldName);
+                IList<FieldPosition> fieldPositions = acroFlds.GetFieldPositions5(fieldName);
 
                 PdfArray fldArray = null;
                 if (fieldItems != null)
@@ -137,7 +137,7 @@ namespace SignTool
                         }
 
                         PdfDictionary widget = null;
-                        IList<AcroFields.FieldPosition> positions = acroFlds.GetFieldPositions(fieldName);
+                        IList<FieldPosition> positions = acroFlds.GetFieldPositions5(fieldName);
                         if (positions.Count > 0)
                         {
                             for (int i = 0; i < positions.Count; i++)
@@ -382,7 +382,7 @@ namespace SignTool
 
 
                         PdfDictionary widget = null;
-                        IList<AcroFields.FieldPosition> positions = acroFlds.GetFieldPositions(fieldName);
+                        IList<FieldPosition> positions = acroFlds.GetFieldPositions5(fieldName);
                         if (positions.Count > 0)
                         {
                             for (int i = 0; i < positions.Count; i++)
@@ -626,7 +626,7 @@ namespace SignTool
 
 
                         PdfDictionary widget = null;
-                        IList<AcroFields.FieldPosition> positions = acroFlds.GetFieldPositions(sfieldName);
+                        IList<FieldPosition> positions = acroFlds.GetFieldPositions5(sfieldName);
                         if (positions.Count > 0)
                         {
                             for (int i = 0; i < positions.Count; i++)
@@ -771,7 +771,7 @@ namespace SignTool
                 int fontSize = Convert.ToInt32(sData[7]);
 
                 AcroFields.Item fieldItems = acroFlds.GetFieldItem(fieldName);
-                IList<AcroFields.FieldPosition> fieldPositions = acroFlds.GetFieldPositions(fieldName);
+                IList<FieldPosition> fieldPositions = acroFlds.GetFieldPositions5(fieldName);
 
                 if (fieldItems != null)
                 {
@@ -834,7 +834,7 @@ namespace SignTool
                         }
 
                         PdfDictionary widget = null;
-                        IList<AcroFields.FieldPosition> positions = acroFlds.GetFieldPositions(fieldName);
+                        IList<FieldPosition> positions = acroFlds.GetFieldPositions5(fieldName);
                         if (positions.Count > 0)
                         {
                             for (int i = 0; i < positions.Count; i++)

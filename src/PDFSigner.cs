@@ -11,12 +11,8 @@ using System.Windows.Forms;
 using System.Reflection;
 using System.Runtime.InteropServices;
 
-using Topaz.MultiPlatformSDK.Embed;
 
 using Topaz.MultiPlatformSDK.Embed.PDFDocuments;
-using Topaz.MultiPlatformSDK.Embed.Signatures;
-using Topaz.MultiPlatformSDK.Embed.PDFVerfier;
-using Topaz.MultiPlatformSDK.Embed.Certificates;
 
 using iTextSharp.text;
 using iTextSharp.text.pdf;
@@ -25,7 +21,6 @@ using SigUtil;
 using System.Threading;
 using System.Globalization;
 
-using INTERSIGNLib;
 using ceTe.DynamicPDF.Rasterizer;
 
 namespace SignTool
@@ -178,7 +173,7 @@ namespace SignTool
         private ICertificateDetails _certDetails;
         #endregion
 
-        private CultureInfo _pDocCulture;
+        private CultureInfo _ixsaLiaCulture;
         private System.Windows.Forms.Panel _pnlDefaultPanel;
         private System.Windows.Forms.SplitContainer _splitter1;
         private System.Windows.Forms.TreeView _tvAttachTreeView;
@@ -382,7 +377,7 @@ namespace SignTool
 
         protected RflStripMenu _rflMenu;
         protected string _curFileName;
-        protected SecureOptions _secureOptions = null;
+        protected SecureOptions _secureOptions;
         protected string _errorMessage;
 
         [DllImport("user32.dll", SetLastError = true, CharSet = CharSet.Auto)]
@@ -545,18 +540,18 @@ namespace SignTool
                 _lstMultiSelect = false;
                 _prevUnSignedNodeSel = 0;
                 PopulateFieldFontNames();
-                _pDocCulture = (CultureInfo)CultureInfo.CurrentCulture.Clone();
+                _ixsaLiaCulture = (CultureInfo)CultureInfo.CurrentCulture.Clone();
                 // Parsing and formatting of coordinates and zoom values must not depend on the
                 // user's locale. The current culture is cloned and pinned to "." for decimals and
                 // "," for grouping. Cloning is needed because the CurrentCulture instance may be
                 // read-only.
-                _pDocCulture.NumberFormat.NumberDecimalSeparator = ".";
-                _pDocCulture.NumberFormat.NumberGroupSeparator = ",";
+                _ixsaLiaCulture.NumberFormat.NumberDecimalSeparator = ".";
+                _ixsaLiaCulture.NumberFormat.NumberGroupSeparator = ",";
                 // Both cultures are replaced on this thread. The menu texts were assigned earlier
                 // by SetCultureInfoControls, so they keep the UI culture that was in effect at
                 // startup. Resource lookups made after this point use the cloned culture.
-                Thread.CurrentThread.CurrentCulture = _pDocCulture;
-                Thread.CurrentThread.CurrentUICulture = _pDocCulture;
+                Thread.CurrentThread.CurrentCulture = _ixsaLiaCulture;
+                Thread.CurrentThread.CurrentUICulture = _ixsaLiaCulture;
                 _pencilWidth = 2f;
                 this.Text = _caption;
                 _innerpic = new PictureBox();

@@ -3,7 +3,6 @@ using System.Data;
 using System.Drawing;
 using System.Windows.Forms;
 using ceTe.DynamicPDF.Rasterizer;
-using ixsaLia.Signer.Properties;
 
 namespace SignTool
 {

@@ -4,7 +4,6 @@ using System.Security.Cryptography.X509Certificates;
 using System.Net.Security;
 using iTextSharp.text.pdf;
 using System.Xml.Serialization;
-using INTERSIGNLib;
 using System.Management;
 
 namespace SignTool

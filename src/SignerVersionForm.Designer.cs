@@ -320,12 +320,12 @@ namespace SignTool
                     reader.GetPageRotation(this.hToolcmbNavigation.SelectedIndex + 1);
 
                     // highlight the unsigned signature field
-                    List<String> al_sUnsignedFields = reader.AcroFields.GetBlankSignatureNames();
+                    List<String> al_sUnsignedFields = new List<String>(reader.AcroFields.GetBlankSignatureNames());
                     if (al_sUnsignedFields.Count > 0)
                     {
                         for (int i = 0; i < al_sUnsignedFields.Count; i++)
                         {
-                            IList<iTextSharp.text.pdf.AcroFields.FieldPosition> lstFieldPositions = reader.AcroFields.GetFieldPositions(al_sUnsignedFields[i].ToString());
+                            IList<iTextSharp.text.pdf.FieldPosition> lstFieldPositions = reader.AcroFields.GetFieldPositions5(al_sUnsignedFields[i].ToString());
 
                             if (lstFieldPositions.Count > 0 && this.hToolcmbNavigation.SelectedIndex + 1 == lstFieldPositions[0].page) // only the fields on the current page
                             {
@@ -581,9 +581,9 @@ namespace SignTool
                 reader = new PdfReader(ReadSignStream());
 
                 // Get all blank Signature Names List
-                List<String> al_sUnsignedFields = reader.AcroFields.GetBlankSignatureNames();
+                List<String> al_sUnsignedFields = new List<String>(reader.AcroFields.GetBlankSignatureNames());
                 // Get all Signature Names List
-                IList<String> al_sSignedFields = reader.AcroFields.GetSignatureNames();
+                IList<String> al_sSignedFields = new List<String>(reader.AcroFields.GetSignatureNames());
 
                 if (al_sUnsignedFields.Count > 0)
                 {
@@ -591,7 +591,7 @@ namespace SignTool
 
                     for (int i = 0; i < al_sUnsignedFields.Count; i++)
                     {
-                        IList<iTextSharp.text.pdf.AcroFields.FieldPosition> lstFieldPositions = reader.AcroFields.GetFieldPositions(al_sUnsignedFields[i].ToString());
+                        IList<iTextSharp.text.pdf.FieldPosition> lstFieldPositions = reader.AcroFields.GetFieldPositions5(al_sUnsignedFields[i].ToString());
                         if (lstFieldPositions.Count > 0)
                         {
                             tnSigsUnsigned.Nodes.Add(new TreeNode(al_sUnsignedFields[i].ToString() + " on Page " + (lstFieldPositions[0].page)));
@@ -607,11 +607,11 @@ namespace SignTool
 
                     for (int i = 0; i < al_sSignedFields.Count; i++)
                     {
-                        IList<iTextSharp.text.pdf.AcroFields.FieldPosition> lstFieldPositions = reader.AcroFields.GetFieldPositions(al_sSignedFields[i].ToString());
+                        IList<iTextSharp.text.pdf.FieldPosition> lstFieldPositions = reader.AcroFields.GetFieldPositions5(al_sSignedFields[i].ToString());
                         if (lstFieldPositions.Count > 0)
                         {
                             PdfDictionary pdd = reader.AcroFields.GetSignatureDictionary(al_sSignedFields[i].ToString());
-                            PdfString ps = (PdfString)pdd.Get(PdfName.NAME);
+                            PdfString ps = (PdfString)pdd.Get(PdfName.Name);
                             string sRetts = pdd.Get(PdfName.M).ToString();
                             string s1 = "Time: " + sRetts.Substring(2, 4) + "." + sRetts.Substring(6, 2) + "." + sRetts.Substring(8, 2) + " " + sRetts.Substring(10, 2) + ":" + sRetts.Substring(12, 2) + ":" + sRetts.Substring(14, 2) + " " + sRetts.Substring(16, 3) + ":" + sRetts.Substring(20, 2);
                             TreeNode tnViewSignature = new TreeNode("View signed version");
@@ -709,14 +709,14 @@ namespace SignTool
                     reader = null;
                     reader = new PdfReader(ReadSignStream());
 
-                    List<String> al_sUnsignedFields = reader.AcroFields.GetBlankSignatureNames();
+                    List<String> al_sUnsignedFields = new List<String>(reader.AcroFields.GetBlankSignatureNames());
                     if (al_sUnsignedFields.Count > 0)
                     {
                         for (int i = 0; i < al_sUnsignedFields.Count; i++)
                         {
                             if (fieldName == al_sUnsignedFields[i].ToString())
                             {
-                                IList<iTextSharp.text.pdf.AcroFields.FieldPosition> lstFieldPositions = reader.AcroFields.GetFieldPositions(al_sUnsignedFields[i].ToString());
+                                IList<iTextSharp.text.pdf.FieldPosition> lstFieldPositions = reader.AcroFields.GetFieldPositions5(al_sUnsignedFields[i].ToString());
                                 if (lstFieldPositions.Count > 0)
                                 {
                                     this.fgX0 = lstFieldPositions[0].position.Left;
@@ -739,14 +739,14 @@ namespace SignTool
                         }
                     }
 
-                    List<String> al_sSignedFields = reader.AcroFields.GetSignatureNames();
+                    List<String> al_sSignedFields = new List<String>(reader.AcroFields.GetSignatureNames());
                     if (al_sSignedFields.Count > 0)
                     {
                         for (int i = 0; i < al_sSignedFields.Count; i++)
                         {
                             if (fieldName == al_sSignedFields[i].ToString())
                             {
-                                IList<iTextSharp.text.pdf.AcroFields.FieldPosition> lstFieldPositions = reader.AcroFields.GetFieldPositions(al_sSignedFields[i].ToString());
+                                IList<iTextSharp.text.pdf.FieldPosition> lstFieldPositions = reader.AcroFields.GetFieldPositions5(al_sSignedFields[i].ToString());
                                 if (lstFieldPositions.Count > 0)
                                 {
                                     this.fgX0 = lstFieldPositions[0].position.Left;
