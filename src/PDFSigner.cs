@@ -693,6 +693,7 @@ namespace SignTool
                     oskPanel.ToolTipText = ResourceSigner.Main_OnScreenKeyboardText;
                     oskPanel.Style = StatusBarPanelStyle.Text;
                     oskPanel.BorderStyle = StatusBarPanelBorderStyle.Raised;
+                    StatusBar1.Panels.Add(oskPanel);
                     StatusBar1.PanelClick += new StatusBarPanelClickEventHandler(StatusBar_PanelClick);
                 }
                 // The bar is made 10 pixels taller than its default to fit the keyboard icon and

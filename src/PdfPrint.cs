@@ -10,6 +10,9 @@ namespace SignTool {
 		private int _endPage;
 		private InputPdf _openedPDF;
 		private bool _preview;
+		// The caller may hand in the document its print dialog was set up with, so the printer
+		// chosen there is used.
+		public PrintDocument Document = new PrintDocument();
 		public PdfPrint(string filePath,
 				string openPwd,
 				bool secureOpenPwd,
@@ -43,7 +46,7 @@ namespace SignTool {
 			// at index 2.
 			_currentPage = _startPage-1;
 
-			PrintDocument pd = new PrintDocument();
+			PrintDocument pd = Document;
 			pd.DefaultPageSettings.Margins.Left = 0;
 			pd.DefaultPageSettings.Margins.Top = 0;
 			pd.DefaultPageSettings.Margins.Right = 0;

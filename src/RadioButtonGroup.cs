@@ -398,7 +398,7 @@ namespace SignTool
                     {
                         if (_fieldName == kvp.Key.ToString())
                         {
-                            IList<AcroFields.FieldPosition> fieldPositionsList = fields.GetFieldPositions(kvp.Key.ToString());
+                            IList<FieldPosition> fieldPositionsList = fields.GetFieldPositions5(kvp.Key.ToString());
                             if (fieldPositionsList.Count > 0)
                             {
                                 for (int i = 0; i < fieldPositionsList.Count; i++)

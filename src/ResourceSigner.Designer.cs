@@ -503,6 +503,18 @@ namespace SignTool {
             }
         }
         
+        internal static string Common_ixsaLiaFormsDesigner {
+            get {
+                return ResourceManager.GetString("Common_ixsaLiaFormsDesigner", resourceCulture);
+            }
+        }
+        
+        internal static string Common_IxsaliaSigner {
+            get {
+                return ResourceManager.GetString("Common_IxsaliaSigner", resourceCulture);
+            }
+        }
+        
         internal static string Common_LastName {
             get {
                 return ResourceManager.GetString("Common_LastName", resourceCulture);

@@ -945,7 +945,7 @@ namespace SignTool
         private bool CheckExportValueExist()
         {
             AcroFields fields;
-            IList<AcroFields.FieldPosition> fieldPositions;
+            IList<FieldPosition> fieldPositions;
             int k;
             AcroFields.Item itemTmp;
             string expValueTmp;
@@ -964,7 +964,7 @@ namespace SignTool
                     {
                         if (txtName.Text.Trim() == kvp.Key.ToString())
                         {
-                            fieldPositions = fields.GetFieldPositions(kvp.Key.ToString());
+                            fieldPositions = fields.GetFieldPositions5(kvp.Key.ToString());
                             if (fieldPositions.Count > 0)
                             {
                                 // k is also advanced inside the kids loop, so a field with kids

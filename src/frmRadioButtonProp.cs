@@ -840,7 +840,7 @@ namespace SignTool
                 {
                     if (af.GetFieldType(de.Key.ToString()) == AcroFields.FIELD_TYPE_RADIOBUTTON && txtName.Text.Trim() == de.Key.ToString())
                     {
-                        IList<AcroFields.FieldPosition> fieldPositions = af.GetFieldPositions(de.Key.ToString());
+                        IList<FieldPosition> fieldPositions = af.GetFieldPositions5(de.Key.ToString());
                         if (fieldPositions.Count > 0)
                         {
                             for (int widgetIndex = 0; widgetIndex < fieldPositions.Count; widgetIndex++)
@@ -1348,8 +1348,8 @@ namespace SignTool
                 }
 
               
-                IList<AcroFields.FieldPosition> fieldPositions =
-                _reader.AcroFields.GetFieldPositions(txtName.Text);
+                IList<FieldPosition> fieldPositions =
+                _reader.AcroFields.GetFieldPositions5(txtName.Text);
                 AcroFields.Item item = _reader.AcroFields.GetFieldItem(txtName.Text);
 
                 if (fieldPositions != null)

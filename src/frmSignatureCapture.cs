@@ -434,10 +434,9 @@ namespace SignTool
             cmbSelectSigner.SelectedIndex = 0;  //by default the none will be selected
 
             _configFilePath = Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData);
-            // _productMode must be set before the form loads, because it becomes a folder under
-            // the common application data folder. Without the file the combo holds only None and
-            // the text boxes stay empty.
-            _configFilePath = _configFilePath + @"\" + _productMode + @"\pDoc Signer\pDocSigner.cfg";
+            // The signer list that PreferencesForm writes. Without the file the combo holds only
+            // None and the text boxes stay empty.
+            _configFilePath = _configFilePath + @"\ixsaLia Signer Duo\ixsaLia Signer\ixsaLiaSigner.cfg";
 
             if (File.Exists(_configFilePath))
             {

@@ -1,0 +1,20 @@
+using System;
+using System.Windows.Forms;
+
+namespace SignTool
+{
+    static class Program
+    {
+        [STAThread]
+        static void Main(string[] args)
+        {
+            Application.EnableVisualStyles();
+            PDFSigner signer = new PDFSigner();
+            if (args.Length > 0)
+            {
+                signer._orgPDFFile = args[0];
+            }
+            Application.Run(signer);
+        }
+    }
+}

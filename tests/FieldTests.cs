@@ -1,0 +1,138 @@
+using System;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using iTextSharp.text.pdf;
+using Xunit;
+
+namespace SignTool.Tests
+{
+    /// <summary>Issue 4: form fields of tests/data/sample.pdf shown as controls, filled in, saved, and their properties.</summary>
+    public class FieldTests
+    {
+        static Control[] Controls(PDFSigner f, string field) =>
+            TestApp.Get<PictureBox>(f, "_innerpic").Controls.Cast<Control>().Where(c => c.Tag != null && c.Tag.ToString().EndsWith(";" + field)).ToArray();
+
+        static double Scale(PDFSigner f) => TestApp.Get<double>(f, "curPageWidth") / TestApp.Get<double>(f, "_pdfPageWidth");
+
+        /// <summary>A click as the user makes it: the control toggles and raises Click.</summary>
+        static void UserClick(CheckBox box) => typeof(CheckBox).GetMethod("OnClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(box, new object[] { EventArgs.Empty });
+
+        static void Close(PDFSigner f)
+        {
+            TestApp.Set(f, "_dirty", false);
+            f.Close();
+            TestApp.Pump();
+        }
+
+        [Fact]
+        public void EachField_ShowsAsItsControl_OverTheField_OnItsPage_AtEachZoom_ReadOnlyNot()
+        {
+            PDFSigner f = TestApp.Start(TestApp.CopyOf());
+            try
+            {
+                foreach (int zoom in new[] { 3, 7 })
+                {
+                    TestApp.Get<ToolStripComboBox>(f, "hToolcmbZoom").SelectedIndex = zoom;
+                    TestApp.Pump();
+                    double s = Scale(f);
+                    Assert.IsType<TextBox>(Controls(f, "Name").Single());
+                    Assert.IsType<CheckBox>(Controls(f, "Agree").Single());
+                    Assert.Equal(3, Controls(f, "Colour").OfType<CheckBox>().Count());
+                    Assert.IsType<ListBox>(Controls(f, "Size").Single());
+                    ComboBox country = Assert.IsType<ComboBox>(Controls(f, "Country").Single());
+                    Assert.Equal("Spain", country.Text);
+                    // Read-only field: no control, so its value can't be changed.
+                    Assert.Empty(Controls(f, "Reference"));
+                    // Agree lies at 150,670-166,686 on an 842 point high page.
+                    Control agree = Controls(f, "Agree")[0];
+                    Assert.InRange(agree.Left, 150 * s - 2, 150 * s + 2);
+                    Assert.InRange(agree.Top, (842 - 686) * s - 2, (842 - 686) * s + 2);
+                    Assert.InRange(agree.Width, 16 * s - 2, 16 * s + 2);
+                    Control name = Controls(f, "Name")[0];
+                    Assert.InRange(name.Left, 150 * s - 4, 150 * s + 2);
+                    Assert.InRange(name.Top, (842 - 760) * s - 4, (842 - 760) * s + 2);
+                }
+                TestApp.Get<ToolStripComboBox>(f, "hToolcmbNavigation").SelectedIndex = 1;
+                TestApp.Pump();
+                Assert.Empty(Controls(f, "Name"));
+                Assert.Empty(Controls(f, "Country"));
+            }
+            finally { Close(f); }
+        }
+
+        [Fact]
+        public void TypedTickedChosenValues_AreSaved_AndShownOnReopen()
+        {
+            string file = TestApp.CopyOf();
+            PDFSigner f = TestApp.Start(file);
+            try
+            {
+                TextBox name = (TextBox)Controls(f, "Name").Single();
+                name.Text = "Jane Doe";
+                TestApp.Call(f, "txtBox_KeyDown", name, new KeyEventArgs(Keys.E));
+                UserClick((CheckBox)Controls(f, "Agree").Single());
+                CheckBox[] colours = Controls(f, "Colour").Cast<CheckBox>().ToArray();
+                UserClick(colours.Single(c => c.Tag.ToString().StartsWith("/Green;")));
+                Assert.Single(colours, c => c.Checked);
+                ((ListBox)Controls(f, "Size").Single()).SelectedIndex = 2;
+                ((ComboBox)Controls(f, "Country").Single()).SelectedIndex = 1;
+                TestApp.Click(f, "hToolSave");
+                Assert.False(TestApp.Get<bool>(f, "_dirty"));
+
+                PdfReader reader = new PdfReader(file);
+                AcroFields af = reader.AcroFields;
+                Assert.Equal(new[] { "Jane Doe", "Yes", "Green", "Large", "France", "REF-001" },
+                    new[] { "Name", "Agree", "Colour", "Size", "Country", "Reference" }.Select(n => af.GetField(n)));
+                reader.Close();
+                Close(f);
+
+                f = TestApp.Start(file);
+                Assert.Equal("Jane Doe", Controls(f, "Name").Single().Text);
+                Assert.True(((CheckBox)Controls(f, "Agree").Single()).Checked);
+                Assert.StartsWith("/Green;", Controls(f, "Colour").Cast<CheckBox>().Single(c => c.Checked).Tag.ToString());
+                Assert.Equal("Large", ((ListBox)Controls(f, "Size").Single()).SelectedItem);
+                Assert.Equal("France", Controls(f, "Country").Single().Text);
+                Assert.False(TestApp.Get<bool>(f, "_dirty"));
+            }
+            finally { Close(f); }
+        }
+
+        [Fact]
+        public void RightClickProperties_OpensEachDialog_WithNameTooltipPositionFont()
+        {
+            PDFSigner f = TestApp.Start(TestApp.CopyOf());
+            try
+            {
+                var expected = new[]
+                {
+                    ("Name", "frmTextFieldProp", "Your full name", "82", "txtFontSize", "12"),
+                    ("Agree", "frmCheckBoxProp", "", "156", null, null),
+                    ("Colour", "frmRadioButtonProp", "", "196", null, null),
+                    ("Size", "frmListBoxProp", "", "232", "txtFontSize", "10"),
+                    ("Country", "frmComboBoxProp", "", "322", "cmbFontSize", "10"),
+                };
+                foreach (var (field, dialog, toolTip, y, fontBox, fontSize) in expected)
+                {
+                    Control control = Controls(f, field)[0];
+                    TestApp.Call(f, "txtBox_MouseDown", control, new MouseEventArgs(MouseButtons.Right, 1, 2, 2, 0));
+                    ContextMenuStrip menu = TestApp.Get<ContextMenuStrip>(f, "_contextProperties");
+                    menu.Close();
+                    ToolStripItem properties = TestApp.Get<ToolStripItem>(f, "_rClickProperties");
+                    Assert.True(properties.Available && !TestApp.Get<ToolStripItem>(f, "_deleteMnu").Available);
+                    string[] shown = null;
+                    var dlg = TestApp.Answer(dialog, d =>
+                    {
+                        shown = new[] { "txtName", "txtTooltip", "txtXPosition", "txtYPosition", fontBox ?? "txtName" }.Select(n => TestApp.Get<Control>(d, n).Text).ToArray();
+                        d.Close();
+                    });
+                    TestApp.Call(f, "contextMnuProperties_clicked", menu, new ToolStripItemClickedEventArgs(properties));
+                    TestApp.Pump();
+                    Assert.True(dlg.Done, dialog);
+                    Assert.Equal(new[] { field, toolTip, "150", y, fontSize ?? field }, shown);
+                }
+            }
+            finally { Close(f); }
+        }
+    }
+}

@@ -1,0 +1,342 @@
+using System;
+using System.Drawing;
+using System.Drawing.Printing;
+using System.IO;
+using System.Linq;
+using System.Text;
+using System.Windows.Forms;
+using iTextSharp.text;
+using iTextSharp.text.pdf;
+using Xunit;
+
+namespace SignTool.Tests
+{
+    /// <summary>Issue 7: page tools, printing, attachments, Secure Document, Preferences and Settings on the sample PDF.</summary>
+    public class PagesTests
+    {
+        const string DataFolder = "/usr/share/ixsaLia Signer Duo/ixsaLia Signer/";
+
+        /// <summary>A user-visible text of the program.</summary>
+        static string Text(string key) => (string)typeof(PDFSigner).Assembly.GetType("SignTool.ResourceSigner")
+            .GetProperty(key, System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic).GetValue(null, null);
+
+        static int Pages(string file)
+        {
+            PdfReader reader = new PdfReader(file);
+            try { return reader.NumberOfPages; } finally { reader.Close(); }
+        }
+
+        /// <summary>The page's content with the content of the forms it draws (imported pages).</summary>
+        static string PageText(string file, int page)
+        {
+            PdfReader reader = new PdfReader(file);
+            try
+            {
+                var text = new StringBuilder(Encoding.ASCII.GetString(reader.GetPageContent(page)));
+                PdfDictionary xobjects = reader.GetPageN(page).GetAsDict(PdfName.Resources)?.GetAsDict(PdfName.Xobject);
+                foreach (PdfName name in xobjects?.Keys.ToList() ?? new System.Collections.Generic.List<PdfName>())
+                    if (PdfReader.GetPdfObject(xobjects.Get(name)) is PrStream s) text.Append(Encoding.ASCII.GetString(PdfReader.GetStreamBytes(s)));
+                return text.ToString();
+            }
+            finally { reader.Close(); }
+        }
+
+        /// <summary>A one-page PDF whose page shows the text.</summary>
+        static string OtherPdf(string text)
+        {
+            string file = Path.Combine(Path.GetDirectoryName(TestApp.CopyOf()), "other.pdf");
+            var doc = new Document(PageSize.A5);
+            PdfWriter.GetInstance(doc, new FileStream(file, FileMode.Create));
+            doc.Open();
+            doc.Add(new Paragraph(text));
+            doc.Close();
+            return file;
+        }
+
+        /// <summary>Answers the next file dialog with the path.</summary>
+        static TestApp.Answered AnswerFileDialog(string path) => TestApp.Answer("DialogForm", d =>
+        {
+            d.Controls.OfType<ComboBox>().First().Text = path;
+            d.AcceptButton.PerformClick();
+        });
+
+        static void Close(PDFSigner f)
+        {
+            TestApp.Set(f, "_dirty", false);
+            f.Close();
+            TestApp.Pump();
+        }
+
+        [Fact]
+        public void ExtractPages_2To2_WritesAndShowsNewFile_RefusesFromPagePastEnd()
+        {
+            string file = TestApp.CopyOf();
+            PDFSigner f = TestApp.Start(file);
+            try
+            {
+                string refused = null;
+                var dlg = TestApp.Answer("ExtractPagesForm", d =>
+                {
+                    TestApp.Get<TextBox>(d, "txtFrom").Text = "3";
+                    TestApp.Get<TextBox>(d, "txtTo").Text = "3";
+                    var msg = TestApp.AnswerMessageBox(DialogResult.OK);
+                    TestApp.Get<Button>(d, "btnOK").PerformClick();
+                    refused = TestApp.Get<string>(msg.Form, "msgbox_text");
+                    TestApp.Get<TextBox>(d, "txtFrom").Text = "2";
+                    TestApp.Get<TextBox>(d, "txtTo").Text = "2";
+                    TestApp.Get<Button>(d, "btnOK").PerformClick();
+                });
+                TestApp.Click(f, "mnuToolsExtractPages");
+                Assert.True(dlg.Done);
+                Assert.Contains(Text("Common_MSG_END_PageNoError"), refused);
+                string extracted = TestApp.Get<string>(f, "_orgPDFFile");
+                Assert.EndsWith("_2-2.pdf", extracted);
+                Assert.Equal(1, Pages(extracted));
+                Assert.Equal(PageText(file, 2), PageText(extracted, 1));
+            }
+            finally { Close(f); }
+        }
+
+        [Fact]
+        public void DeleteInsertReplacePages_LeaveExpectedPagesInOrder()
+        {
+            string file = TestApp.CopyOf();
+            string other = OtherPdf("OTHER PAGE");
+            string page2 = PageText(file, 2);
+            PDFSigner f = TestApp.Start(file);
+            try
+            {
+                string working = TestApp.Get<string>(f, "_pdfFile");
+                var del = TestApp.Answer("DeletePagesForm", d =>
+                {
+                    TestApp.Get<TextBox>(d, "txtTo").Text = "1";
+                    var yes = TestApp.AnswerMessageBox(DialogResult.Yes);
+                    TestApp.Get<Button>(d, "btnOK").PerformClick();
+                });
+                TestApp.Click(f, "mnuToolsDeletePages");
+                Assert.True(del.Done);
+                Assert.Equal(1, Pages(working));
+                Assert.Equal(page2, PageText(working, 1));
+
+                var open = AnswerFileDialog(other);
+                var ins = TestApp.Answer("InsertPagesForm", d =>
+                {
+                    TestApp.Get<RadioButton>(d, "rdoFirst").Checked = true;
+                    TestApp.Get<ComboBox>(d, "cmbLocation").SelectedIndex = 0;
+                    TestApp.Get<Button>(d, "btnOK").PerformClick();
+                });
+                TestApp.Click(f, "mnuToolsInsertPages");
+                Assert.True(open.Done && ins.Done);
+                Assert.Equal(2, Pages(working));
+                Assert.Contains("OTHER PAGE", PageText(working, 1));
+                Assert.Equal(page2, PageText(working, 2));
+
+                open = AnswerFileDialog(other);
+                var rep = TestApp.Answer("ReplacePagesForm", d =>
+                {
+                    TestApp.Get<TextBox>(d, "txtFromOriginal").Text = "2";
+                    TestApp.Get<TextBox>(d, "txtToOriginal").Text = "2";
+                    TestApp.Get<TextBox>(d, "txtPageReplacement").Text = "1";
+                    var yes = TestApp.AnswerMessageBox(DialogResult.Yes);
+                    TestApp.Get<Button>(d, "btnOK").PerformClick();
+                });
+                TestApp.Click(f, "mnuToolsReplacePages");
+                Assert.True(open.Done && rep.Done);
+                Assert.Equal(2, Pages(working));
+                Assert.Contains("OTHER PAGE", PageText(working, 2));
+                Assert.True(TestApp.Get<bool>(f, "_dirty"));
+            }
+            finally { Close(f); }
+        }
+
+        /// <summary>Needs a printer: CUPS with a queue (see README); Mono refuses to print, even to a preview, without one.</summary>
+        [Fact]
+        public void Print_ChosenPageReachesThePrintDocumentRendered()
+        {
+            Assert.True(PrinterSettings.InstalledPrinters.Count > 0, "no printer installed");
+            PDFSigner f = TestApp.Start(TestApp.CopyOf());
+            try
+            {
+                var controller = new PreviewPrintController();
+                var dlg = TestApp.Answer("DialogForm", d =>
+                {
+                    TestApp.Get<PrintDocument>(f, "_printDocument").PrintController = controller;
+                    var range = d.Controls.Cast<Control>().Single(c => c.Text == "Print range");
+                    range.Controls.OfType<RadioButton>().Single(r => r.Text == "Pa&ges").Checked = true;
+                    foreach (TextBox box in range.Controls.OfType<TextBox>()) box.Text = "2";
+                    d.AcceptButton.PerformClick();
+                });
+                TestApp.Click(f, "mnuFilePrint");
+                Assert.True(dlg.Done);
+                PreviewPageInfo[] printed = controller.GetPreviewPageInfo();
+                Assert.Single(printed);
+                using (var bmp = new Bitmap(printed[0].Image, 200, 280))
+                    Assert.Contains(Enumerable.Range(0, 200 * 280).Select(i => bmp.GetPixel(i % 200, i / 200)), c => c.R < 128);
+            }
+            finally { Close(f); }
+        }
+
+        [Fact]
+        public void PrintPreview_ShowsPage1AndPagesThrough()
+        {
+            PDFSigner f = TestApp.Start(TestApp.CopyOf());
+            try
+            {
+                int first = -1, next = -1;
+                System.Drawing.Image firstImage = null, nextImage = null;
+                var dlg = TestApp.Answer("PrintPreviewForm", d =>
+                {
+                    var pages = TestApp.Get<ToolStripComboBox>(d, "hToolcmbNavigation");
+                    first = pages.SelectedIndex;
+                    firstImage = TestApp.Get<PictureBox>(d, "_innerpic").Image;
+                    TestApp.Call(d, "hToolNextPage_Click", d, EventArgs.Empty);
+                    next = pages.SelectedIndex;
+                    nextImage = TestApp.Get<PictureBox>(d, "_innerpic").Image;
+                    d.Close();
+                });
+                TestApp.Click(f, "vToolPrintPreview");
+                Assert.True(dlg.Done);
+                Assert.Equal(0, first);
+                Assert.Equal(1, next);
+                Assert.NotNull(firstImage);
+                Assert.NotSame(firstImage, nextImage);
+            }
+            finally { Close(f); }
+        }
+
+        [Fact]
+        public void Attachments_AttachViewDelete_AttachRefusedOnSignedDocument()
+        {
+            PDFSigner f = TestApp.Start(TestApp.CopyOf());
+            try
+            {
+                string note = Path.Combine(Path.GetDirectoryName(TestApp.CopyOf()), "note-" + Guid.NewGuid().ToString("N") + ".txt");
+                File.WriteAllText(note, "attached text");
+                TestApp.Click(f, "vToolAttachments");
+                var open = AnswerFileDialog(note);
+                TestApp.Get<Button>(f, "_btnAttach").PerformClick();
+                TestApp.Pump();
+                Assert.True(open.Done);
+                TreeView tree = TestApp.Get<TreeView>(f, "_tvAttachTreeView");
+                Assert.Equal(Path.GetFileName(note), tree.Nodes[0].Nodes.Cast<TreeNode>().Single().Text);
+
+                tree.SelectedNode = tree.Nodes[0].Nodes[0];
+                var noViewer = TestApp.AnswerMessageBox(DialogResult.OK);
+                TestApp.Get<Button>(f, "_btnView").PerformClick();
+                TestApp.Pump();
+                Assert.Equal("attached text", File.ReadAllText(Path.Combine(Path.GetTempPath(), Path.GetFileName(note))));
+
+                var yes = TestApp.AnswerMessageBox(DialogResult.Yes);
+                TestApp.Get<Button>(f, "_btnDelete").PerformClick();
+                TestApp.Pump();
+                Assert.True(yes.Done);
+                Assert.Empty(TestApp.Get<TreeView>(f, "_tvAttachTreeView").Nodes[0].Nodes);
+
+                TestApp.Set(f, "_isDocumentSigned", true);
+                TestApp.Click(f, "vToolAttachments");
+                TestApp.Click(f, "vToolAttachments");
+                Assert.False(TestApp.Get<Button>(f, "_btnAttach").Enabled);
+            }
+            finally { Close(f); }
+        }
+
+        [Fact]
+        public void SecureDocument_WritesFileThatNeedsItsOpenPassword()
+        {
+            string file = TestApp.CopyOf();
+            PDFSigner f = TestApp.Start(file);
+            try
+            {
+                TestApp.Answered done = null;
+                var dlg = TestApp.Answer("SecureDocForm", d =>
+                {
+                    TestApp.Get<TextBox>(d, "txtOpenPassword").Text = "open1";
+                    TestApp.Get<TextBox>(d, "txtPermissionsPassword").Text = "perm1";
+                    var yes = TestApp.AnswerMessageBox(DialogResult.Yes);
+                    TestApp.Get<Button>(d, "btnOK").PerformClick();
+                    done = TestApp.AnswerMessageBox(DialogResult.OK);
+                });
+                TestApp.Click(f, "mnuFileSecureDoc");
+                Assert.True(dlg.Done && done.Done);
+                Assert.ThrowsAny<Exception>(() => new PdfReader(file));
+                PdfReader reader = new PdfReader(file, Encoding.UTF8.GetBytes("open1"));
+                Assert.Equal(2, reader.NumberOfPages);
+                reader.Close();
+            }
+            finally { Close(f); }
+        }
+
+        [Fact]
+        public void Preferences_SavesSignersButNotAnEleventh_StampChoiceUsedByStampTool()
+        {
+            File.Delete(DataFolder + "ixsaLiaSigner.cfg");
+            PDFSigner f = TestApp.Start(TestApp.CopyOf());
+            var registry = new UpdateRegistry();
+            var saved = registry.GetRegistryValues();
+            try
+            {
+                string refused = null;
+                var dlg = TestApp.Answer("PreferencesForm", d =>
+                {
+                    for (int i = 1; i <= 11; i++)
+                    {
+                        TestApp.Get<TextBox>(d, "txtFirstName").Text = "Signer" + i;
+                        TestApp.Get<TextBox>(d, "txtLastName").Text = "Test";
+                        var msg = TestApp.AnswerMessageBox(DialogResult.OK);
+                        TestApp.Get<Button>(d, "btnAddSigner").PerformClick();
+                        refused = TestApp.Get<string>(msg.Form, "msgbox_text");
+                    }
+                    TestApp.Get<RadioButton>(d, "radioDynamicStamp").Checked = true;
+                    TestApp.Get<TextBox>(d, "txtField1").Text = "Checked";
+                    TestApp.Get<Button>(d, "btnOK").PerformClick();
+                });
+                TestApp.Click(f, "mnuToolsPreferences");
+                Assert.True(dlg.Done);
+                Assert.Contains(Text("Preferences_MSG_MaxSignerCount"), refused);
+                Assert.Equal(10, System.Xml.Linq.XElement.Load(DataFolder + "ixsaLiaSigner.cfg").Elements("Signer").Count());
+
+                TestApp.Click(f, "hToolStamp");
+                PictureBox page = TestApp.Get<PictureBox>(f, "_innerpic");
+                TestApp.Call(f, "_innerpic_MouseDown", page, new MouseEventArgs(MouseButtons.Left, 1, 50, 50, 0));
+                TestApp.Pump();
+                PdfReader reader = new PdfReader(TestApp.Get<string>(f, "_pdfFile"));
+                PdfArray annots = reader.GetPageN(1).GetAsArray(PdfName.Annots);
+                Assert.Contains(Enumerable.Range(0, annots.Size).Select(i => annots.GetAsDict(i)),
+                    a => PdfName.Stamp.Equals(a.Get(PdfName.Subtype)) && a.GetAsString(PdfName.Contents).ToString() == "Dynamic");
+                reader.Close();
+            }
+            finally
+            {
+                registry.SetRegistryValues(saved);
+                File.Delete(DataFolder + "ixsaLiaSigner.cfg");
+                Close(f);
+            }
+        }
+
+        [Fact]
+        public void Settings_DefaultZoomIsUsedAtNextStart()
+        {
+            var registry = new UpdateRegistry();
+            var saved = registry.GetRegistryValues();
+            PDFSigner f = TestApp.Start();
+            try
+            {
+                var dlg = TestApp.Answer("frmSettings", d =>
+                {
+                    TestApp.Get<ComboBox>(d, "cmbZoomOptions").SelectedItem = "150%";
+                    TestApp.Get<Button>(d, "btnOk").PerformClick();
+                });
+                TestApp.Click(f, "mnuToolsSettings");
+                Assert.True(dlg.Done);
+                Close(f);
+                f = TestApp.Start();
+                Assert.Equal("150%", TestApp.Get<ToolStripComboBox>(f, "hToolcmbZoom").Text);
+            }
+            finally
+            {
+                registry.SetRegistryValues(saved);
+                Close(f);
+            }
+        }
+    }
+}
