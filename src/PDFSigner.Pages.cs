@@ -515,7 +515,15 @@ namespace SignTool
                     // The name tree is rebuilt without the file, so the whole document is
                     // rewritten, as ErasePencilDrawing does.
                     _stamper = new PdfStamper(_reader, _memoryStream);
-                    names.Put(PdfName.Embeddedfiles, _stamper.Writer.AddToBody(PdfNameTree.WriteTree(tree, _stamper.Writer)).IndirectReference);
+                    PdfDictionary newTree = PdfNameTree.WriteTree(tree, _stamper.Writer);
+                    if (newTree == null)
+                    {
+                        names.Remove(PdfName.Embeddedfiles);
+                    }
+                    else
+                    {
+                        names.Put(PdfName.Embeddedfiles, _stamper.Writer.AddToBody(newTree).IndirectReference);
+                    }
                     _stamper.Close();
                     _reader.Close();
                     File.WriteAllBytes(_pdfFile, _memoryStream.ToArray());

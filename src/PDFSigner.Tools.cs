@@ -295,9 +295,8 @@ namespace SignTool
                         _reader.Close();
                     }
 
-                    // Shows only the file name: the text from the last backslash onward, with the
-                    // backslash removed.
-                    InsertPagesPDF.FileNames = OpenFileDlg.FileName.Substring(OpenFileDlg.FileName.LastIndexOf(@"\")).Remove(0, 1);
+                    // Shows only the file name.
+                    InsertPagesPDF.FileNames = Path.GetFileName(OpenFileDlg.FileName);
 
                     if (InsertPagesPDF.ShowDialog() == DialogResult.OK)
                     {
@@ -562,7 +561,7 @@ namespace SignTool
                         _reader.Close();
                     }
 
-                    ReplacePagePDF.OrgFileName = _orgPDFFile.Substring(_orgPDFFile.LastIndexOf(@"\")).Remove(0, 1);
+                    ReplacePagePDF.OrgFileName = Path.GetFileName(_orgPDFFile);
                     try
                     {
 
@@ -573,7 +572,7 @@ namespace SignTool
                         ReplacePagePDF.ReplacePageCount = TempReader.NumberOfPages;
                         TempReader.Close();
 
-                        ReplacePagePDF.ReplaceFileName = OpenFileDlg.FileName.Substring(OpenFileDlg.FileName.LastIndexOf(@"\")).Remove(0, 1);
+                        ReplacePagePDF.ReplaceFileName = Path.GetFileName(OpenFileDlg.FileName);
 
                         if (ReplacePagePDF.ShowDialog() == DialogResult.OK)
                         {
@@ -645,7 +644,7 @@ namespace SignTool
 
                 SecureDocForm objSecureFrm = new SecureDocForm();
                 objSecureFrm.MessageCaption = ResourceSigner.Common_IxsaliaSigner;
-                objSecureFrm.FileName = _orgPDFFile.Substring(_orgPDFFile.LastIndexOf(@"\")).Remove(0, 1);
+                objSecureFrm.FileName = Path.GetFileName(_orgPDFFile);
 
                 if (objSecureFrm.ShowDialog() == DialogResult.OK)
                 {

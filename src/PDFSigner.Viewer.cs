@@ -150,6 +150,11 @@ namespace SignTool
         /// </summary>
         private bool AskSaveAndDropWorkingCopy()
         {
+            // A value still being typed into a field box counts as a change too.
+            if (!_signedVersion && File.Exists(_pdfFile) && SaveAllFormFields())
+            {
+                _dirty = true;
+            }
             if (_dirty && File.Exists(_pdfFile))
             {
                 DialogResult result = MessageBox.Show(ResourceSigner.Main_MSG_Document_SaveChanges, ResourceSigner.Common_IxsaliaSigner, MessageBoxButtons.YesNoCancel, MessageBoxIcon.Question);
@@ -200,12 +205,11 @@ namespace SignTool
         #region Open and save
 
         /// <summary>
-        /// Lets the user choose a PDF; unsaved changes of the open document are then offered for
-        /// saving. Returns true when a file was chosen; it is then in _orgPDFFile.
+        /// Lets the user choose a PDF. Returns true when a file was chosen; it is then in
+        /// _orgPDFFile (OpenPDFFile offers to save the changes of the document it replaces).
         /// </summary>
         private bool SelectPDFFile()
         {
-            string fileName;
             using (OpenFileDialog openDlg = new OpenFileDialog())
             {
                 openDlg.Filter = ResourceSigner.Main_PDFFiles + "|*.pdf";
@@ -215,17 +219,8 @@ namespace SignTool
                 {
                     return false;
                 }
-                fileName = openDlg.FileName;
+                _orgPDFFile = openDlg.FileName;
             }
-            if (_dirty && File.Exists(_pdfFile))
-            {
-                DialogResult result = MessageBox.Show(ResourceSigner.Main_MSG_Document_SaveChanges, ResourceSigner.Common_IxsaliaSigner, MessageBoxButtons.YesNoCancel, MessageBoxIcon.Question);
-                if (result == DialogResult.Cancel || (result == DialogResult.Yes && !SavePDFFile(_pdfFile)))
-                {
-                    return false;
-                }
-            }
-            _orgPDFFile = fileName;
             _onClickRecentFile = false;
             return true;
         }
@@ -240,6 +235,8 @@ namespace SignTool
         {
             string fileName = _onClickRecentFile ? _recentFile : _orgPDFFile;
             _onClickRecentFile = false;
+            // Until the new file is open, _orgPDFFile names the document shown: a save goes there.
+            _orgPDFFile = (File.Exists(_pdfFile) ? _curFileName : null) ?? string.Empty;
             PdfReader reader = null;
             string openPwd = string.Empty;
             try
@@ -247,7 +244,6 @@ namespace SignTool
                 if (string.IsNullOrEmpty(fileName) || !File.Exists(fileName))
                 {
                     MessageBox.Show(ResourceSigner.Main_MSG_FilePath_Error1 + fileName + ResourceSigner.Main_MSG_FilePath_Error2, ResourceSigner.Common_IxsaliaSigner, MessageBoxButtons.OK, MessageBoxIcon.Error);
-                    _orgPDFFile = _curFileName ?? string.Empty;
                     return;
                 }
                 fileName = Path.GetFullPath(fileName);
@@ -260,7 +256,6 @@ namespace SignTool
                     if (!ex.GetType().Name.Contains("BadPassword"))
                     {
                         MessageBox.Show(ResourceSigner.Main_MSG_File_DamageError1 + fileName + ResourceSigner.Main_MSG_File_DamageError2, ResourceSigner.Common_IxsaliaSigner, MessageBoxButtons.OK, MessageBoxIcon.Error);
-                        _orgPDFFile = _curFileName ?? string.Empty;
                         return;
                     }
                     // Encrypted with an open password: ask until it is right or the user cancels.
@@ -269,7 +264,6 @@ namespace SignTool
                         openPwd = AskOpenPassword();
                         if (openPwd == null)
                         {
-                            _orgPDFFile = _curFileName ?? string.Empty;
                             return;
                         }
                         try
@@ -283,8 +277,8 @@ namespace SignTool
                     }
                 }
                 int pageCount = reader.NumberOfPages;
-                _xfaform = new XfaForm(reader);
-                _isDocumentSigned = reader.AcroFields.GetSignatureNames().Count > 0;
+                XfaForm xfaForm = new XfaForm(reader);
+                bool isSigned = reader.AcroFields.GetSignatureNames().Count > 0;
                 bool isEncrypted = reader.IsEncrypted();
                 reader.Close();
                 reader = null;
@@ -297,20 +291,23 @@ namespace SignTool
                 catch (IOException)
                 {
                     MessageBox.Show(ResourceSigner.Main_MSG_FILEINUSE1 + fileName + ResourceSigner.Main_MSG_FILEINUSE2, ResourceSigner.Common_IxsaliaSigner, MessageBoxButtons.OK, MessageBoxIcon.Error);
-                    _orgPDFFile = _curFileName ?? string.Empty;
                     return;
                 }
                 catch (UnauthorizedAccessException)
                 {
                     MessageBox.Show(ResourceSigner.Main_MSG_TemporaryPath, ResourceSigner.Common_IxsaliaSigner, MessageBoxButtons.OK, MessageBoxIcon.Error);
-                    _orgPDFFile = _curFileName ?? string.Empty;
                     return;
                 }
-                // The new file is good: the document shown before goes (OnClickRecentFile and
-                // SelectPDFFile have already asked about its changes).
-                _dirty = false;
-                AskSaveAndDropWorkingCopy();
+                // The new file is good: the document shown before goes, once its changes were
+                // offered for saving (OnClickRecentFile has already done that itself).
+                if (!AskSaveAndDropWorkingCopy())
+                {
+                    File.Delete(workingFile);
+                    return;
+                }
                 _pdfFile = workingFile;
+                _xfaform = xfaForm;
+                _isDocumentSigned = isSigned;
                 _orgPDFFile = fileName;
                 _curFileName = fileName;
                 _openPwd = openPwd;

@@ -56,7 +56,8 @@ namespace SignTool.Tests
         /// <summary>Answers the next file dialog with the path.</summary>
         static TestApp.Answered AnswerFileDialog(string path) => TestApp.Answer("DialogForm", d =>
         {
-            d.Controls.OfType<ComboBox>().First().Text = path;
+            Label label = d.Controls.OfType<Label>().Single(l => l.Text == "File name:");
+            d.Controls.OfType<ComboBox>().OrderBy(c => Math.Abs(c.Top - label.Top)).First().Text = path;
             d.AcceptButton.PerformClick();
         });
 
@@ -221,12 +222,13 @@ namespace SignTool.Tests
                 Assert.Equal(Path.GetFileName(note), tree.Nodes[0].Nodes.Cast<TreeNode>().Single().Text);
 
                 tree.SelectedNode = tree.Nodes[0].Nodes[0];
-                var noViewer = TestApp.AnswerMessageBox(DialogResult.OK);
+                // Where no program opens the file, View ends in an error box.
+                var noViewer = TestApp.AnswerMessageBox(DialogResult.Yes);
                 TestApp.Get<Button>(f, "_btnView").PerformClick();
                 TestApp.Pump();
                 Assert.Equal("attached text", File.ReadAllText(Path.Combine(Path.GetTempPath(), Path.GetFileName(note))));
 
-                var yes = TestApp.AnswerMessageBox(DialogResult.Yes);
+                var yes = noViewer.Done ? TestApp.AnswerMessageBox(DialogResult.Yes) : noViewer;
                 TestApp.Get<Button>(f, "_btnDelete").PerformClick();
                 TestApp.Pump();
                 Assert.True(yes.Done);

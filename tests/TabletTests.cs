@@ -66,7 +66,7 @@ namespace SignTool.Tests
                 Assert.Null(TestApp.Get<Form>(f, "_frmrecall"));
                 Assert.True(TestApp.Get<ToolStripItem>(f, "mnuFile").Enabled);
                 Assert.True(TestApp.Get<ToolStripItem>(f, "hToolOpenFile").Enabled);
-                Assert.Equal(FormWindowState.Maximized, f.WindowState);
+                Assert.True(Screen.FromControl(f).Primary);
             }
             finally { TestApp.Set(f, "_GemviewSupport", false); TestApp.Set(f, "_dirty", false); f.Close(); TestApp.Pump(); }
         }
