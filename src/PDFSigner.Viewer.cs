@@ -150,8 +150,7 @@ namespace SignTool
         /// </summary>
         private bool AskSaveAndDropWorkingCopy()
         {
-            // A value still being typed into a field box counts as a change too.
-            if (!_signedVersion && File.Exists(_pdfFile) && SaveAllFormFields())
+            if (SavePendingEdits())
             {
                 _dirty = true;
             }
@@ -434,7 +433,7 @@ namespace SignTool
                 {
                     return false;
                 }
-                if (!_signedVersion && SaveAllFormFields())
+                if (SavePendingEdits())
                 {
                     _dirty = true;
                 }
@@ -447,6 +446,24 @@ namespace SignTool
                 MessageBox.Show(ResourceSigner.Main_MSG_PDFFile_SaveError + " " + ex.Message, ResourceSigner.Common_IxsaliaSigner, MessageBoxButtons.OK, MessageBoxIcon.Error);
                 return false;
             }
+        }
+
+        /// <summary>
+        /// Writes what is still being typed into field boxes and text comments into the working
+        /// copy. Returns true when something was written.
+        /// </summary>
+        private bool SavePendingEdits()
+        {
+            if (_signedVersion || !File.Exists(_pdfFile))
+            {
+                return false;
+            }
+            bool saved = SaveAllFormFields();
+            if (_textAnnotDirty && SaveTextAnnotations())
+            {
+                saved = true;
+            }
+            return saved;
         }
 
         private void SetDirtyFlag()
@@ -501,11 +518,7 @@ namespace SignTool
                 using (PdfRasterizer rasterizer = new PdfRasterizer(pdf))
                 {
                     FixedImageSize size = new FixedImageSize((float)(_pdfPageWidth * _imageDPI / 72), (float)(_pdfPageHeight * _imageDPI / 72));
-                    // Mono's PictureBox shows no 24-bit image: the page is kept as a 32-bit copy.
-                    using (Bitmap rendered = rasterizer.Pages[pageIndex].DrawToBitmap(BitmapColorFormat.Format24bppRgb, size))
-                    {
-                        bitmap = new Bitmap(rendered);
-                    }
+                    bitmap = rasterizer.Pages[pageIndex].DrawToBitmap(BitmapColorFormat.Format24bppRgb, size);
                 }
                 curPageWidth = bitmap.Width;
                 curPageHeight = bitmap.Height;
@@ -597,7 +610,7 @@ namespace SignTool
                     return;
                 }
                 // Values typed into the boxes of the page left behind go into the working copy.
-                if (!_signedVersion && SaveAllFormFields())
+                if (SavePendingEdits())
                 {
                     SetDirtyFlag();
                 }
@@ -638,7 +651,7 @@ namespace SignTool
                 {
                     return;
                 }
-                if (!_signedVersion && SaveAllFormFields())
+                if (SavePendingEdits())
                 {
                     SetDirtyFlag();
                 }
@@ -803,6 +816,7 @@ namespace SignTool
             hToolStamp.Visible = show;
             hToolSeparator1.Visible = show;
             vToolAttachments.Visible = show;
+            PerformLayout();
             PDFSigner_Resize(this, EventArgs.Empty);
         }
 

@@ -182,7 +182,7 @@ namespace SignTool
         /// <summary>Imports the signing PFX into CurrentUser\My; a wrong password is reported to the user.</summary>
         public void InstallPFX(string pfxPath, string password)
         {
-            if (string.IsNullOrEmpty(pfxPath))
+            if (string.IsNullOrEmpty(pfxPath) || !File.Exists(pfxPath))
                 return;
             X509Certificate2 cert;
             try

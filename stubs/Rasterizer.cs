@@ -127,7 +127,7 @@ namespace ceTe.DynamicPDF.Rasterizer
         private readonly int _index;
         internal PdfRasterizerPage(InputPdf pdf, int index) { _pdf = pdf; _index = index; }
 
-        /// <summary>Renders the page (with its annotations) at the requested size, on white; always 24-bit.</summary>
+        /// <summary>Renders the page (with its annotations) at the requested size, on white; always 32-bit (Mono's PictureBox shows no 24-bit image).</summary>
         public Bitmap DrawToBitmap(BitmapColorFormat format, ImageSize size)
         {
             SizeF points = _pdf.PageSize(_index);
@@ -144,7 +144,7 @@ namespace ceTe.DynamicPDF.Rasterizer
                     for (int y = 0; y < h; y++)
                         Marshal.Copy(bgra, y * w * 4, bits.Scan0 + y * bits.Stride, w * 4);
                     rendered.UnlockBits(bits);
-                    Bitmap result = new Bitmap(width, height, PixelFormat.Format24bppRgb);
+                    Bitmap result = new Bitmap(width, height, PixelFormat.Format32bppArgb);
                     using (Graphics g = Graphics.FromImage(result))
                     {
                         g.Clear(Color.White);
