@@ -434,7 +434,7 @@ namespace SignTool {
         private int GetTabOrder(int pageNo, IList<FieldPosition> fldPosition, int fldCount) {
             if (_pdfFile != null) {
                 if (_reader != null) { _reader.Close(); }
-                _reader = new PdfReader(_pdfFile);
+                _reader = _secureWithOpenPwd ? new PdfReader(_pdfFile, _encoding.GetBytes(_openPwd)) : new PdfReader(_pdfFile);
                 PdfDictionary page = _reader.GetPageN(pageNo);
 
                 if (page != null) {

@@ -149,7 +149,7 @@ namespace SignTool
                     }
                     ctrl.BackColor = SystemColors.Window;
                     ctrl.Enabled = _secureOptions.EditFormFields;
-                    ctrl.TabIndex = _secureWithOpenPwd ? ++_tabIndex : GetTabOrder(fldPositions[i].page, fldPositions, i);
+                    ctrl.TabIndex = GetTabOrder(fldPositions[i].page, fldPositions, i);
                     // Same scaling as CreateTextBoxControl: PDF points to page-image pixels.
                     float cropTop, cropLeft;
                     CalculateCropValuesWithRotation(out cropTop, out cropLeft);
