@@ -340,5 +340,27 @@ namespace SignTool.Tests
                 Close(f);
             }
         }
+    
+
+        [Fact]
+        public void SendAsAttachment_SavesChangesFirst_EndsInErrorWithoutMailProgram()
+        {
+            string file = TestApp.CopyOf();
+            PDFSigner f = TestApp.Start(file);
+            try
+            {
+                TextBox name = TestApp.Get<PictureBox>(f, "_innerpic").Controls.OfType<TextBox>().Single(c => c.Tag.ToString().EndsWith(";Name"));
+                name.Text = "Mailed";
+                TestApp.Call(f, "txtBox_KeyDown", name, new KeyEventArgs(Keys.D));
+                TestApp.Answered error = null;
+                TestApp.Answer("MessageBoxForm", d => { error = TestApp.AnswerMessageBox(DialogResult.OK); d.DialogResult = DialogResult.Yes; });
+                TestApp.Click(f, "mnuFileSendAsAttachment");
+                Assert.Contains("mapi", TestApp.Get<string>(error.Form, "msgbox_text").ToLowerInvariant());
+                var reader = new PdfReader(file);
+                Assert.Equal("Mailed", reader.AcroFields.GetField("Name"));
+                reader.Close();
+            }
+            finally { Close(f); }
+        }
     }
 }

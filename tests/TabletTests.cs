@@ -19,7 +19,7 @@ namespace SignTool.Tests
         }
 
         [Fact]
-        public void Gestures_SwipeTurnsPage_PinchZooms()
+        public void Gestures_SwipeTurnsPage_PinchZooms_PanScrolls()
         {
             PDFSigner f = TestApp.Start(TestApp.CopyOf());
             try
@@ -38,6 +38,11 @@ namespace SignTool.Tests
                 Gesture(f, GID_ZOOM, 0, 400, 400, 200);
                 Assert.NotEqual(before, zoom.Text);
                 Assert.True(int.Parse(zoom.Text.TrimEnd('%')) > int.Parse(before.TrimEnd('%')));
+
+                Panel page = TestApp.Get<SplitContainer>(f, "_splitter1").Panel2;
+                Gesture(f, GID_PAN, GF_BEGIN, 400, 400, 0);
+                Gesture(f, GID_PAN, 0, 400, 300, 0);
+                Assert.Equal(100, -page.AutoScrollPosition.Y);
             }
             finally { TestApp.Set(f, "_dirty", false); f.Close(); TestApp.Pump(); }
         }
