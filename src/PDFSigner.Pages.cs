@@ -373,7 +373,7 @@ namespace SignTool
                 _reader.Close();
             }
             // Changing attachments after signing would alter the signed content.
-            _btnAttach.Enabled = !(signed || _isDocumentSigned);
+            _btnAttach.Enabled = !(signed || _isDocumentSigned) && _secureOptions.AttachButton;
             rootNode.Expand();
             _tvAttachTreeView.Nodes.Add(rootNode);
             _tvAttachTreeView.AfterSelect += new TreeViewEventHandler(_tvAttachTreeView_AfterSelect);

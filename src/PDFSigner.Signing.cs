@@ -109,7 +109,7 @@ namespace SignTool
                     reader.Close();
                 }
             }
-            if (fieldName == null)
+            if (fieldName == null || !_secureOptions.Signing)
             {
                 return false;
             }

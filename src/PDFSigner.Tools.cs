@@ -1129,6 +1129,7 @@ namespace SignTool
             {
                 _showCommentsFrm.Hide();
             }
+            ResetAllFlags();
             if (_GemviewSupport)
             {
                 MinimizeSoftKeyboard();
@@ -1168,6 +1169,7 @@ namespace SignTool
             {
                 _showCommentsFrm.Hide();
             }
+            ResetAllFlags();
             if (_GemviewSupport)
             {
                 MinimizeSoftKeyboard();

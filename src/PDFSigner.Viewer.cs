@@ -312,7 +312,7 @@ namespace SignTool
                 _openPwd = openPwd;
                 _secureWithOpenPwd = !string.IsNullOrEmpty(openPwd);
                 _controlInfolist.Clear();
-                _signList = false;
+                _signList = _signPanel || _attachPanel;
                 _pencilRect = false;
                 _commentsRect = false;
                 _stampRect = false;
@@ -369,6 +369,14 @@ namespace SignTool
                 _pnlDefaultPanel.Visible = false;
                 _open = true;
                 hToolcmbNavigation.SelectedIndex = 0;
+                if (_signPanel)
+                {
+                    DrawSignaturePanel();
+                }
+                else if (_attachPanel)
+                {
+                    DrawAttachPanel();
+                }
             }
             catch (Exception ex)
             {

@@ -473,6 +473,7 @@ namespace SignTool
                     // exception jumps to the catch below and skips DisplayStatusBar.
                     _oskData = rgistryValues["OnScreenKeyboard"].ToString();
                     this._zoomPercentage = rgistryValues["ZoomValue"].ToString();
+                    _editTextComment = Convert.ToInt32(rgistryValues["TextComment"]) == 1;
                 }
                 else
                 {

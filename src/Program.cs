@@ -14,7 +14,11 @@ namespace SignTool
             {
                 signer._orgPDFFile = args[0];
             }
-            Application.Run(signer);
+            // Without its configuration file the window closes itself in its constructor.
+            if (!signer.IsDisposed)
+            {
+                Application.Run(signer);
+            }
         }
     }
 }
