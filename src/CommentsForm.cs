@@ -17,6 +17,9 @@ namespace SignTool
         public string _oskValue = string.Empty;
 
         private string _comments;
+        // TextAnnotationForm is this dialog with its own title and empty-text message.
+        protected string _title = ResourceSigner.ShowComment_StickyNote;
+        protected string _emptyMessage = ResourceSigner.CommentForm_MSG_StickyNote_Empty;
         private TextBox txtComments;
         private Button btnOK;
         private Button btnCancel;
@@ -71,7 +74,7 @@ namespace SignTool
 
         private void CommentsForm_Load(object sender, EventArgs e)
         {
-            this.Text = ResourceSigner.ShowComment_StickyNote;
+            this.Text = _title;
             btnOK.Text = ResourceSigner.Common_Ok;
             btnCancel.Text = ResourceSigner.Common_Cancel;
             try
@@ -94,7 +97,7 @@ namespace SignTool
         {
             if (txtComments.Text.Trim().Length == 0)
             {
-                MessageBox.Show(ResourceSigner.CommentForm_MSG_StickyNote_Empty, ResourceSigner.Common_IxsaliaSigner, MessageBoxButtons.OK, MessageBoxIcon.Information);
+                MessageBox.Show(_emptyMessage, ResourceSigner.Common_IxsaliaSigner, MessageBoxButtons.OK, MessageBoxIcon.Information);
                 txtComments.Focus();
                 return;
             }

@@ -182,7 +182,7 @@ namespace SignTool
             PdfReader reader = null;
             try
             {
-                reader = _secureWithOpenPwd ? new PdfReader(_pdfFile, _encoding.GetBytes(_openPwd)) : new PdfReader(_pdfFile);
+                reader = OpenWorkingCopy();
                 if (new List<string>(reader.AcroFields.GetSignatureNames()).Count > 0)
                 {
                     return false;
@@ -224,7 +224,7 @@ namespace SignTool
             PdfReader reader = null;
             try
             {
-                reader = _secureWithOpenPwd ? new PdfReader(_pdfFile, _encoding.GetBytes(_openPwd)) : new PdfReader(_pdfFile);
+                reader = OpenWorkingCopy();
                 RectangleF box;
                 int index;
                 PdfDictionary note = FindAnnotation(reader, PdfName.Text, x * ((float)_pdfPageWidth / (float)curPageWidth),
@@ -251,12 +251,10 @@ namespace SignTool
                 if (rc != null)
                 {
                     // The style of the note's rich text, e.g. "font-size:12pt;color:#000000;...".
-                    string richText = rc.ToUnicodeString();
-                    int start = richText.IndexOf("style=\"");
-                    int end = start < 0 ? -1 : richText.IndexOf('"', start + 7);
-                    if (end > start)
+                    string style = GetStringInBetween("style=\"", "\"", rc.ToUnicodeString());
+                    if (style != string.Empty)
                     {
-                        _showCommentsFrm.FontAttributes = richText.Substring(start + 7, end - start - 7);
+                        _showCommentsFrm.FontAttributes = style;
                     }
                 }
                 _showCommentsFrm.Location = _innerpic.PointToScreen(new Point(x + 20, y + 20));
@@ -460,7 +458,7 @@ namespace SignTool
                 float left = Math.Max(0, Math.Min(_X1, (float)_pdfPageWidth - width));
                 float top = Math.Max(0, Math.Min(_Y1, (float)_pdfPageHeight - height));
 
-                reader = _secureWithOpenPwd ? new PdfReader(_pdfFile, _encoding.GetBytes(_openPwd)) : new PdfReader(_pdfFile);
+                reader = OpenWorkingCopy();
                 int page = hToolcmbNavigation.SelectedIndex + 1;
                 int rotation = reader.GetPageRotation(page);
                 iTextSharp.text.Rectangle mediaRect = reader.GetPageSizeWithRotation(page);
@@ -593,7 +591,7 @@ namespace SignTool
             PdfStamper stamper = null;
             try
             {
-                reader = _secureWithOpenPwd ? new PdfReader(_pdfFile, _encoding.GetBytes(_openPwd)) : new PdfReader(_pdfFile);
+                reader = OpenWorkingCopy();
                 RectangleF box;
                 int index;
                 if (FindAnnotation(reader, subtype, _X1, _Y1, creationDate, out box, out index) == null)
@@ -702,7 +700,7 @@ namespace SignTool
         }
 
         /// <summary>
-        /// The common part of arming a note, text-comment, pencil or stamp tool (as in
+        /// The common part of arming a note, text-comment, pencil, stamp or signature tool (as in
         /// hToolComments_Click): hides the note popup, clears selections and the other tools.
         /// </summary>
         private void ArmAnnotationTool(Cursor cursor)

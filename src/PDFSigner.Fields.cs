@@ -437,7 +437,7 @@ namespace SignTool
             PdfReader reader = null;
             try
             {
-                reader = _secureWithOpenPwd ? new PdfReader(_pdfFile, _encoding.GetBytes(_openPwd)) : new PdfReader(_pdfFile);
+                reader = OpenWorkingCopy();
                 using (MemoryStream memoryStream = new MemoryStream())
                 {
                     PdfStamper stamper = new PdfStamper(reader, memoryStream, '\0', true);
@@ -514,7 +514,7 @@ namespace SignTool
             PdfReader reader = null;
             try
             {
-                reader = _secureWithOpenPwd ? new PdfReader(_pdfFile, _encoding.GetBytes(_openPwd)) : new PdfReader(_pdfFile);
+                reader = OpenWorkingCopy();
                 AcroFields af = reader.AcroFields;
                 string tagData = _rClickProperties.Tag.ToString();
                 iTextSharp.text.Rectangle pageRect = reader.GetPageSizeWithRotation(hToolcmbNavigation.SelectedIndex + 1);

@@ -16,36 +16,8 @@ namespace SignTool
         /// </summary>
         private void hToolSign_Click(object sender, EventArgs e)
         {
-            if (_showCommentsFrm != null)
-            {
-                _showCommentsFrm.Hide();
-            }
-            _pencilRect = false;
-            _commentsRect = false;
-            _stampRect = false;
-            _stamp = false;
-            if (_GemviewSupport)
-            {
-                MinimizeSoftKeyboard();
-            }
-            else if (_tabletPC)
-            {
-                MinimizeSoftKeyboard();
-            }
-            if (_tvAttachTreeView != null)
-            {
-                _tvAttachTreeView.SelectedNode = null;
-            }
-            if (_btnDelete != null && _btnView != null)
-            {
-                _btnDelete.Enabled = false;
-                _btnView.Enabled = false;
-            }
-            _innerpic.Cursor = Cursors.Cross;
+            ArmAnnotationTool(Cursors.Cross);
             _sign = true;
-            _comments = false;
-            _textAnnotation = false;
-            _pencil = false;
         }
 
         private PdfReader OpenWorkingCopy()
@@ -447,7 +419,6 @@ namespace SignTool
                 signedVersion._signedVersionCaption = ResourceSigner.Main_ContextMenu_SignedVersion + " - " + fieldName;
                 signedVersion._productMode = _productMode;
                 signedVersion._isPrimary = _isPrimary;
-                signedVersion.FormClosed += (s, a) => { if (File.Exists(tempFile)) File.Delete(tempFile); };
                 signedVersion.Show();
             }
             catch (Exception ex)

@@ -252,7 +252,7 @@ namespace SignTool
                 }
                 catch (Exception ex)
                 {
-                    if (!ex.GetType().Name.Contains("BadPassword"))
+                    if (!(ex is BadPasswordException || ex is iTextSharp.text.exceptions.BadPasswordException))
                     {
                         MessageBox.Show(ResourceSigner.Main_MSG_File_DamageError1 + fileName + ResourceSigner.Main_MSG_File_DamageError2, ResourceSigner.Common_IxsaliaSigner, MessageBoxButtons.OK, MessageBoxIcon.Error);
                         return;
@@ -531,7 +531,7 @@ namespace SignTool
                 curPageWidth = bitmap.Width;
                 curPageHeight = bitmap.Height;
 
-                reader = _secureWithOpenPwd ? new PdfReader(_pdfFile, _encoding.GetBytes(_openPwd)) : new PdfReader(_pdfFile);
+                reader = OpenWorkingCopy();
                 _pageRect = reader.GetPageSizeWithRotation(pageIndex + 1);
                 _CropBox = reader.GetCropBox(pageIndex + 1);
                 _pageRotation = reader.GetPageRotation(pageIndex + 1);
@@ -839,7 +839,7 @@ namespace SignTool
             int permissions = ~0;
             if (doc && isEncrypted)
             {
-                PdfReader reader = _secureWithOpenPwd ? new PdfReader(_pdfFile, _encoding.GetBytes(_openPwd)) : new PdfReader(_pdfFile);
+                PdfReader reader = OpenWorkingCopy();
                 if (!reader.IsOpenedWithFullPermissions)
                 {
                     permissions = reader.Permissions;

@@ -144,7 +144,7 @@ namespace SignTool.Tests
                 TestApp.Click(f, "hToolTextAnnotation");
                 var dlg = TestApp.Answer("TextAnnotationForm", d =>
                 {
-                    TestApp.Get<TextBox>(d, "txtAnnotation").Text = "First text";
+                    TestApp.Get<TextBox>(d, "txtComments").Text = "First text";
                     TestApp.Get<Button>(d, "btnOK").PerformClick();
                 });
                 Mouse(f, "_innerpic_MouseDown", MouseButtons.Left, 60, 500);

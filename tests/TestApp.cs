@@ -49,10 +49,21 @@ namespace SignTool.Tests
             catch (TargetInvocationException e) { throw e.InnerException; }
         }
 
+        /// <summary>A field of the object's class or of a base class (private fields of a base class included).</summary>
+        static FieldInfo Field(Type t, string name)
+        {
+            for (; t != null; t = t.BaseType)
+            {
+                FieldInfo f = t.GetField(name, All);
+                if (f != null) return f;
+            }
+            return null;
+        }
+
         public static T Get<T>(object target, string name)
         {
             Type t = target.GetType();
-            FieldInfo f = t.GetField(name, All);
+            FieldInfo f = Field(t, name);
             if (f != null) return (T)f.GetValue(target);
             return (T)t.GetProperty(name, All).GetValue(target, null);
         }
@@ -60,7 +71,7 @@ namespace SignTool.Tests
         public static void Set(object target, string name, object value)
         {
             Type t = target.GetType();
-            FieldInfo f = t.GetField(name, All);
+            FieldInfo f = Field(t, name);
             if (f != null) f.SetValue(target, value); else t.GetProperty(name, All).SetValue(target, value, null);
         }
 
