@@ -44,26 +44,8 @@ namespace SignTool
                     _saveAs = true;
                     _saveAsFile = Path.GetFullPath(saveDlg.FileName);
                 }
-                // The Save As target becomes the document: the caption and the recent list follow it.
-                if (SavePDFFile(_pdfFile))
-                {
-                    _orgPDFFile = _saveAsFile;
-                    _curFileName = _orgPDFFile;
-                    this.Text = Path.GetFileName(_orgPDFFile) + " - " + _caption;
-                    if (_rflMenu != null)
-                    {
-                        _rflMenu.AddFile(_orgPDFFile);
-                    }
-                    _dirty = false;
-                    _textBoxDirty = false;
-                    _chkBoxDirty = false;
-                    _radioBtnDirty = false;
-                    _listBoxDirty = false;
-                    _comboBoxDirty = false;
-                    _textAnnotDirty = false;
-                    hToolSave.Enabled = false;
-                    mnuFileSave.Enabled = false;
-                }
+                // Saved as Save is, to the Save As target (SavePDFFile makes it the document).
+                hToolSave_Click(sender, e);
             }
             catch (Exception ex)
             {
@@ -430,7 +412,8 @@ namespace SignTool
         }
 
         /// <summary>
-        /// Writes the working copy to the document's file, or to _saveAsFile while _saveAs is set.
+        /// Writes the working copy to the document's file, or to _saveAsFile while _saveAs is set,
+        /// which then becomes the document.
         /// Form field values still in the boxes go into the working copy first.
         /// </summary>
         private bool SavePDFFile(string workingFile)
@@ -447,6 +430,17 @@ namespace SignTool
                 }
                 string targetFile = _saveAs ? _saveAsFile : _orgPDFFile;
                 File.Copy(workingFile, targetFile, true);
+                if (_saveAs)
+                {
+                    // The Save As target becomes the document: the caption and the recent list follow it.
+                    _orgPDFFile = _saveAsFile;
+                    _curFileName = _orgPDFFile;
+                    this.Text = Path.GetFileName(_orgPDFFile) + " - " + _caption;
+                    if (_rflMenu != null)
+                    {
+                        _rflMenu.AddFile(_orgPDFFile);
+                    }
+                }
                 return true;
             }
             catch (Exception ex)
@@ -942,14 +936,10 @@ namespace SignTool
         private void PopulateFieldFontNames()
         {
             _FieldFontNames = new Dictionary<string, string>();
-            _FieldFontNames.Add("Helv", "Arial");
-            _FieldFontNames.Add("HeBo", "Arial");
-            _FieldFontNames.Add("Helvetica", "Arial");
-            _FieldFontNames.Add("Helvetica-Bold", "Arial");
-            _FieldFontNames.Add("TiRo", "Times New Roman");
-            _FieldFontNames.Add("Times-Roman", "Times New Roman");
-            _FieldFontNames.Add("Cour", "Courier New");
-            _FieldFontNames.Add("Courier", "Courier New");
+            foreach (string pdfFont in new string[] { "Helv", "HeBo", "Helvetica", "Helvetica-Bold", "TiRo", "Times-Roman", "Cour", "Courier" })
+            {
+                _FieldFontNames.Add(pdfFont, UpdateRegistry.GetWindowsEquivalentFont(pdfFont)[0]);
+            }
             // The list is static: the first window fills it.
             if (_SupportedFontList.Count == 0)
             {
