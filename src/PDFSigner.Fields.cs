@@ -191,10 +191,7 @@ namespace SignTool
             }
             string[] winFont = UpdateRegistry.GetWindowsEquivalentFont(fontName);
             System.Drawing.FontStyle style = winFont == null ? System.Drawing.FontStyle.Regular : (System.Drawing.FontStyle)Enum.Parse(typeof(System.Drawing.FontStyle), winFont[1]);
-            using (Graphics g = _innerpic.CreateGraphics())
-            {
-                fontSize = fontSize * _imageDPI / g.DpiX;
-            }
+            fontSize = fontSize * _imageDPI / _screenDPIX;
             ctrl.Font = new System.Drawing.Font(winFont == null ? "Arial" : winFont[0], fontSize, style);
             if (!String.IsNullOrEmpty(colorName))
             {
