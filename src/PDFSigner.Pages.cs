@@ -198,9 +198,7 @@ namespace SignTool
                 {
                     SetDirtyFlag();
                 }
-                _reader = OpenWorkingCopy();
-                int total = _reader.NumberOfPages;
-                _reader.Close();
+                int total = hToolcmbNavigation.Items.Count;
                 _printDocument = new PrintDocument();
                 _printDocument.PrinterSettings.MinimumPage = 1;
                 _printDocument.PrinterSettings.MaximumPage = total;
@@ -235,13 +233,6 @@ namespace SignTool
             catch (Exception ex)
             {
                 MessageBox.Show(ResourceSigner.Common_MSG_PrintError + ex.Message, ResourceSigner.Common_IxsaliaSigner, MessageBoxButtons.OK, MessageBoxIcon.Error);
-            }
-            finally
-            {
-                if (_reader != null)
-                {
-                    _reader.Close();
-                }
             }
         }
 
@@ -650,8 +641,8 @@ namespace SignTool
         #region Preferences, Settings and pen display
 
         /// <summary>
-        /// Opens Preferences; afterwards the pencil, text-comment and stamp settings saved there
-        /// are taken over (the comment font is read from the registry whenever it is used).
+        /// Opens Preferences; afterwards the text-comment setting saved there is taken over (the
+        /// comment font, pencil and stamp settings are read from the registry whenever they are used).
         /// </summary>
         private void mnuToolsPreferences_Click(object sender, EventArgs e)
         {
@@ -664,11 +655,8 @@ namespace SignTool
                     preferences._editTextComment = _editTextComment;
                     preferences.ShowDialog();
                 }
-                Dictionary<string, object> registryValues = new UpdateRegistry().GetRegistryValues();
-                _pencilColor = ColorTranslator.FromHtml("#" + registryValues["PencilColor"]);
-                _pencilWidth = float.Parse(registryValues["PencilWidth"].ToString(), _ixsaLiaCulture);
-                _editTextComment = Convert.ToInt32(registryValues["TextComment"]) == 1;
-                _stampType = registryValues["StampType"].ToString();
+                // The pencil and the stamp read their settings when they are armed and placed.
+                _editTextComment = Convert.ToInt32(new UpdateRegistry().GetRegistryValues()["TextComment"]) == 1;
             }
             catch (Exception ex)
             {
