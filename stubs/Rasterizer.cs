@@ -40,6 +40,8 @@ namespace ceTe.DynamicPDF.Rasterizer
     {
         internal byte[] Data;
         internal string Password;
+        // Kept open while the document is: it gives the page count and the page sizes.
+        private IDocReader _sizeReader;
 
         public InputPdf(byte[] data) : this(data, null) { }
 
@@ -47,8 +49,8 @@ namespace ceTe.DynamicPDF.Rasterizer
         {
             Data = data;
             Password = string.IsNullOrEmpty(password) ? null : password;
-            using (IDocReader doc = Open(1.0))
-                Pages = new InputPdfPageList(this, doc.GetPageCount());
+            _sizeReader = Open(100.0);
+            Pages = new InputPdfPageList(this, _sizeReader.GetPageCount());
         }
 
         public InputPdf(Stream stream) : this(ReadAll(stream)) { }
@@ -75,12 +77,21 @@ namespace ceTe.DynamicPDF.Rasterizer
         /// <summary>Page size in points as shown (rotation applied); 1/100 point precision.</summary>
         internal SizeF PageSize(int index)
         {
-            using (IDocReader doc = Open(100.0))
-            using (IPageReader page = doc.GetPageReader(index))
+            if (_sizeReader == null)
+                throw new ObjectDisposedException(nameof(InputPdf));
+            using (IPageReader page = _sizeReader.GetPageReader(index))
                 return new SizeF(page.GetPageWidth() / 100f, page.GetPageHeight() / 100f);
         }
 
-        public void Dispose() { Data = null; }
+        public void Dispose()
+        {
+            Data = null;
+            if (_sizeReader != null)
+            {
+                _sizeReader.Dispose();
+                _sizeReader = null;
+            }
+        }
     }
 
     public class InputPdfPageList
