@@ -96,9 +96,13 @@ namespace SignTool
         public Dictionary<string, object> GetRegistryValues()
         {
             Dictionary<string, object> values = new Dictionary<string, object>();
-            foreach (KeyValuePair<string, string> kvp in Defaults())
+            using (RegistryKey key = Registry.CurrentUser.OpenSubKey(RegKey))
             {
-                values[kvp.Key] = ReadValue(kvp.Key, kvp.Value);
+                foreach (KeyValuePair<string, string> kvp in Defaults())
+                {
+                    object value = key?.GetValue(kvp.Key);
+                    values[kvp.Key] = value == null ? kvp.Value : Convert.ToString(value);
+                }
             }
             return values;
         }
