@@ -1333,8 +1333,9 @@ namespace SignTool
                 }
 
             }
-            else if (hToolcmbZoom.SelectedIndex < hToolcmbZoom.Items.Count - 2)
+            else if (hToolcmbZoom.SelectedIndex < hToolcmbZoom.Items.Count - 3)
             {
+                // Index 9, 400%, is the largest step: the last two entries are Fit Page and Fit Width.
                 hToolcmbZoom.SelectedIndex = hToolcmbZoom.SelectedIndex + 1;
             }
             _innerpic.Cursor = Cursors.Default;

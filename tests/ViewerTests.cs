@@ -104,6 +104,9 @@ namespace SignTool.Tests
             Click(form, "hToolZoomOut");
             Assert.Equal("75%", zoom.Text);
             Assert.True(Picture(form).Width < width);
+            zoom.SelectedIndex = 9;
+            Click(form, "hToolZoomIn");
+            Assert.Equal("400%", zoom.Text);
             zoom.SelectedIndex = 11;
             Pump();
             int space = Get<SplitContainer>(form, "_splitter1").Panel2.ClientSize.Width;
