@@ -536,7 +536,9 @@ namespace SignTool
                 GetCropValuesWithRotation();
 
                 // The boxes of the previous page or zoom go; ReadFormFields and
-                // ShowTextAnnotation create them again.
+                // ShowTextAnnotation create them again. The focus leaves them first, as in
+                // _innerpic_MouseDown: Mono fails to dispose the box that has it.
+                _splitter1.Panel2.Focus();
                 while (_innerpic.Controls.Count > 0)
                 {
                     _innerpic.Controls[0].Dispose();

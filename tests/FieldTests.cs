@@ -31,6 +31,7 @@ namespace SignTool.Tests
             PDFSigner f = TestApp.Start(TestApp.CopyOf());
             try
             {
+                var error = TestApp.AnswerMessageBox(DialogResult.OK);
                 foreach (int zoom in new[] { 3, 7 })
                 {
                     TestApp.Get<ToolStripComboBox>(f, "hToolcmbZoom").SelectedIndex = zoom;
@@ -52,9 +53,12 @@ namespace SignTool.Tests
                     Control name = Controls(f, "Name")[0];
                     Assert.InRange(name.Left, 150 * s - 4, 150 * s + 2);
                     Assert.InRange(name.Top, (842 - 760) * s - 4, (842 - 760) * s + 2);
+                    // The next zoom or page replaces the box that has the focus.
+                    f.ActiveControl = name;
                 }
-                TestApp.Get<ToolStripComboBox>(f, "hToolcmbNavigation").SelectedIndex = 1;
-                TestApp.Pump();
+                TestApp.Click(f, "hToolNextPage");
+                error.Stop();
+                Assert.False(error.Done, error.Text);
                 Assert.Empty(Controls(f, "Name"));
                 Assert.Empty(Controls(f, "Country"));
             }

@@ -89,8 +89,8 @@ namespace SignTool.Tests
         /// </summary>
         public static Answered Answer(string formType, Action<Form> answer)
         {
-            var result = new Answered();
             var timer = new Timer { Interval = 50 };
+            var result = new Answered { Timer = timer };
             timer.Tick += delegate
             {
                 Form dlg = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.GetType().Name == formType && f.Visible);
@@ -112,7 +112,10 @@ namespace SignTool.Tests
         {
             public Form Form;
             public string Text;
+            internal Timer Timer;
             public bool Done => Form != null;
+            /// <summary>Stops waiting: a dialog that has not come by now is not answered later.</summary>
+            public void Stop() => Timer.Dispose();
         }
     }
 }
