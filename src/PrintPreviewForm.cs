@@ -482,11 +482,13 @@ namespace SignTool
             _printDialog = new PrintDialog();
             try
             {
-                // CurrentPage is preselected, so by default only the page shown in the preview is
-                // printed.
-                _printDialog.PrinterSettings.PrintRange = PrintRange.CurrentPage;
                 _printDialog.ShowNetwork = true;
                 _printDialog.Document = _printDocument;
+                // The page shown in the preview is preselected, so by default only it is printed:
+                // as the range from that page to that page, since Mono's PrinterSettings refuses
+                // PrintRange.CurrentPage. Set after Document, which brings the document's settings.
+                _printDialog.PrinterSettings.PrintRange = PrintRange.SomePages;
+                _printDialog.PrinterSettings.FromPage = _printDialog.PrinterSettings.ToPage = Convert.ToInt32(hToolcmbNavigation.Text);
                 _printDialog.AllowSomePages = true;
                 _printDialog.AllowCurrentPage = true;
                 _printDialog.UseEXDialog = true;

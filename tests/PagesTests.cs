@@ -178,13 +178,16 @@ namespace SignTool.Tests
         }
 
         [Fact]
-        public void PrintPreview_ShowsPage1AndPagesThrough()
+        public void PrintPreview_ShowsPage1AndPagesThrough_PrintsTheShownPage()
         {
+            Assert.True(PrinterSettings.InstalledPrinters.Count > 0, "no printer installed");
             PDFSigner f = TestApp.Start(TestApp.CopyOf());
             try
             {
                 int first = -1, next = -1;
                 System.Drawing.Image firstImage = null, nextImage = null;
+                string[] preselected = null;
+                var controller = new PreviewPrintController();
                 var dlg = TestApp.Answer("PrintPreviewForm", d =>
                 {
                     var pages = TestApp.Get<ToolStripComboBox>(d, "hToolcmbNavigation");
@@ -193,14 +196,29 @@ namespace SignTool.Tests
                     TestApp.Call(d, "hToolNextPage_Click", d, EventArgs.Empty);
                     next = pages.SelectedIndex;
                     nextImage = TestApp.Get<PictureBox>(d, "_innerpic").Image;
+                    // The preview's own Print: the page shown is preselected, and it is printed.
+                    TestApp.Answer("DialogForm", p =>
+                    {
+                        TestApp.Get<PrintDocument>(d, "_printDocument").PrintController = controller;
+                        var range = p.Controls.Cast<Control>().Single(c => c.Text == "Print range");
+                        preselected = range.Controls.OfType<RadioButton>().Where(r => r.Checked).Select(r => r.Text)
+                            .Concat(range.Controls.OfType<TextBox>().Select(b => b.Text)).ToArray();
+                        p.AcceptButton.PerformClick();
+                    });
+                    TestApp.Get<ToolStripButton>(d, "hToolPrint").PerformClick();
                     d.Close();
                 });
+                var error = TestApp.AnswerMessageBox(DialogResult.OK);
                 TestApp.Click(f, "vToolPrintPreview");
+                error.Stop();
+                Assert.False(error.Done, error.Text);
                 Assert.True(dlg.Done);
                 Assert.Equal(0, first);
                 Assert.Equal(1, next);
                 Assert.NotNull(firstImage);
                 Assert.NotSame(firstImage, nextImage);
+                Assert.Equal(new[] { "Pa&ges", "2", "2" }, preselected);
+                Assert.Single(controller.GetPreviewPageInfo());
             }
             finally { Close(f); }
         }
