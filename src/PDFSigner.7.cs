@@ -995,8 +995,10 @@ namespace SignTool
                     createtxtBox.TextAlign = HorizontalAlignment.Right;
                 }
 
-                // Turns off the keyboard shortcuts and the built-in context menu of the box.
+                // Turns off the keyboard shortcuts and the built-in context menu of the box (Mono
+                // shows its own menu unless it is taken off).
                 createtxtBox.ShortcutsEnabled = false;
+                createtxtBox.ContextMenu = null;
 
                 // _controlInfolist keeps one entry per field name. CheckControlExists already
                 // writes the value when the name exists, so the last widget created wins and Add

@@ -312,6 +312,11 @@ namespace SignTool
                 try
                 {
                     Control ctrl = (Control)sender;
+                    if (ctrl is ComboBox)
+                    {
+                        // Mono drops the list down on any button; it would cover the menu.
+                        ((ComboBox)ctrl).DroppedDown = false;
+                    }
                     _deleteMnu.Visible = false;
                     _rClickProperties.Visible = true;
                     _rClickProperties.Tag = ctrl.Tag.ToString();

@@ -119,7 +119,10 @@ namespace SignTool.Tests
                 foreach (var (field, dialog, toolTip, y, fontBox, fontSize) in expected)
                 {
                     Control control = Controls(f, field)[0];
-                    TestApp.Call(f, "txtBox_MouseDown", control, new MouseEventArgs(MouseButtons.Right, 1, 2, 2, 0));
+                    TestApp.Call(control, "OnMouseDown", new MouseEventArgs(MouseButtons.Right, 1, 2, 2, 0));
+                    // Neither Mono's own edit menu of a text box nor a combo box's list covers Properties.
+                    Assert.Null(TestApp.Get<ContextMenu>(control, "context_menu"));
+                    Assert.False(control is ComboBox && ((ComboBox)control).DroppedDown, field);
                     ContextMenuStrip menu = TestApp.Get<ContextMenuStrip>(f, "_contextProperties");
                     menu.Close();
                     ToolStripItem properties = TestApp.Get<ToolStripItem>(f, "_rClickProperties");
