@@ -784,8 +784,8 @@ namespace SignTool
 
                                 }
                             }
-                            _innerpic.Controls.Add(CreateTextBoxControl(txtFldName, acroFlds.GetField(txtFldName), fldPositions[i].position,
-                                                    multiLine, toolTip, _tabIndex, fontdetails, fontArray, colorName, alignment, i));
+                            CreateTextBoxControl(txtFldName, acroFlds.GetField(txtFldName), fldPositions[i].position,
+                                                    multiLine, toolTip, _tabIndex, fontdetails, fontArray, colorName, alignment, i);
                             //End - Create Control
 
                         }
@@ -900,6 +900,9 @@ namespace SignTool
         private TextBox CreateTextBoxControl(string fieldName, string text, iTextSharp.text.Rectangle fldPosition, Boolean multiLine, string toolTip, int tabIndex, Boolean fontDataExists, string[] fontdetails, string colorName, int aligment, int KidIndex)
         {
             TextBox createtxtBox = new TextBox();
+            // The box goes on the page as it is made: Mono lays its text out again when it is sized
+            // only once it is there, and would otherwise keep the line breaks of its default width.
+            _innerpic.Controls.Add(createtxtBox);
             try
             {
                 string txtTag = string.Empty;

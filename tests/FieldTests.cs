@@ -73,7 +73,7 @@ namespace SignTool.Tests
             try
             {
                 TextBox name = (TextBox)Controls(f, "Name").Single();
-                name.Text = "Jane Doe";
+                name.Text = "Alice Smith Jr Esq 2nd";
                 TestApp.Call(f, "txtBox_KeyDown", name, new KeyEventArgs(Keys.E));
                 UserClick((CheckBox)Controls(f, "Agree").Single());
                 CheckBox[] colours = Controls(f, "Colour").Cast<CheckBox>().ToArray();
@@ -86,13 +86,16 @@ namespace SignTool.Tests
 
                 PdfReader reader = new PdfReader(file);
                 AcroFields af = reader.AcroFields;
-                Assert.Equal(new[] { "Jane Doe", "Yes", "Green", "Large", "France", "REF-001" },
+                Assert.Equal(new[] { "Alice Smith Jr Esq 2nd", "Yes", "Green", "Large", "France", "REF-001" },
                     new[] { "Name", "Agree", "Colour", "Size", "Country", "Reference" }.Select(n => af.GetField(n)));
                 reader.Close();
-                Close(f);
 
-                f = TestApp.Start(file);
-                Assert.Equal("Jane Doe", Controls(f, "Name").Single().Text);
+                // Reopened in the window that shows it: the value stands on one line, as typed.
+                PagesTests.AnswerFileDialog(file);
+                TestApp.Click(f, "hToolOpenFile");
+                name = (TextBox)Controls(f, "Name").Single();
+                Assert.Equal("Alice Smith Jr Esq 2nd", name.Text);
+                Assert.Equal(name.GetPositionFromCharIndex(0).Y, name.GetPositionFromCharIndex(name.Text.Length - 1).Y);
                 Assert.True(((CheckBox)Controls(f, "Agree").Single()).Checked);
                 Assert.StartsWith("/Green;", Controls(f, "Colour").Cast<CheckBox>().Single(c => c.Checked).Tag.ToString());
                 Assert.Equal("Large", ((ListBox)Controls(f, "Size").Single()).SelectedItem);

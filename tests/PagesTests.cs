@@ -54,7 +54,7 @@ namespace SignTool.Tests
         }
 
         /// <summary>Answers the next file dialog with the path.</summary>
-        static TestApp.Answered AnswerFileDialog(string path) => TestApp.Answer("DialogForm", d =>
+        internal static TestApp.Answered AnswerFileDialog(string path) => TestApp.Answer("DialogForm", d =>
         {
             Label label = d.Controls.OfType<Label>().Single(l => l.Text == "File name:");
             d.Controls.OfType<ComboBox>().OrderBy(c => Math.Abs(c.Top - label.Top)).First().Text = path;
