@@ -42,8 +42,8 @@ namespace SignTool {
                 PdfNumber intFlags = null;
                 PdfArray llx = null;
                 PdfString defaultValue = null;
-                // tagData is a semicolon list. Items 2 to 5 hold the tagged rectangle, item 8 the
-                // page number and item 9 the field name. A shorter string throws here, and the
+                // tagData is a semicolon list. Items 2 to 5 hold the tagged rectangle, item 7 the
+                // widget index and item 9 the field name. A shorter string throws here, and the
                 // catch below reports it in a message box.
                 string[] arryData = tagData.Split(';');
                 strFieldName = arryData[9];
@@ -51,7 +51,7 @@ namespace SignTool {
                 string strY1 = arryData[3];
                 string strX1 = arryData[4];
                 string strY2 = arryData[5];
-                int _PageNumber =Convert.ToInt32(arryData[8]);
+                int _kidIndex = Convert.ToInt32(arryData[7]);
 
 
                 AcroFields.Item cbitm = acroFlds.GetFieldItem(strFieldName);
@@ -66,7 +66,7 @@ namespace SignTool {
                         string _existfontStyle = "";
                         // Fills the font and colour values in place. When the field has no /DA
                         // string it falls back to Helvetica, 12, Regular.
-                        GetFontdataFromdictionary(ref _colorName, ref _existfont, ref _existfontStyle, ref _exitFontFamily, arFgd, valPdfDic, cbitm, false, _PageNumber);
+                        GetFontdataFromdictionary(ref _colorName, ref _existfont, ref _existfontStyle, ref _exitFontFamily, arFgd, valPdfDic, cbitm, false, _kidIndex);
                         defaultValue = widPdfDic.GetAsString(PdfName.DV);
                         intFlags = null;
                         // The field flags can sit on the widget or be inherited from /Parent. The
@@ -281,7 +281,7 @@ namespace SignTool {
                                                 // The first character of the use value is dropped
                                                 // before it is compared with the id of each
                                                 // variables child.
-                                                if (xfaVariables.Attributes["id"].Value.ToString() == _use.Substring(1))
+                                                if (xfaVariables.Attributes != null && xfaVariables.Attributes["id"] != null && _use.Length > 0 && xfaVariables.Attributes["id"].Value.ToString() == _use.Substring(1))
                                                 {
                                                     foreach (XmlNode _xfaLocalFields in xfaVariables.ChildNodes)
                                                     {

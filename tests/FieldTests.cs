@@ -105,10 +105,24 @@ namespace SignTool.Tests
             finally { Close(f); }
         }
 
-        [Fact]
-        public void RightClickProperties_OpensEachDialog_WithNameTooltipPositionFont()
+        /// <summary>A copy of the sample in which Name and Country have a second widget, on page 2.</summary>
+        static string WithSecondWidgets()
         {
-            PDFSigner f = TestApp.Start(TestApp.CopyOf());
+            string file = TestApp.CopyOf(), copy = file + ".widgets.pdf";
+            PdfReader reader = new PdfReader(file);
+            PdfStamper stamper = new PdfStamper(reader, new System.IO.FileStream(copy, System.IO.FileMode.Create));
+            stamper.AddAnnotation(new TextField(stamper.Writer, new iTextSharp.text.Rectangle(100, 100, 250, 120), "Name").GetTextField(), 2);
+            stamper.AddAnnotation(new TextField(stamper.Writer, new iTextSharp.text.Rectangle(100, 50, 250, 70), "Country") { Choices = new[] { "Other" }, FontSize = 14 }.GetComboField(), 2);
+            stamper.Close();
+            return copy;
+        }
+
+        [Theory]
+        [InlineData(false)]
+        [InlineData(true)]
+        public void RightClickProperties_OpensEachDialog_WithNameTooltipPositionFont(bool secondWidgets)
+        {
+            PDFSigner f = TestApp.Start(secondWidgets ? WithSecondWidgets() : TestApp.CopyOf());
             try
             {
                 var expected = new[]
