@@ -507,6 +507,7 @@ namespace SignTool
         catch (Exception ex)
         {
             MessageBox.Show(ResourceSigner.Common_MSG_Signer_Operation_CompleteError + ex.Message, ResourceSigner.Common_IxsaliaSigner, MessageBoxButtons.OK, MessageBoxIcon.Error);
+            DialogResult = DialogResult.None;
         }
     }
 
