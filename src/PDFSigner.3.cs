@@ -685,7 +685,7 @@ namespace SignTool {
 
                         // /RC carries the XHTML-styled text that viewers use to show the formatted
                         // comment. The plain /Contents text stays as the fallback.
-                        _commentsAnnot.Put(PdfName.RC, new PdfString(_strDhtml));
+                        _commentsAnnot.Put(PdfName.RC, new PdfString(_strDhtml, PdfObject.TEXT_UNICODE));
 
                         _commentsAnnot.MKRotation = rotation;
                         _stamper.AddAnnotation(_commentsAnnot, int.Parse(cmntPageNo));
