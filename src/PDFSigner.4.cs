@@ -334,13 +334,11 @@ namespace SignTool
                             byte[] imageBytes = Convert.FromBase64String(ImgData.Trim());
                             System.Drawing.Image signatureImage = null;
 
-                            // The stream is disposed right after Image.FromStream. GDI+ may need
+                            // The stream is left open after Image.FromStream. GDI+ may need
                             // the source stream for the life of the image, so any change here
                             // should be tested with the rendered appearance.
-                            using (Stream mstream = new MemoryStream(imageBytes))
-                            {
-                                signatureImage = System.Drawing.Image.FromStream(mstream);
-                            }
+                            Stream mstream = new MemoryStream(imageBytes);
+                            signatureImage = System.Drawing.Image.FromStream(mstream);
 
                             pdfSigner.Appearance.SignatureImage = signatureImage;
                         }
@@ -890,10 +888,8 @@ namespace SignTool
                             byte[] imageBytes = Convert.FromBase64String(ImgData.Trim());
                             System.Drawing.Image signatureImage = null;
 
-                            using (Stream mstream = new MemoryStream(imageBytes))
-                            {
-                                signatureImage = System.Drawing.Image.FromStream(mstream);
-                            }
+                            Stream mstream = new MemoryStream(imageBytes);
+                            signatureImage = System.Drawing.Image.FromStream(mstream);
 
                             pdfSigner.Appearance.SignatureImage = signatureImage;
                         }
