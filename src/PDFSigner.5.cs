@@ -156,8 +156,8 @@ namespace SignTool
             // Width and height can be negative when the drag goes up or left of the anchor.
             // EndControlsDrawing rejects that case.
             _mouseRect = new System.Drawing.Rectangle(_mouseRect.Left, _mouseRect.Top, x - _mouseRect.Left, y - _mouseRect.Top);
-            // A new Paint handler is attached on every mouse move without removing the old one, so
-            // handlers pile up for the life of the control.
+            // A new Paint handler is attached on every mouse move. Each copy detaches itself when it
+            // runs, and Refresh paints at once, so the handlers do not pile up.
             _innerpic.Paint += new PaintEventHandler(_innerpic_Paint);
             _innerpic.Refresh();
             Invalidate();
