@@ -403,14 +403,14 @@ namespace SignTool
                                     rBottom = rBottom + pdfYOffset;
 
                                     // make the values to fit within pdf page
-                                    if (rRight > selectedDocumentHeight)
+                                    if (rRight > selectedDocumentWidth)
                                     {
-                                        rRight = selectedDocumentHeight;
+                                        rRight = selectedDocumentWidth;
                                     }
 
-                                    if (rTop > selectedDocumentWidth)
+                                    if (rTop > selectedDocumentHeight)
                                     {
-                                        rTop = selectedDocumentWidth;
+                                        rTop = selectedDocumentHeight;
                                     }
 
                                     newRect = new iTextSharp.text.Rectangle(rBottom, rLeft, rTop, rRight);
