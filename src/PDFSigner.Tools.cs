@@ -757,11 +757,15 @@ namespace SignTool
                             // An empty open password gives a document that opens freely but still
                             // carries the permission password and restrictions. The last argument
                             // selects 128-bit strength.
-                            PdfEncryptor.Encrypt(_reader, new FileStream(_orgPDFFile, FileMode.Create), null, _encoding.GetBytes(objSecureFrm.PermissionsPwd), iPermissions, true);
+                            MemoryStream secureStream = new MemoryStream();
+                            PdfEncryptor.Encrypt(_reader, secureStream, null, _encoding.GetBytes(objSecureFrm.PermissionsPwd), iPermissions, true);
+                            File.WriteAllBytes(_orgPDFFile, secureStream.ToArray());
                         }
                         else
                         {
-                            PdfEncryptor.Encrypt(_reader, new FileStream(_orgPDFFile, FileMode.Create), _encoding.GetBytes(objSecureFrm.OpenPwd), _encoding.GetBytes(objSecureFrm.PermissionsPwd), iPermissions, true);
+                            MemoryStream secureStream = new MemoryStream();
+                            PdfEncryptor.Encrypt(_reader, secureStream, _encoding.GetBytes(objSecureFrm.OpenPwd), _encoding.GetBytes(objSecureFrm.PermissionsPwd), iPermissions, true);
+                            File.WriteAllBytes(_orgPDFFile, secureStream.ToArray());
                         }
 
                         if (_reader != null)
@@ -1239,7 +1243,12 @@ namespace SignTool
                 // the next pass. If nothing matches after four tries the zoom is left unchanged.
                 for (int i = 0; i < 4; i++)
                 {
-                    temp = Convert.ToString((Math.Floor(Convert.ToDouble(ZoomText) / 25.0)) * 25.0);
+                    double zoomValue;
+                    if (!double.TryParse(ZoomText, out zoomValue))
+                    {
+                        break;
+                    }
+                    temp = Convert.ToString((Math.Floor(zoomValue / 25.0)) * 25.0);
                     // Subtracting one keeps an exact multiple from matching itself again, so 100
                     // becomes 99 and the next pass yields 75.
                     ZoomText = Convert.ToString(Convert.ToInt32(temp) - 1);
@@ -1320,7 +1329,12 @@ namespace SignTool
                 // pass.
                 for (int i = 0; i < 4; i++)
                 {
-                    temp = Convert.ToString((Math.Ceiling(Convert.ToDouble(ZoomText) / 25.0)) * 25.0);
+                    double zoomValue;
+                    if (!double.TryParse(ZoomText, out zoomValue))
+                    {
+                        break;
+                    }
+                    temp = Convert.ToString((Math.Ceiling(zoomValue / 25.0)) * 25.0);
                     // Adding one stops an exact multiple from matching itself, so 100 becomes 101
                     // and the next pass yields 125.
                     ZoomText = Convert.ToString(Convert.ToInt32(temp) + 1);

@@ -107,6 +107,10 @@ namespace SignTool.Tests
             zoom.SelectedIndex = 9;
             Click(form, "hToolZoomIn");
             Assert.Equal("400%", zoom.Text);
+            zoom.SelectedIndex = -1;
+            zoom.Text = "";
+            Click(form, "hToolZoomOut");
+            Assert.Equal(-1, zoom.SelectedIndex);
             zoom.SelectedIndex = 11;
             Pump();
             int space = Get<SplitContainer>(form, "_splitter1").Panel2.ClientSize.Width;
