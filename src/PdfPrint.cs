@@ -87,6 +87,7 @@ namespace SignTool {
 			float left = e.PageSettings.HardMarginX;
 			float top = e.PageSettings.HardMarginY;
 			e.Graphics.DrawImage(bitmap, left, top, e.MarginBounds.Width - 2 * left, e.MarginBounds.Height - 2 * top);
+			bitmap.Dispose();
 			// End page is inclusive: start 2, end 4 draws indices 1, 2, 3, then stops.
 			e.HasMorePages = (_currentPage != _endPage);
 		}
