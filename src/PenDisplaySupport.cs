@@ -124,13 +124,12 @@ namespace SignTool
                             // and each one that passes the filters is added.
                             if (PnPEntityCollection != null)
                             {
-                                // A null "ClassGuid" property makes the Guid constructor throw, so
-                                // entities without a class GUID end the whole search with an
-                                // exception.
+                                // A null "ClassGuid" property is read as Guid.Empty, so entities
+                                // without a class GUID match only when no class filter is given.
                                 foreach (ManagementObject PnPEntity in PnPEntityCollection)
                                 {
                                     // retrieve properties from device object
-                                    Guid Cguid = new Guid((string)PnPEntity["ClassGuid"]);
+                                    Guid Cguid = PnPEntity["ClassGuid"] == null ? Guid.Empty : new Guid((string)PnPEntity["ClassGuid"]);
                                     // if ClassGuid specified then check if this is the desired device type
                                     if ((ClassGuid == Guid.Empty) || (ClassGuid == Cguid))
                                     {
