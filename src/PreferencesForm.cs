@@ -134,6 +134,40 @@ namespace SignTool
                 lstOptions["MaximumEnlargementFactor"] = Convert.ToInt32(chkMaxEnlargeFactor.Checked);
                 lstOptions["MaximumEnlargementFactorValue"] = txtMaxEnlargeFactorValue.Text;
 
+                // The enlargement value was already placed into the option set above, but nothing
+                // is written until SetRegistryValues, so a failed check here saves nothing.
+                if (chkMaxEnlargeFactor.Checked)
+                {
+                    if (!ValidateMaxEnlargeFactorValue())
+                    {
+                        txtMaxEnlargeFactorValue.Clear();
+                        txtMaxEnlargeFactorValue.Focus();
+                        return false;
+                    }
+
+                }
+
+                // Verify input for Minimum number of points required for valid signature is required.
+                var signaturePoints = txtSignaturePoints.Text;
+                if (string.IsNullOrEmpty(signaturePoints))
+                {
+                    MessageBox.Show(ResourceSigner.Preferences_Msg_Minimum_SignaturePoints_Null_Empty, ResourceSigner.Common_IxsaliaSigner, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                    txtSignaturePoints.Focus();
+                    return false;
+                }
+                else if (!IsNumber(signaturePoints))
+                {
+                    MessageBox.Show(ResourceSigner.Preferences_Msg_Minimum_SignaturePoints_Null_Empty, ResourceSigner.Common_IxsaliaSigner, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                    txtSignaturePoints.Focus();
+                    return false;
+
+                }
+                else if (int.Parse(signaturePoints) < 1 || int.Parse(signaturePoints) > 10000)
+                {
+                    MessageBox.Show(ResourceSigner.Preferences_Msg_Minimum_SignaturePoints_Limits, ResourceSigner.Common_IxsaliaSigner, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                    return false;
+                }
+
                 // Dynamic stamp fields are written to the option set only while the dynamic type
                 // is chosen. In static mode the stored values stay as they were.
                 if (radioDynamicStamp.Checked == true)
@@ -197,27 +231,6 @@ namespace SignTool
                 }
 
 
-                // Verify input for Minimum number of points required for valid signature is required.
-                var signaturePoints = txtSignaturePoints.Text;
-                if (string.IsNullOrEmpty(signaturePoints))
-                {
-                    MessageBox.Show(ResourceSigner.Preferences_Msg_Minimum_SignaturePoints_Null_Empty, ResourceSigner.Common_IxsaliaSigner, MessageBoxButtons.OK, MessageBoxIcon.Error);
-                    txtSignaturePoints.Focus();
-                    return false;
-                }
-                else if (!IsNumber(signaturePoints))
-                {
-                    MessageBox.Show(ResourceSigner.Preferences_Msg_Minimum_SignaturePoints_Null_Empty, ResourceSigner.Common_IxsaliaSigner, MessageBoxButtons.OK, MessageBoxIcon.Error);
-                    txtSignaturePoints.Focus();
-                    return false;
-
-                }
-                else if (int.Parse(signaturePoints) < 1 || int.Parse(signaturePoints) > 10000)
-                {
-                    MessageBox.Show(ResourceSigner.Preferences_Msg_Minimum_SignaturePoints_Limits, ResourceSigner.Common_IxsaliaSigner, MessageBoxButtons.OK, MessageBoxIcon.Error);
-                    return false;
-                }
-
                 lstOptions["MinSignaturePoints"] = txtSignaturePoints.Text;
 
                 
@@ -229,19 +242,6 @@ namespace SignTool
                     lstOptions["StampType"] = "1";
 
               
-                // The enlargement value was already placed into the option set above, but nothing
-                // is written until SetRegistryValues, so a failed check here saves nothing.
-                if (chkMaxEnlargeFactor.Checked)
-                {
-                    if (!ValidateMaxEnlargeFactorValue())
-                    {
-                        txtMaxEnlargeFactorValue.Clear();
-                        txtMaxEnlargeFactorValue.Focus();
-                        return false;
-                    }
-
-                }
-
                 lstOptions["TextComment"] = Convert.ToInt32(chkEditComment.Checked);
                 // All registry values are written in one call, only after every validation above
                 // has passed.
@@ -320,6 +320,7 @@ namespace SignTool
 
                         // From here on myBitmap refers to the redrawn copy. All measuring below is
                         // done against that copy's resolution.
+                        myBitmap.Dispose();
                         myBitmap = newBitmap;
                     }
                     else

@@ -295,7 +295,8 @@ namespace SignTool.Tests
             var saved = registry.GetRegistryValues();
             try
             {
-                string refused = null;
+                string refused = null, stamps = DataFolder + "Dynamic Stamps/", image = Path.Combine(Path.GetTempPath(), "background.png");
+                bool kept = false;
                 var dlg = TestApp.Answer("PreferencesForm", d =>
                 {
                     for (int i = 1; i <= 11; i++)
@@ -308,10 +309,23 @@ namespace SignTool.Tests
                     }
                     TestApp.Get<RadioButton>(d, "radioDynamicStamp").Checked = true;
                     TestApp.Get<TextBox>(d, "txtField1").Text = "Checked";
+                    // A new background image with a refused value keeps the stamp image already stored.
+                    Directory.CreateDirectory(stamps);
+                    File.WriteAllText(stamps + "stored.png", "");
+                    new Bitmap(400, 200).Save(image, System.Drawing.Imaging.ImageFormat.Png);
+                    TextBox points = TestApp.Get<TextBox>(d, "txtSignaturePoints"), background = TestApp.Get<TextBox>(d, "txtBackgrondImagePath");
+                    string minimum = points.Text;
+                    background.Text = image;
+                    points.Text = "";
+                    var pointsRefused = TestApp.AnswerMessageBox(DialogResult.OK);
+                    TestApp.Get<Button>(d, "btnOK").PerformClick();
+                    kept = pointsRefused.Done && File.Exists(stamps + "stored.png");
+                    background.Text = "";
+                    points.Text = minimum;
                     TestApp.Get<Button>(d, "btnOK").PerformClick();
                 });
                 TestApp.Click(f, "mnuToolsPreferences");
-                Assert.True(dlg.Done);
+                Assert.True(dlg.Done && kept);
                 Assert.Contains(Text("Preferences_MSG_MaxSignerCount"), refused);
                 Assert.Equal(10, System.Xml.Linq.XElement.Load(DataFolder + "ixsaLiaSigner.cfg").Elements("Signer").Count());
 
@@ -329,6 +343,7 @@ namespace SignTool.Tests
             {
                 registry.SetRegistryValues(saved);
                 File.Delete(DataFolder + "ixsaLiaSigner.cfg");
+                if (Directory.Exists(DataFolder + "Dynamic Stamps")) Directory.Delete(DataFolder + "Dynamic Stamps", true);
                 Close(f);
             }
         }
