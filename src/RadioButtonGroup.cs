@@ -320,6 +320,7 @@ namespace SignTool
             catch (Exception ex)
             {
                 MessageBox.Show(ResourceSigner.Common_Designer_Operation_CompleteError + ex.Message, ResourceSigner.Common_ixsaLiaFormsDesigner, MessageBoxButtons.OK, MessageBoxIcon.Hand);
+                this.DialogResult = DialogResult.None;
             }
         }
 
