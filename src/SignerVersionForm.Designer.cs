@@ -368,16 +368,8 @@ namespace SignTool
                             rectpen.Dispose();
                         }
 
-                        pnlImagePanel.VerticalScroll.Value = innerpic.Height - nYEnd;
-                        if (pnlImagePanel.HorizontalScroll.Value == 0)
-                        {
-                            pnlImagePanel.HorizontalScroll.Value = nXStart;
-                        }
-                        else
-                        {
-                            pnlImagePanel.HorizontalScroll.Value = nXEnd;
-                        }
                         this.pnlImagePanel.AutoScroll = true;
+                        pnlImagePanel.AutoScrollPosition = new Point((pnlImagePanel.HorizontalScroll.Value == 0) ? nXStart : nXEnd, innerpic.Height - nYEnd);
 
                         bSignListClick = false;
                     }
@@ -612,8 +604,11 @@ namespace SignTool
                         {
                             PdfDictionary pdd = reader.AcroFields.GetSignatureDictionary(al_sSignedFields[i].ToString());
                             PdfString ps = (PdfString)pdd.Get(PdfName.Name);
-                            string sRetts = pdd.Get(PdfName.M).ToString();
-                            string s1 = "Time: " + sRetts.Substring(2, 4) + "." + sRetts.Substring(6, 2) + "." + sRetts.Substring(8, 2) + " " + sRetts.Substring(10, 2) + ":" + sRetts.Substring(12, 2) + ":" + sRetts.Substring(14, 2) + " " + sRetts.Substring(16, 3) + ":" + sRetts.Substring(20, 2);
+                            PdfObject pdM = pdd.Get(PdfName.M);
+                            string sRetts = (pdM == null) ? string.Empty : pdM.ToString();
+                            string s1 = (sRetts.Length >= 22)
+                                ? "Time: " + sRetts.Substring(2, 4) + "." + sRetts.Substring(6, 2) + "." + sRetts.Substring(8, 2) + " " + sRetts.Substring(10, 2) + ":" + sRetts.Substring(12, 2) + ":" + sRetts.Substring(14, 2) + " " + sRetts.Substring(16, 3) + ":" + sRetts.Substring(20, 2)
+                                : "Time: " + ((sRetts.Length > 2) ? sRetts.Substring(2) : "Unknown");
                             TreeNode tnViewSignature = new TreeNode("View signed version");
 
                             Font drawFont = new Font(this.Font.FontFamily, this.Font.Size, FontStyle.Underline);
