@@ -490,6 +490,7 @@ namespace SignTool
             this.btnColor.TabIndex = 22;
             this.btnColor.Text = "Color";
             this.btnColor.UseVisualStyleBackColor = true;
+            this.btnColor.Click += new System.EventHandler(this.btnColor_Click);
             // 
             // cmbFontSize
             // 
@@ -1051,10 +1052,12 @@ namespace SignTool
                 // Tries the resource name followed by " 1", then " 2", and so on. It keeps the
                 // first name that CheckFieldExists reports as 0, meaning no field of any type uses
                 // it.
-                while (this.CheckFieldExists(_fieldName) != 0)
+                int exists = this.CheckFieldExists(_fieldName);
+                while (exists == 1 || exists == 2)
                 {
                     x++;
                     _fieldName = ResourceSigner.ComboboxProp_Combobox + " " + x;
+                    exists = this.CheckFieldExists(_fieldName);
                 }
                 this.txtName.Text = _fieldName;
                 this.ActiveControl = txtName;
@@ -1406,6 +1409,11 @@ namespace SignTool
 
                         _cmbBoxName = txtName.Text.Trim();
                         _toolTip = txtTooltip.Text.Trim();
+
+                        FontName = cmbFontType.Text;
+                        FontStyle = new string[] { "Regular", "Bold", "Bold Italic", "Italic" }[cmbFontStyle.SelectedIndex];
+                        FontSize = Convert.ToInt32(cmbFontSize.Text);
+                        FontColor = string.Format("{0:X2}{1:X2}{2:X2}", txtColor.BackColor.R, txtColor.BackColor.G, txtColor.BackColor.B);
 
                         if (chkEnterText.Checked)
                             _enterText = true;
