@@ -38,8 +38,8 @@ namespace SignTool
                 string fieldHeight = string.Empty;
 
                 // The tag layout for a text box is as follows. [2] is the left edge, [3] the
-                // bottom, [4] the right edge and [5] the top, all in PDF points. [7] is the font
-                // size, [8] the alignment and [9] the field name. A shorter tag throws
+                // bottom, [4] the right edge and [5] the top, all in PDF points. [7] is the widget
+                // index, [8] the alignment and [9] the field name. A shorter tag throws
                 // IndexOutOfRangeException, which ends in the error message box.
                 string[] sData = tagData.Split(';');
                 // tagData is reused to hold the left edge from here on. The containment tests
@@ -50,7 +50,7 @@ namespace SignTool
                 string fieldTop = sData[5];
 
                 string fieldName = sData[9];
-                int fontSize = Convert.ToInt32(sData[7]);
+                int kidIndex = Convert.ToInt32(sData[7]);
                 int intAlignment =Convert.ToInt32(sData[8]);
 
 
@@ -67,9 +67,9 @@ namespace SignTool
                         PdfDictionary pfValue = fieldItems.GetValue(0);
 
                         // Font colour, size, style and name are filled through the ref arguments.
-                        // fontSize from the tag is handed in as well.
+                        // The widget index from the tag is handed in as well.
                         this.GetFontdataFromdictionary(ref strTxtFldFontColor, ref intTxtFldFontSize, ref strTxtFldFontStyle,
-                            ref strTxtFldFontName, fieldPositions, pfValue, fieldItems, false, fontSize);
+                            ref strTxtFldFontName, fieldPositions, pfValue, fieldItems, false, kidIndex);
                         PdfNumber flags = pdfDic.GetAsNumber(PdfName.FF);
                         PdfDictionary pdfDicper;
                         // Ff, TU and DV are inheritable field attributes. When the widget
@@ -760,7 +760,7 @@ namespace SignTool
                 PdfArray fldArray = null;
                 PdfString defValue = null;
                 // The tag layout for a list box is as follows. [2]..[5] are the left, bottom,
-                // right and top edges, [7] is the font size and [8] is the field name.
+                // right and top edges, [7] is the widget index and [8] is the field name.
                 string[] sData = tagData.Split(';');
                 string fieldName = sData[8];
                 tagData = sData[2];
@@ -768,7 +768,7 @@ namespace SignTool
                 string fieldRight = sData[4];
                 string fieldTop = sData[5];
 
-                int fontSize = Convert.ToInt32(sData[7]);
+                int kidIndex = Convert.ToInt32(sData[7]);
 
                 AcroFields.Item fieldItems = acroFlds.GetFieldItem(fieldName);
                 IList<FieldPosition> fieldPositions = acroFlds.GetFieldPositions5(fieldName);
@@ -781,7 +781,7 @@ namespace SignTool
 
                         PdfDictionary pfValue = fieldItems.GetValue(0);
                         this.GetFontdataFromdictionary(ref strTxtFldFontColor, ref intTxtFldFontSize, ref strTxtFldFontStyle,
-                            ref strTxtFldFontName, fieldPositions, pfValue, fieldItems, false, fontSize);
+                            ref strTxtFldFontName, fieldPositions, pfValue, fieldItems, false, kidIndex);
                         defValue = pdfDic.GetAsString(PdfName.DV);
                         flags = pdfDic.GetAsNumber(PdfName.FF);
                         PdfDictionary pdfDicper;
