@@ -8,7 +8,7 @@ using Xunit;
 
 namespace SignTool.Tests
 {
-    /// <summary>Issue 5: sticky notes, text comments, pencil ink and stamps on tests/data/sample.pdf.</summary>
+    /// <summary>Sticky notes, text comments, pencil ink and stamps on tests/data/sample.pdf.</summary>
     public class AnnotationTests
     {
         /// <summary>A mouse event on the page at (x, y) page units from its top-left corner.</summary>

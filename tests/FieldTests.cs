@@ -7,7 +7,7 @@ using Xunit;
 
 namespace SignTool.Tests
 {
-    /// <summary>Issue 4: form fields of tests/data/sample.pdf shown as controls, filled in, saved, and their properties.</summary>
+    /// <summary>Form fields of tests/data/sample.pdf shown as controls, filled in, saved, and their properties.</summary>
     public class FieldTests
     {
         static Control[] Controls(PDFSigner f, string field) =>

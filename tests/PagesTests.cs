@@ -11,7 +11,7 @@ using Xunit;
 
 namespace SignTool.Tests
 {
-    /// <summary>Issue 7: page tools, printing, attachments, Secure Document, Preferences and Settings on the sample PDF.</summary>
+    /// <summary>Page tools, printing, attachments, Secure Document, Preferences and Settings on the sample PDF.</summary>
     public class PagesTests
     {
         const string DataFolder = "/usr/share/ixsaLia Signer Duo/ixsaLia Signer/";

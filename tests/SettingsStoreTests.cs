@@ -3,7 +3,7 @@ using Xunit;
 
 namespace SignTool.Tests
 {
-    /// <summary>Issue 2: the settings store that every job reads.</summary>
+    /// <summary>The settings store that every job reads.</summary>
     public class SettingsStoreTests
     {
         [Fact]

@@ -8,7 +8,7 @@ using Xunit;
 
 namespace SignTool.Tests
 {
-    /// <summary>Issue 6: certificate, Insert &amp; Sign, signing a blank field, validity, Validate, Signed version, Signatures panel.</summary>
+    /// <summary>Certificate, Insert &amp; Sign, signing a blank field, validity, Validate, Signed version, Signatures panel.</summary>
     public class SigningTests
     {
         const string PfxPassword = "test1234";

@@ -6,7 +6,7 @@ using Xunit;
 
 namespace SignTool.Tests
 {
-    /// <summary>Issue 8: touch gestures, the pen-display recall window and the keyboard panel, driven from where the device input enters the program.</summary>
+    /// <summary>Touch gestures, the pen-display recall window and the keyboard panel, driven from where the device input enters the program.</summary>
     public class TabletTests
     {
         const int GID_ZOOM = 3, GID_PAN = 4, GF_BEGIN = 1, GF_END = 4;
