@@ -318,17 +318,17 @@ namespace SignTool
                     PdfDictionary pdfDic = fieldItems.GetWidget(0);
                     if (pdfDic != null)
                     {
-                        PdfObject objNavctive = null;
+                        PdfObject defaultState = null;
 
 
-                        objNavctive = pdfDic.Get(PdfName.DV);
+                        defaultState = pdfDic.Get(PdfName.DV);
 
-                        if (objNavctive != null)
+                        if (defaultState != null)
                         {
                             // PdfName.ToString keeps the leading slash, so the off state compares
                             // as "/Off". Any other default value on the widget itself counts as
                             // checked.
-                            if ((((PdfObject)objNavctive).ToString() == "/Off") || (((PdfObject)objNavctive).ToString() == string.Empty))
+                            if ((defaultState.ToString() == "/Off") || (defaultState.ToString() == string.Empty))
                             {
                                 CheckBoxState = false;
                             }
@@ -342,14 +342,14 @@ namespace SignTool
                             PdfDictionary pp = pdfDic.GetAsDict(PdfName.PARENT);
                             if (pp != null)
                             {
-                                objNavctive = pp.Get(PdfName.DV);
-                                if (objNavctive != null)
+                                defaultState = pp.Get(PdfName.DV);
+                                if (defaultState != null)
                                 {
-                                    if ((((PdfObject)objNavctive).ToString() == "/Off") || (((PdfObject)objNavctive).ToString() == string.Empty))
+                                    if ((defaultState.ToString() == "/Off") || (defaultState.ToString() == string.Empty))
                                     {
                                         CheckBoxState = false;
                                     }
-                                    else if (strCBoxValue == ((PdfObject)objNavctive).ToString())
+                                    else if (strCBoxValue == defaultState.ToString())
                                     {
                                         CheckBoxState = true;
                                     }
@@ -501,7 +501,7 @@ namespace SignTool
                 bool CheckBoxState = false;
                 bool blnChbShowProperties = false;
                 string strCBoxValue = string.Empty;
-                string fieldName = string.Empty;
+                string exportValue = string.Empty;
 
                 string cboxfieldXpos = string.Empty;
                 string cboxfieldYpos = string.Empty;
@@ -514,7 +514,7 @@ namespace SignTool
                 // the export value with its slash, [3]..[6] are the left, bottom, right and top
                 // edges, and [8] is the field name.
                 string[] data = tagData.Split(';');
-                string sfieldName = data[8];
+                string fieldName = data[8];
 
                 string fieldLeft = data[3];
                 string fieldYoriginal = data[4];
@@ -523,12 +523,12 @@ namespace SignTool
                 strCBoxValue = data[0];
                 if (strCBoxValue != string.Empty)
                 {
-                    // fieldName keeps the export value without its slash. The parent default value
+                    // exportValue is the export value without its slash. The parent default value
                     // state test below compares against it after dropping that value's own slash.
                     strCBoxValue = strCBoxValue.Substring(1);
-                    fieldName = strCBoxValue;
+                    exportValue = strCBoxValue;
                 }
-                AcroFields.Item fieldItems = acroFlds.GetFieldItem(sfieldName);
+                AcroFields.Item fieldItems = acroFlds.GetFieldItem(fieldName);
                 if (fieldItems != null)
                 {
                     PdfDictionary pdfDic = fieldItems.GetWidget(0);
@@ -564,13 +564,13 @@ namespace SignTool
                             }
                         }
 
-                        PdfObject objNavctive = null;
+                        PdfObject defaultState = null;
 
 
-                        objNavctive = pdfDic.Get(PdfName.DV);
-                        if (objNavctive != null)
+                        defaultState = pdfDic.Get(PdfName.DV);
+                        if (defaultState != null)
                         {
-                            if ((((PdfObject)objNavctive).ToString() == "/Off") || (((PdfObject)objNavctive).ToString() == string.Empty))
+                            if ((defaultState.ToString() == "/Off") || (defaultState.ToString() == string.Empty))
                             {
                                 CheckBoxState = false;
                             }
@@ -584,14 +584,14 @@ namespace SignTool
                             PdfDictionary pp = pdfDic.GetAsDict(PdfName.PARENT);
                             if (pp != null)
                             {
-                                objNavctive = pp.Get(PdfName.DV);
-                                if (objNavctive != null)
+                                defaultState = pp.Get(PdfName.DV);
+                                if (defaultState != null)
                                 {
-                                    if ((((PdfObject)objNavctive).ToString() == "/Off") || (((PdfObject)objNavctive).ToString() == string.Empty))
+                                    if ((defaultState.ToString() == "/Off") || (defaultState.ToString() == string.Empty))
                                     {
                                         CheckBoxState = false;
                                     }
-                                    else if (fieldName == ((PdfObject)objNavctive).ToString().Substring(1))
+                                    else if (exportValue == defaultState.ToString().Substring(1))
                                     {
                                         CheckBoxState = true;
                                     }
@@ -626,7 +626,7 @@ namespace SignTool
 
 
                         PdfDictionary widget = null;
-                        IList<FieldPosition> positions = acroFlds.GetFieldPositions5(sfieldName);
+                        IList<FieldPosition> positions = acroFlds.GetFieldPositions5(fieldName);
                         if (positions.Count > 0)
                         {
                             for (int i = 0; i < positions.Count; i++)
@@ -708,7 +708,7 @@ namespace SignTool
 
                             // The dialog receives the group name from the tag, not the per-button
                             // value.
-                            frmRdoBtnProp.RadioBtnName = sfieldName;
+                            frmRdoBtnProp.RadioBtnName = fieldName;
                             frmRdoBtnProp.RadioBtnToolTip = toolTip;
                             frmRdoBtnProp.RadioBtnExportValue = strCBoxValue;
                             frmRdoBtnProp.RadioBtnCheckedState = CheckBoxState;
@@ -747,7 +747,7 @@ namespace SignTool
                 int intTxtFldFontSize = 0;
                 string strTxtFldFontStyle = string.Empty;
                 string strTxtFldFontName = string.Empty;
-                bool blnMultiline = false;
+                bool blnMultiSelect = false;
                 bool blnTxtFldShowProperties = false;
                 string toolTip = string.Empty;
                 string strDefaultValue = string.Empty;
@@ -798,20 +798,19 @@ namespace SignTool
                                 flags = pdfDicper.GetAsNumber(PdfName.FF);
                                 if (flags != null)
                                 {
-                                    // 1 << 21 is field flag bit 22, MultiSelect, for choice
-                                    // fields. It feeds MultipleSelection, not multiline text.
-                                    if ((flags.IntValue & (1 << 21)) != 0)
+                                    // MultiSelect, a flag of choice fields, feeds MultipleSelection.
+                                    if ((flags.IntValue & PdfFormField.FF_MULTISELECT) != 0)
                                     {
-                                        blnMultiline = true;
+                                        blnMultiSelect = true;
                                     }
                                 }
                             }
                         }
                         else
                         {
-                            if ((flags.IntValue & (1 << 21)) != 0)
+                            if ((flags.IntValue & PdfFormField.FF_MULTISELECT) != 0)
                             {
-                                blnMultiline = true;
+                                blnMultiSelect = true;
                             }
                         }
 
@@ -921,7 +920,7 @@ namespace SignTool
                             frmListBoxProp frmListBoxProp = new frmListBoxProp();
                             frmListBoxProp.ListBoxName = fieldName;
                             frmListBoxProp.tooltip = toolTip;
-                            frmListBoxProp.MultipleSelection = blnMultiline;
+                            frmListBoxProp.MultipleSelection = blnMultiSelect;
                             frmListBoxProp.ListItems = strDisplayItems;
                             frmListBoxProp.FieldXPosition = (float.Parse(fieldXpos, _ixsaLiaCulture) - _cropLeft).ToString();
                             frmListBoxProp.FieldYPosition = (pageRect.Height - (float.Parse(fieldYpos, _ixsaLiaCulture) +
