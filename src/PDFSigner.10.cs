@@ -37,10 +37,10 @@ namespace SignTool {
                 string strLeft = "", strBottom = "", strwidth = "", strheight = "", strFieldName = "";
                 String _tooltip = String.Empty;
                 bool blnDataExist = false;
-                bool _IsTickRequired = false;
+                bool _isEditable = false;
                 String[] display = new String[1];
                 PdfNumber intFlags = null;
-                PdfArray llx = null;
+                PdfArray rect = null;
                 PdfString defaultValue = null;
                 // tagData is a semicolon list. Items 2 to 5 hold the tagged rectangle, item 7 the
                 // widget index and item 9 the field name. A shorter string throws here, and the
@@ -61,12 +61,12 @@ namespace SignTool {
                     if (widPdfDic != null) {
                         PdfDictionary valPdfDic = cbitm.GetValue(0);
                         string _colorName = "";
-                        int _existfont = 12;
+                        int _existFontSize = 12;
                         string _exitFontFamily = "";
                         string _existfontStyle = "";
                         // Fills the font and colour values in place. When the field has no /DA
                         // string it falls back to Helvetica, 12, Regular.
-                        GetFontdataFromdictionary(ref _colorName, ref _existfont, ref _existfontStyle, ref _exitFontFamily, arFgd, valPdfDic, cbitm, false, _kidIndex);
+                        GetFontdataFromdictionary(ref _colorName, ref _existFontSize, ref _existfontStyle, ref _exitFontFamily, arFgd, valPdfDic, cbitm, false, _kidIndex);
                         defaultValue = widPdfDic.GetAsString(PdfName.DV);
                         intFlags = null;
                         // The field flags can sit on the widget or be inherited from /Parent. The
@@ -80,13 +80,13 @@ namespace SignTool {
                                 defaultValue = parentPdfDic.GetAsString(PdfName.DV);
                                 intFlags = parentPdfDic.GetAsNumber(PdfName.FF);
                                 if (intFlags != null) {
-                                    if ((intFlags.IntValue & PdfFormField.FF_EDIT) == PdfFormField.FF_EDIT) { _IsTickRequired = true;; }
+                                    if ((intFlags.IntValue & PdfFormField.FF_EDIT) == PdfFormField.FF_EDIT) { _isEditable = true; }
                                 }
                             }
 
                         }
                         else {
-                            if ((intFlags.IntValue & PdfFormField.FF_EDIT) == PdfFormField.FF_EDIT) { _IsTickRequired = true; }
+                            if ((intFlags.IntValue & PdfFormField.FF_EDIT) == PdfFormField.FF_EDIT) { _isEditable = true; }
                         }
                         // The tooltip (/TU) follows the same rule: the widget's own value first,
                         // then the parent's. It stays empty when neither has one.
@@ -116,9 +116,9 @@ namespace SignTool {
                                 else {
                                     widPdfDic = cbitm.GetWidget(i);
                                 }
-                                llx = widPdfDic.GetAsArray(PdfName.RECT);
+                                rect = widPdfDic.GetAsArray(PdfName.RECT);
 
-                                if (llx == null) {
+                                if (rect == null) {
                                     if (widPdfDic.GetAsArray(PdfName.KIDS) != null) {
                                         PdfArray kidsarr = widPdfDic.GetAsArray(PdfName.KIDS);
                                         for (int kids = 0; kids < kidsarr.Size; kids++) {
@@ -179,7 +179,7 @@ namespace SignTool {
                             frmComboBoxProp objComboFrm = new frmComboBoxProp();
                             objComboFrm.ComboBoxName = strFieldName;
                             objComboFrm.tooltip = _tooltip;
-                            objComboFrm.EnterText = _IsTickRequired;
+                            objComboFrm.EnterText = _isEditable;
                             objComboFrm.ComboBoxItems = display;
                             // Horizontal position is given relative to the cropped page, so the
                             // left crop offset is removed.
@@ -194,7 +194,7 @@ namespace SignTool {
                             objComboFrm.FieldWidth = strwidth;
                             objComboFrm.FieldHeight = strheight;
                             objComboFrm.FontName = _exitFontFamily;
-                            objComboFrm.FontSize = _existfont;
+                            objComboFrm.FontSize = _existFontSize;
                             objComboFrm.FontStyle = _existfontStyle;
                             objComboFrm.FontColor = _colorName;
                             if (defaultValue != null) {
@@ -441,10 +441,10 @@ namespace SignTool {
                     PdfArray annt = page.GetAsArray(new PdfName("Annots"));
                     for (int i = 0; i < annt.Size; i++) {
                         PdfDictionary dic = annt.GetAsDict(i);
-                        PdfArray llx = dic.GetAsArray(PdfName.RECT);
-                        int llxx = (int)float.Parse("" + llx[0]);
-                        int llxy = (int)float.Parse("" + llx[1]);
-                        if ((((int)fldPosition[fldCount].position.Left) == llxx) && (((int)fldPosition[fldCount].position.Bottom) == llxy)) {
+                        PdfArray rect = dic.GetAsArray(PdfName.RECT);
+                        int llx = (int)float.Parse("" + rect[0]);
+                        int lly = (int)float.Parse("" + rect[1]);
+                        if ((((int)fldPosition[fldCount].position.Left) == llx) && (((int)fldPosition[fldCount].position.Bottom) == lly)) {
                             _tabIndex++;
                         }
                     }
@@ -721,8 +721,8 @@ namespace SignTool {
             else
             {
                 Process[] AllProceses = Process.GetProcessesByName("osk");
-                IntPtr button = FindWindow(null, "On-Screen Keyboard");
-                SendNotifyMessage(button, WM_SYSCOMMAND, (IntPtr)0xF060, (IntPtr)0);
+                IntPtr oskWindow = FindWindow(null, "On-Screen Keyboard");
+                SendNotifyMessage(oskWindow, WM_SYSCOMMAND, (IntPtr)0xF060, (IntPtr)0);
             }
 
         }

@@ -252,7 +252,7 @@ namespace SignTool
             xmlDocument.Save(path);
         }
 
-        /// <summary>Starts osk.exe when the setting allows it, or restores its window when it runs.</summary>
+        /// <summary>Starts osk.exe when the setting allows it, or sends SC_CLOSE to its window when it runs.</summary>
         public static void ShowSoftKeyboard(IntPtr ownerHandle)
         {
             if (ReadValue("OnScreenKeyboard", "0") != "1")
@@ -267,8 +267,8 @@ namespace SignTool
             }
             else
             {
-                IntPtr button = FindWindow(null, "On-Screen Keyboard");
-                SendNotifyMessage(button, WM_SYSCOMMAND, (IntPtr)0xF060, (IntPtr)0);
+                IntPtr oskWindow = FindWindow(null, "On-Screen Keyboard");
+                SendNotifyMessage(oskWindow, WM_SYSCOMMAND, (IntPtr)0xF060, (IntPtr)0);
             }
         }
 
