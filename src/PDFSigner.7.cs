@@ -584,7 +584,7 @@ namespace SignTool
             {
                 //Set the default values
                 Boolean multiLine = false;
-                Boolean fontdetails = false;
+                Boolean fontDataExists = false;
                 string[] fontArray = null;
                 int alignment = 0;
 
@@ -650,11 +650,11 @@ namespace SignTool
                                         }
                                         if (fontValue != null)
                                         {
-                                            fontdetails = true;
+                                            fontDataExists = true;
                                         }
                                         else
                                         {
-                                            fontdetails = false;
+                                            fontDataExists = false;
                                         }
 
                                     }
@@ -668,11 +668,11 @@ namespace SignTool
                                         fontValue = (PdfString)pdfDic.GetAsString(PdfName.DA);
                                         if (fontValue != null)
                                         {
-                                            fontdetails = true;
+                                            fontDataExists = true;
                                         }
                                     }
 
-                                    if (fontdetails && fontValue != null)
+                                    if (fontDataExists && fontValue != null)
                                     {
                                         fontArray = fontValue.ToUnicodeString().Split((' '));
                                         int rgindex = Array.IndexOf(fontArray, "rg");
@@ -690,15 +690,15 @@ namespace SignTool
                                     }
 
                                     // No DA anywhere: defaults to Helv 12 in ARGB "ff000000",
-                                    // opaque black. fontdetails is forced true so
+                                    // opaque black. fontDataExists is forced true so
                                     // ApplyExistingFontDetails is used.
-                                    if (!fontdetails)
+                                    if (!fontDataExists)
                                     {
                                         fontArray = new string[2];
                                         fontArray[0] = "/Helv";
                                         fontArray[1] = "12";
                                         colorName = "ff000000";
-                                        fontdetails = true;
+                                        fontDataExists = true;
                                     }
 
 
@@ -762,30 +762,30 @@ namespace SignTool
 
                                     // TU, the field's user-facing name, comes from the widget or
                                     // else its parent, and is stored in the tag.
-                                    PdfString toolTipFont = pdfDic.GetAsString(PdfName.TU);
-                                    if (toolTipFont == null)
+                                    PdfString toolTipValue = pdfDic.GetAsString(PdfName.TU);
+                                    if (toolTipValue == null)
                                     {
 
                                         PdfDictionary fldPar = pdfDic.GetAsDict(PdfName.PARENT);
                                         if (fldPar != null)
                                         {
-                                            toolTipFont = fldPar.GetAsString(PdfName.TU);
-                                            if (toolTipFont != null)
+                                            toolTipValue = fldPar.GetAsString(PdfName.TU);
+                                            if (toolTipValue != null)
                                             {
-                                                toolTip = toolTipFont.ToUnicodeString();
+                                                toolTip = toolTipValue.ToUnicodeString();
                                             }
 
                                         }
                                     }
                                     else
                                     {
-                                        toolTip = toolTipFont.ToUnicodeString();
+                                        toolTip = toolTipValue.ToUnicodeString();
                                     }
 
                                 }
                             }
                             CreateTextBoxControl(txtFldName, acroFlds.GetField(txtFldName), fldPositions[i].position,
-                                                    multiLine, toolTip, _tabIndex, fontdetails, fontArray, colorName, alignment, i);
+                                                    multiLine, toolTip, _tabIndex, fontDataExists, fontArray, colorName, alignment, i);
                             //End - Create Control
 
                         }
@@ -915,14 +915,14 @@ namespace SignTool
                 createtxtBox.MouseDown += new System.Windows.Forms.MouseEventHandler(this.txtBox_MouseDown);//Mouse Down Event
 
                 //This will be set for making the Form Fields can be filled in New Viewer which applied for PDF with Normal Viewer
-                float _cropTop;
+                float _cropBottom;
                 float _cropLeft;
                 // The locals shadow the fields of the same names. The first out value is the crop
                 // bottom edge in displayed orientation, so `top` is the field's upper edge
                 // measured from the crop bottom and `left` its left edge measured from the crop
                 // left, both in PDF points.
-                CalculateCropValuesWithRotation(out _cropTop, out _cropLeft);
-                float top = fldPosition.Top - _cropTop;
+                CalculateCropValuesWithRotation(out _cropBottom, out _cropLeft);
+                float top = fldPosition.Top - _cropBottom;
                 float left = fldPosition.Left - _cropLeft;
 
                 //Control is created
@@ -930,13 +930,12 @@ namespace SignTool
                 createtxtBox.ImeMode = System.Windows.Forms.ImeMode.On;
 
                 //Set the location for textbox
-                int sTop = (int)((curPageWidth) * (left)) / (int)(_pdfPageWidth);
-                // sTop on the line above holds the horizontal pixel position and sLeft the
-                // vertical one; they go to Left and Top further down. Y is flipped because PDF
-                // counts up from the bottom. Integer division truncates. Example: curPageHeight
-                // 1650, _pdfPageHeight 792, top 700 gives 1650 * 92 / 792 = 191; curPageWidth
-                // 1275, _pdfPageWidth 612, left 100 gives 208.
-                int sLeft = (int)((curPageHeight) * ((_pdfPageHeight) - (top))) / (int)(_pdfPageHeight);
+                int sLeft = (int)((curPageWidth) * (left)) / (int)(_pdfPageWidth);
+                // sTop below is the vertical pixel position. Y is flipped because PDF counts up
+                // from the bottom. Integer division truncates. Example: curPageHeight 1650,
+                // _pdfPageHeight 792, top 700 gives 1650 * 92 / 792 = 191; curPageWidth 1275,
+                // _pdfPageWidth 612, left 100 gives 208 for sLeft.
+                int sTop = (int)((curPageHeight) * ((_pdfPageHeight) - (top))) / (int)(_pdfPageHeight);
                 int width = (int)((curPageWidth) * (fldPosition.Width)) / (int)(_pdfPageWidth);
                 int height = (int)((curPageHeight) * (fldPosition.Height)) / (int)(_pdfPageHeight);
                 if (fontDataExists)
@@ -979,8 +978,8 @@ namespace SignTool
                 text = text.Replace("\n\n", "\n");
                 createtxtBox.Text = text;
                 // Grows the box by two pixels on each side of the scaled field rectangle.
-                createtxtBox.Left = sTop - 2;
-                createtxtBox.Top = sLeft - 2;
+                createtxtBox.Left = sLeft - 2;
+                createtxtBox.Top = sTop - 2;
                 createtxtBox.Width = width + 4;
                 createtxtBox.Height = height + 4;
 

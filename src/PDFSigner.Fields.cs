@@ -151,10 +151,10 @@ namespace SignTool
                     ctrl.Enabled = _secureOptions.EditFormFields;
                     ctrl.TabIndex = GetTabOrder(fldPositions[i].page, fldPositions, i);
                     // Same scaling as CreateTextBoxControl: PDF points to page-image pixels.
-                    float cropTop, cropLeft;
-                    CalculateCropValuesWithRotation(out cropTop, out cropLeft);
+                    float cropBottom, cropLeft;
+                    CalculateCropValuesWithRotation(out cropBottom, out cropLeft);
                     ctrl.Left = (int)(curPageWidth * (pos.Left - cropLeft)) / (int)_pdfPageWidth;
-                    ctrl.Top = (int)(curPageHeight * (_pdfPageHeight - (pos.Top - cropTop))) / (int)_pdfPageHeight;
+                    ctrl.Top = (int)(curPageHeight * (_pdfPageHeight - (pos.Top - cropBottom))) / (int)_pdfPageHeight;
                     ctrl.Width = (int)(curPageWidth * pos.Width) / (int)_pdfPageWidth;
                     ctrl.Height = (int)(curPageHeight * pos.Height) / (int)_pdfPageHeight;
                     ctrl.MouseDown += new MouseEventHandler(this.txtBox_MouseDown);
