@@ -43,7 +43,7 @@ namespace SignTool
                     _reader = new PdfReader(_pdfFile);
                 }
 
-                // mgap is the distance from the top crop edge to the bottom of the page rectangle.
+                // mgap is the distance from the top crop edge to the top of the page rectangle.
                 // The hit tests below subtract it from both sides, so it only offsets the
                 // comparison and never changes which field is hit.
                 float mgap = _pageRect.Height - _CropTop;

@@ -53,11 +53,11 @@ namespace SignTool
                 PdfDictionary pg = _reader.GetPageN(hToolcmbNavigation.SelectedIndex + 1);
 
                 //get all the annotations in the current PDF page.
-                PdfArray tan = pg.GetAsArray(PdfName.ANNOTS);
+                PdfArray annots = pg.GetAsArray(PdfName.ANNOTS);
 
                 // A page without an Annots array, or with an empty one, leaves _pencilRect and the
                 // _g values untouched.
-                if (tan == null || tan.Length == 0)
+                if (annots == null || annots.Length == 0)
 				{
 					return;
 				}
@@ -69,7 +69,7 @@ namespace SignTool
                 var width = 0F;
                 var height = 0F;
 
-				foreach (PdfObject po in tan.ArrayList)
+				foreach (PdfObject po in annots.ArrayList)
 				{
 					annot = (PdfDictionary)PdfReader.GetPdfObject(po);
 					// check for Annot subtype only Ink Annotations
@@ -355,11 +355,11 @@ namespace SignTool
                 {
                     _reader = new PdfReader(_pdfFile);
                 }
-				// aa is the distance in points from the crop top to the page top. Dividing by 72
-				// converts points to pixels at _imageDPI. For example, aa 72 at 96 DPI gives 96
-				// px.
-				float aa = _pageRect.Height - _CropTop;
-				float cropTop = (_imageDPI * aa) / 72;
+				// cropTopGap is the distance in points from the crop top to the page top. Dividing
+				// by 72 converts points to pixels at _imageDPI. For example, cropTopGap 72 at 96 DPI
+				// gives 96 px.
+				float cropTopGap = _pageRect.Height - _CropTop;
+				float cropTop = (_imageDPI * cropTopGap) / 72;
 				float cropBottom = (_imageDPI * (float)_cropBottom) / 72;
 				if (_signedVersion == false)
 				{
@@ -378,9 +378,9 @@ namespace SignTool
 								_sigX0 = 0; _sigX1 = 0;
 								_sigY0 = 0; _sigY1 = 0;
                                 _sigX0 = (int)Math.Ceiling(curPageWidth * ((fieldPositons[0].position.Left - _cropLeft))) / (int)_pdfPageWidth;
-                                _sigY0 = (int)Math.Ceiling(curPageHeight * (fieldPositons[0].position.Bottom + aa)) / (int)_pdfPageHeight;
+                                _sigY0 = (int)Math.Ceiling(curPageHeight * (fieldPositons[0].position.Bottom + cropTopGap)) / (int)_pdfPageHeight;
                                 _sigX1 = (int)Math.Ceiling(curPageWidth * ((fieldPositons[0].position.Right - _cropLeft))) / (int)_pdfPageWidth;
-                                _sigY1 = (int)Math.Ceiling(curPageHeight * (fieldPositons[0].position.Top + aa)) / (int)_pdfPageHeight;
+                                _sigY1 = (int)Math.Ceiling(curPageHeight * (fieldPositons[0].position.Top + cropTopGap)) / (int)_pdfPageHeight;
                                 if (SignFieldReadOnly(_reader, fields[i].ToString()) == false)
                                 {
                                     // The 1 px inset, the width less 2 and the height less 1 keep
@@ -447,9 +447,9 @@ namespace SignTool
 							{
                                 hToolcmbNavigation.SelectedIndex = signaturefieldpositons[0].page - 1;
                                 _sigX0 = (int)Math.Ceiling(curPageWidth * (signaturefieldpositons[0].position.Left - _cropLeft)) / (int)_pdfPageWidth;
-                                _sigY0 = (int)Math.Ceiling(curPageHeight * (signaturefieldpositons[0].position.Bottom + aa)) / (int)_pdfPageHeight;
+                                _sigY0 = (int)Math.Ceiling(curPageHeight * (signaturefieldpositons[0].position.Bottom + cropTopGap)) / (int)_pdfPageHeight;
                                 _sigX1 = (int)Math.Ceiling(curPageWidth * (signaturefieldpositons[0].position.Right - _cropLeft)) / (int)_pdfPageWidth;
-                                _sigY1 = (int)Math.Ceiling(curPageHeight * (signaturefieldpositons[0].position.Top + aa)) / (int)_pdfPageHeight;
+                                _sigY1 = (int)Math.Ceiling(curPageHeight * (signaturefieldpositons[0].position.Top + cropTopGap)) / (int)_pdfPageHeight;
                                 Bitmap _signicon = GetSignatureValidityIcon(_reader, signames[i].ToString());
 
                                 // Status codes outside 1, 2, 3 and -1 give no icon, so nothing is

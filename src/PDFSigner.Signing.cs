@@ -296,16 +296,16 @@ namespace SignTool
                     return;
                 }
                 reader = OpenWorkingCopy();
-                float aa = _pageRect.Height - _CropTop;
-                int cropOffset = (int)((_imageDPI * aa) / 72) + (int)((_imageDPI * _cropBottom) / 72);
+                float cropTopGap = _pageRect.Height - _CropTop;
+                int cropOffset = (int)((_imageDPI * cropTopGap) / 72) + (int)((_imageDPI * _cropBottom) / 72);
                 foreach (string name in reader.AcroFields.GetSignatureNames())
                 {
                     IList<FieldPosition> pos = reader.AcroFields.GetFieldPositions5(name);
                     if (pos.Count > 0 && hToolcmbNavigation.SelectedIndex + 1 == pos[0].page)
                     {
                         int x0 = (int)Math.Ceiling(curPageWidth * (pos[0].position.Left - _cropLeft)) / (int)_pdfPageWidth;
-                        int y0 = (int)Math.Ceiling(curPageHeight * (pos[0].position.Bottom + aa)) / (int)_pdfPageHeight;
-                        int y1 = (int)Math.Ceiling(curPageHeight * (pos[0].position.Top + aa)) / (int)_pdfPageHeight;
+                        int y0 = (int)Math.Ceiling(curPageHeight * (pos[0].position.Bottom + cropTopGap)) / (int)_pdfPageHeight;
+                        int y1 = (int)Math.Ceiling(curPageHeight * (pos[0].position.Top + cropTopGap)) / (int)_pdfPageHeight;
                         System.Drawing.Rectangle icon = new System.Drawing.Rectangle(x0, _innerpic.Height - (y1 - y0) - y0 + cropOffset, _verifyIconWidth, _verifyIconHeight);
                         if (icon.Contains(x, y))
                         {
