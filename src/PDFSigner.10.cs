@@ -537,7 +537,7 @@ namespace SignTool {
                     // has been handled.
                     if (hToolcmbZoom.SelectedIndex == 10 || hToolcmbZoom.SelectedIndex == 11) {
                         updateZoomPercentage();
-                        this.BeginInvoke(new MethodInvoker(SetComboBoxTest));
+                        this.BeginInvoke(new MethodInvoker(SetComboBoxText));
                     }
                     DrawImage();
                     // Redrawing after a resize goes back to the top of the page.

@@ -570,8 +570,8 @@ namespace SignTool
         string text = txtDistance.Text;
         if (text.IndexOf(".") != -1)
         {
-            string numMW = text.Substring(text.IndexOf(".") + 1);
-            if (numMW.Length >= 2)
+            string decimals = text.Substring(text.IndexOf(".") + 1);
+            if (decimals.Length >= 2)
             {
                 e.Handled = true;
             }

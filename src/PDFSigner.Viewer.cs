@@ -662,7 +662,7 @@ namespace SignTool
                 DrawImage();
                 if (index >= 10)
                 {
-                    this.BeginInvoke(new MethodInvoker(SetComboBoxTest));
+                    this.BeginInvoke(new MethodInvoker(SetComboBoxText));
                 }
             }
             catch (Exception ex)
@@ -697,7 +697,7 @@ namespace SignTool
         /// Shows the chosen zoom entry again in the zoom box after a fit or a resize has changed
         /// its text.
         /// </summary>
-        private void SetComboBoxTest()
+        private void SetComboBoxText()
         {
             if (hToolcmbZoom.SelectedIndex >= 0)
             {
@@ -726,7 +726,7 @@ namespace SignTool
                     if (hToolcmbZoom.SelectedIndex == 10 || hToolcmbZoom.SelectedIndex == 11)
                     {
                         updateZoomPercentage();
-                        this.BeginInvoke(new MethodInvoker(SetComboBoxTest));
+                        this.BeginInvoke(new MethodInvoker(SetComboBoxText));
                         DrawImage();
                     }
                     else

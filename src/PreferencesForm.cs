@@ -346,7 +346,7 @@ namespace SignTool
 
                 }
 
-                int MileageTextLines;
+                int lineSpacing;
                 int TotalHeight;
 
                 var photoGraph = System.Drawing.Graphics.FromImage(myBitmap);
@@ -367,24 +367,24 @@ namespace SignTool
                 // fields give 60 px.
                 if (!string.IsNullOrEmpty(txtField1.Text) && !string.IsNullOrEmpty(txtField2.Text) && !string.IsNullOrEmpty(txtField3.Text))
                 {
-                    MileageTextLines = Convert.ToInt32(40 * factor);
+                    lineSpacing = Convert.ToInt32(40 * factor);
                 }
                 else if ((!string.IsNullOrEmpty(txtField1.Text) && !string.IsNullOrEmpty(txtField2.Text)) ||
                          (!string.IsNullOrEmpty(txtField2.Text) && !string.IsNullOrEmpty(txtField3.Text)) ||
                          (!string.IsNullOrEmpty(txtField1.Text) && !string.IsNullOrEmpty(txtField3.Text)))
                 {
-                    MileageTextLines = Convert.ToInt32(20 * factor);
+                    lineSpacing = Convert.ToInt32(20 * factor);
                 }
                 else
                 {
-                    MileageTextLines = 0;
+                    lineSpacing = 0;
                 }
 
                 // The three text lines plus their spacing plus a 10-pixel margin must fit inside
                 // the image height. Example at 96 DPI: three lines of about 18 px each give 54,
                 // plus 40 spacing and 10 margin, which is 104. That fits the 200-pixel default
                 // canvas.
-                if (TotalHeight + MileageTextLines + 10 >= (int)photoGraph.VisibleClipBounds.Height)
+                if (TotalHeight + lineSpacing + 10 >= (int)photoGraph.VisibleClipBounds.Height)
                 {
                     if (isCustomImage)
                     {

@@ -1263,11 +1263,11 @@ namespace SignTool
         /// </summary>
         private bool IsRadioButtonExportExist(string newExport)
         {
-            string exScalc1 = RadioButtonExports();
+            string exports = RadioButtonExports();
             if (_radioBtnList.Count > 0)
             {
                
-                string[] str1 = exScalc1.Split(',');
+                string[] str1 = exports.Split(',');
                 if (str1.Count() > 0)
                 {
                     for (int t = 0; t < str1.Count(); t++)
