@@ -183,7 +183,7 @@ namespace SignTool
             try
             {
                 reader = OpenWorkingCopy();
-                if (new List<string>(reader.AcroFields.GetSignatureNames()).Count > 0)
+                if (reader.AcroFields.GetSignatureNames().Count > 0)
                 {
                     return false;
                 }
@@ -290,8 +290,7 @@ namespace SignTool
         /// </summary>
         private string[] GetFontDetailsFromConfigFile()
         {
-            UpdateRegistry updRegistry = new UpdateRegistry();
-            Dictionary<string, object> configValues = updRegistry.GetRegistryValues();
+            Dictionary<string, object> configValues = new UpdateRegistry().GetRegistryValues();
             return new string[] { Convert.ToString(configValues["FontName"]), Convert.ToString(configValues["FontColor"]),
                 Convert.ToString(configValues["FontSize"]), Convert.ToString(configValues["FontStyle"]) };
         }
@@ -359,8 +358,7 @@ namespace SignTool
         {
             try
             {
-                UpdateRegistry updRegistry = new UpdateRegistry();
-                Dictionary<string, object> configValues = updRegistry.GetRegistryValues();
+                Dictionary<string, object> configValues = new UpdateRegistry().GetRegistryValues();
                 _pencilColor = ColorTranslator.FromHtml("#" + Convert.ToString(configValues["PencilColor"]));
                 _pencilWidth = float.Parse(Convert.ToString(configValues["PencilWidth"]), _ixsaLiaCulture);
             }

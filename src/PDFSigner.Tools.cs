@@ -681,8 +681,7 @@ namespace SignTool
                         // The PrintPermissions value (0 or 1) and the ChangePermissions value (0
                         // to 4) pick one permission set; a combination not listed leaves 0, which
                         // grants none of these permissions. Screen reader access is granted in
-                        // every listed set except the two print-only and print-with-assembly cases
-                        // that name it explicitly.
+                        // every listed set except print-only (1, 0).
                         int iPermissions = 0;
 
                         if (objSecureFrm.PrintPermissions == 0 && objSecureFrm.ChangePermissions == 0)
@@ -1279,8 +1278,8 @@ namespace SignTool
         /// </param>
         private void hToolZoomIn_Click(object sender, EventArgs e)
         {
-            // An empty box with no selection would make the numeric step below fail, so the
-            // previous zoom text or index is restored first.
+            // An empty box with no selection leaves the numeric step below nothing to step from,
+            // so the previous zoom text or index is restored first.
             if (string.IsNullOrEmpty(hToolcmbZoom.Text) && hToolcmbZoom.SelectedIndex == -1)
             {
                 if (!string.IsNullOrEmpty(_prevZoomText))

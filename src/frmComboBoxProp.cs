@@ -1051,7 +1051,7 @@ namespace SignTool
 
                 // Tries the resource name followed by " 1", then " 2", and so on. It keeps the
                 // first name that CheckFieldExists reports as 0, meaning no field of any type uses
-                // it.
+                // it; a failed check (3) ends the search too.
                 int exists = this.CheckFieldExists(_fieldName);
                 while (exists == 1 || exists == 2)
                 {
