@@ -236,6 +236,7 @@ namespace SignTool
             //the fit the margin.
             e.Graphics.DrawImage(bitmap, leftMargin, topMargin,
             e.MarginBounds.Width - 2 * leftMargin, e.MarginBounds.Height - 2 * topMargin);
+            bitmap.Dispose();
             // _printEndPage is one past the last zero-based index, so printing stops after page
             // _printEndPage. For a range from 2 to 4, the start index is 1 and indexes 1, 2 and 3
             // are printed.
