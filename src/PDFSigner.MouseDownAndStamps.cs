@@ -440,12 +440,12 @@ namespace SignTool
                                 _gX1 = 0;
                                 _gY0 = 0;
                                 _gY1 = 0;
-                                _gX0 = ((float)(float.Parse(((PdfNumber)rectArray.ArrayList[1]).ToString()))) - _cropLeft;
-                                _gX1 = ((float)(float.Parse(((PdfNumber)rectArray.ArrayList[3]).ToString()))) - _cropLeft;
+                                _gX0 = float.Parse(((PdfNumber)rectArray.ArrayList[1]).ToString()) - _cropLeft;
+                                _gX1 = float.Parse(((PdfNumber)rectArray.ArrayList[3]).ToString()) - _cropLeft;
                                 // Y is flipped so the stored box is top-down like the screen: the
                                 // rect's upper x (index 2) becomes _gY0.
-                                _gY0 = (float)_pdfPageHeight - ((float)(float.Parse(((PdfNumber)rectArray.ArrayList[2]).ToString()))) + difference;
-                                _gY1 = (float)_pdfPageHeight - ((float)(float.Parse(((PdfNumber)rectArray.ArrayList[0]).ToString()))) + difference;
+                                _gY0 = (float)_pdfPageHeight - float.Parse(((PdfNumber)rectArray.ArrayList[2]).ToString()) + difference;
+                                _gY1 = (float)_pdfPageHeight - float.Parse(((PdfNumber)rectArray.ArrayList[0]).ToString()) + difference;
                                 _pencilRect = false;
                                 _commentsRect = false;
                                 _stampRect = true;
@@ -465,10 +465,10 @@ namespace SignTool
                                 _gX1 = 0;
                                 _gY0 = 0;
                                 _gY1 = 0;
-                                _gX0 = ((float)(mediabox.Width)) - ((float)(float.Parse(((PdfNumber)rectArray.ArrayList[2]).ToString()))) - _cropLeft;
-                                _gX1 = ((float)(mediabox.Width)) - ((float)(float.Parse(((PdfNumber)rectArray.ArrayList[0]).ToString()))) - _cropLeft;
-                                _gY0 = ((float)(mediabox.Height)) - ((float)(float.Parse(((PdfNumber)rectArray.ArrayList[3]).ToString()))) - _cropBottom;
-                                _gY1 = ((float)(mediabox.Height)) - ((float)(float.Parse(((PdfNumber)rectArray.ArrayList[1]).ToString()))) - _cropBottom;
+                                _gX0 = mediabox.Width - float.Parse(((PdfNumber)rectArray.ArrayList[2]).ToString()) - _cropLeft;
+                                _gX1 = mediabox.Width - float.Parse(((PdfNumber)rectArray.ArrayList[0]).ToString()) - _cropLeft;
+                                _gY0 = mediabox.Height - float.Parse(((PdfNumber)rectArray.ArrayList[3]).ToString()) - _cropBottom;
+                                _gY1 = mediabox.Height - float.Parse(((PdfNumber)rectArray.ArrayList[1]).ToString()) - _cropBottom;
                                 _stampRect = true;
                                 _pencilRect = false;
                                 _commentsRect = false;
@@ -487,10 +487,10 @@ namespace SignTool
                                 _gX1 = 0;
                                 _gY0 = 0;
                                 _gY1 = 0;
-                                _gX0 = ((float)(mediabox.Width)) - ((float)(float.Parse(((PdfNumber)rectArray.ArrayList[3]).ToString()))) - _cropLeft;
-                                _gX1 = ((float)(mediabox.Width)) - ((float)(float.Parse(((PdfNumber)rectArray.ArrayList[1]).ToString()))) - _cropLeft;
-                                _gY0 = ((float)(float.Parse(((PdfNumber)rectArray.ArrayList[0]).ToString()))) - _cropBottom;
-                                _gY1 = ((float)(float.Parse(((PdfNumber)rectArray.ArrayList[2]).ToString()))) - _cropBottom;
+                                _gX0 = mediabox.Width - float.Parse(((PdfNumber)rectArray.ArrayList[3]).ToString()) - _cropLeft;
+                                _gX1 = mediabox.Width - float.Parse(((PdfNumber)rectArray.ArrayList[1]).ToString()) - _cropLeft;
+                                _gY0 = float.Parse(((PdfNumber)rectArray.ArrayList[0]).ToString()) - _cropBottom;
+                                _gY1 = float.Parse(((PdfNumber)rectArray.ArrayList[2]).ToString()) - _cropBottom;
                                 _stampRect = true;
                                 _pencilRect = false;
                                 _commentsRect = false;
@@ -509,10 +509,10 @@ namespace SignTool
                                 _gX1 = 0;
                                 _gY0 = 0;
                                 _gY1 = 0;
-                                _gX0 = ((float)(float.Parse(((PdfNumber)rectArray.ArrayList[0]).ToString()))) - _cropLeft;
-                                _gY0 = ((float)(float.Parse(((PdfNumber)rectArray.ArrayList[1]).ToString()))) - _cropBottom;
-                                _gX1 = ((float)(float.Parse(((PdfNumber)rectArray.ArrayList[2]).ToString()))) - _cropLeft;
-                                _gY1 = ((float)(float.Parse(((PdfNumber)rectArray.ArrayList[3]).ToString()))) - _cropBottom;
+                                _gX0 = float.Parse(((PdfNumber)rectArray.ArrayList[0]).ToString()) - _cropLeft;
+                                _gY0 = float.Parse(((PdfNumber)rectArray.ArrayList[1]).ToString()) - _cropBottom;
+                                _gX1 = float.Parse(((PdfNumber)rectArray.ArrayList[2]).ToString()) - _cropLeft;
+                                _gY1 = float.Parse(((PdfNumber)rectArray.ArrayList[3]).ToString()) - _cropBottom;
                                 _stampRect = true;
                                 _pencilRect = false;
                                 _commentsRect = false;

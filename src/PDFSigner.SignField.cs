@@ -624,8 +624,8 @@ namespace SignTool
                     // size. MKRotation matches the page so the appearance turns with a rotated
                     // page.
                     signature.SetWidget(fieldRectModified, PdfAnnotation.HIGHLIGHT_INVERT);
-                    ((PdfAnnotation)signature).Flags = PdfAnnotation.FLAGS_PRINT;
-                    ((PdfDictionary)signature).Put(PdfName.DA, (PdfObject)(new PdfString("/Helv 0 Tf 0 g", "UnicodeBig")));
+                    signature.Flags = PdfAnnotation.FLAGS_PRINT;
+                    signature.Put(PdfName.DA, new PdfString("/Helv 0 Tf 0 g", "UnicodeBig"));
                     ((PdfAnnotation)signature).MKRotation = pageRotation;
                     // The field name must be the same name passed to Sign later, or the signer
                     // will not find the field.

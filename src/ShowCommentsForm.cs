@@ -189,7 +189,7 @@ namespace SignTool
                         // Names such as "Arial,Bold" or "Arial-Bold" are reduced to the family
                         // before the first ',' or '-'.
                         string tempSelectedFontName = tempFontFamily.ToString().Split(new char[] { ',', '-' }, StringSplitOptions.RemoveEmptyEntries)[0].ToString();
-                        string tempSelectedFontStyle = tempFontFamily.Substring(1).ToString().ToString().Split(new char[] { ',', '-' }, StringSplitOptions.RemoveEmptyEntries)[1].ToString();
+                        string tempSelectedFontStyle = tempFontFamily.Substring(1).Split(new char[] { ',', '-' }, StringSplitOptions.RemoveEmptyEntries)[1];
 
                         iFontCreated = FontFactory.GetFont(tempSelectedFontName).Familyname;
                         actualFont = iFontCreated;
