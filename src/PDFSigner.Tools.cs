@@ -751,21 +751,21 @@ namespace SignTool
                         //Create a new file stream with share read and write for checking the document is used by another process or not
                         fs = new FileStream(_orgPDFFile, FileMode.Open, FileAccess.ReadWrite, FileShare.ReadWrite);
                         fs.Close();  //close the file handle;
+                        // The document is encrypted into memory, and the original is written only once
+                        // encryption has succeeded.
+                        MemoryStream secureStream = new MemoryStream();
                         if (objSecureFrm.OpenPwd == string.Empty)
                         {
                             // An empty open password gives a document that opens freely but still
                             // carries the permission password and restrictions. The last argument
                             // selects 128-bit strength.
-                            MemoryStream secureStream = new MemoryStream();
                             PdfEncryptor.Encrypt(_reader, secureStream, null, _encoding.GetBytes(objSecureFrm.PermissionsPwd), iPermissions, true);
-                            File.WriteAllBytes(_orgPDFFile, secureStream.ToArray());
                         }
                         else
                         {
-                            MemoryStream secureStream = new MemoryStream();
                             PdfEncryptor.Encrypt(_reader, secureStream, _encoding.GetBytes(objSecureFrm.OpenPwd), _encoding.GetBytes(objSecureFrm.PermissionsPwd), iPermissions, true);
-                            File.WriteAllBytes(_orgPDFFile, secureStream.ToArray());
                         }
+                        File.WriteAllBytes(_orgPDFFile, secureStream.ToArray());
 
                         if (_reader != null)
                         {
