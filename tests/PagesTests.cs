@@ -293,9 +293,10 @@ namespace SignTool.Tests
             PDFSigner f = TestApp.Start(TestApp.CopyOf());
             var registry = new UpdateRegistry();
             var saved = registry.GetRegistryValues();
+            string stamps = DataFolder + "Dynamic Stamps/";
             try
             {
-                string refused = null, stamps = DataFolder + "Dynamic Stamps/", image = Path.Combine(Path.GetTempPath(), "background.png");
+                string refused = null, image = Path.Combine(Path.GetTempPath(), "background.png");
                 bool kept = false;
                 var dlg = TestApp.Answer("PreferencesForm", d =>
                 {
@@ -343,7 +344,7 @@ namespace SignTool.Tests
             {
                 registry.SetRegistryValues(saved);
                 File.Delete(DataFolder + "ixsaLiaSigner.cfg");
-                if (Directory.Exists(DataFolder + "Dynamic Stamps")) Directory.Delete(DataFolder + "Dynamic Stamps", true);
+                if (Directory.Exists(stamps)) Directory.Delete(stamps, true);
                 Close(f);
             }
         }
