@@ -193,8 +193,8 @@ namespace SignTool
                 {
                     return;
                 }
-                // Values typed into the form fields are written to the working copy first.
-                if (SaveAllFormFields())
+                // Values typed into the form fields and text comments are written to the working copy first.
+                if (SavePendingEdits())
                 {
                     SetDirtyFlag();
                 }
@@ -256,7 +256,7 @@ namespace SignTool
             {
                 return;
             }
-            if (SaveAllFormFields())
+            if (SavePendingEdits())
             {
                 SetDirtyFlag();
             }

@@ -35,6 +35,11 @@ namespace SignTool
                 _commentsRect = false;
                 _stampRect = false;
                 ResetAllFlags();
+                // What is still typed into the page's boxes goes into the working copy first.
+                if (SavePendingEdits())
+                {
+                    SetDirtyFlag();
+                }
                 if (_btnDelete != null && _btnView != null)
                 {
                     _btnDelete.Enabled = false;
@@ -111,6 +116,11 @@ namespace SignTool
                 _commentsRect = false;
                 _stampRect = false;
                 ResetAllFlags();
+                // What is still typed into the page's boxes goes into the working copy first.
+                if (SavePendingEdits())
+                {
+                    SetDirtyFlag();
+                }
                 if (_btnDelete != null && _btnView != null)
                 {
                     _btnDelete.Enabled = false;
@@ -226,6 +236,11 @@ namespace SignTool
                 _commentsRect = false;
                 _stampRect = false;
                 ResetAllFlags();
+                // What is still typed into the page's boxes goes into the working copy first.
+                if (SavePendingEdits())
+                {
+                    SetDirtyFlag();
+                }
                 if (_btnDelete != null && _btnView != null)
                 {
                     _btnDelete.Enabled = false;
@@ -516,6 +531,11 @@ namespace SignTool
                 _commentsRect = false;
                 _stampRect = false;
                 ResetAllFlags();
+                // What is still typed into the page's boxes goes into the working copy first.
+                if (SavePendingEdits())
+                {
+                    SetDirtyFlag();
+                }
                 if (_btnDelete != null && _btnView != null)
                 {
                     _btnDelete.Enabled = false;

@@ -258,10 +258,10 @@ namespace SignTool
             {
                 if (_secureWithOpenPwd)
                 {
-                    ASCIIEncoding Encoder = new ASCIIEncoding();
+                    UTF8Encoding Encoder = new UTF8Encoding();
             
-                    // With the open-password option, the password is passed to the reader as ASCII
-                    // bytes.
+                    // With the open-password option, the password is passed to the reader as UTF-8
+                    // bytes, as the main window opens it.
                     _reader = new PdfReader(_pdfFileName, Encoder.GetBytes(_ownerPwd));
                 }
                 else
@@ -497,11 +497,11 @@ namespace SignTool
                 {
                     if (_printDialog.PrinterSettings.PrintRange == PrintRange.AllPages)
                     {
-                        // FromPage and ToPage are one-based, so the start is shifted down by one
-                        // and the end is kept as the exclusive bound that
+                        // MinimumPage and MaximumPage are one-based, so the start is shifted down
+                        // by one and the end is kept as the exclusive bound that
                         // PrintDocument_OnPrintPage compares against.
-                        _printStartPage = _printDialog.PrinterSettings.FromPage - 1;
-                        _printEndPage = _printDialog.PrinterSettings.ToPage;
+                        _printStartPage = _printDialog.PrinterSettings.MinimumPage - 1;
+                        _printEndPage = _printDialog.PrinterSettings.MaximumPage;
                     }
                     else if (_printDialog.PrinterSettings.PrintRange == PrintRange.CurrentPage)
                     {

@@ -61,11 +61,48 @@ namespace SignTool.Tests
             d.AcceptButton.PerformClick();
         });
 
+        /// <summary>Adds a text comment with the Text Comment tool and retypes it in place, without leaving its box.</summary>
+        static void RetypedComment(PDFSigner f)
+        {
+            TestApp.Click(f, "hToolTextAnnotation");
+            TestApp.Answer("TextAnnotationForm", d =>
+            {
+                TestApp.Get<TextBox>(d, "txtComments").Text = "First text";
+                TestApp.Get<Button>(d, "btnOK").PerformClick();
+            });
+            PictureBox page = TestApp.Get<PictureBox>(f, "_innerpic");
+            double scale = TestApp.Get<double>(f, "curPageWidth") / TestApp.Get<double>(f, "_pdfPageWidth");
+            // A drag from (60, 500) to (260, 560) page units.
+            TestApp.Call(f, "_innerpic_MouseDown", page, new MouseEventArgs(MouseButtons.Left, 1, (int)(60 * scale), (int)(500 * scale), 0));
+            foreach (string handler in new[] { "_innerpic_MouseMove", "_innerpic_MouseUp" })
+                TestApp.Call(f, handler, page, new MouseEventArgs(MouseButtons.Left, 1, (int)(260 * scale), (int)(560 * scale), 0));
+            TestApp.Pump();
+            TextBox box = page.Controls.OfType<TextBox>().Single(b => b.Text == "First text");
+            box.Text = "Retyped text";
+            TestApp.Call(f, "textAnnot_KeyDown", box, new KeyEventArgs(Keys.T));
+        }
+
+        /// <summary>The text comments of page 1 of a file.</summary>
+        static string[] Comments(string file)
+        {
+            PdfReader reader = new PdfReader(file);
+            try
+            {
+                PdfArray annots = reader.GetPageN(1).GetAsArray(PdfName.Annots);
+                return Enumerable.Range(0, annots?.Size ?? 0).Select(i => annots.GetAsDict(i)).Where(a => PdfName.Freetext.Equals(a.Get(PdfName.Subtype)))
+                    .Select(a => a.GetAsString(PdfName.Contents).ToUnicodeString()).ToArray();
+            }
+            finally { reader.Close(); }
+        }
+
         static void Close(PDFSigner f)
         {
             TestApp.Set(f, "_dirty", false);
+            // Edits still held in a box are asked about on closing: they are dropped.
+            var ask = TestApp.AnswerMessageBox(DialogResult.No);
             f.Close();
             TestApp.Pump();
+            ask.Stop();
         }
 
         [Fact]
@@ -103,36 +140,16 @@ namespace SignTool.Tests
         {
             string file = TestApp.CopyOf();
             string other = OtherPdf("OTHER PAGE");
-            string page2 = PageText(file, 2);
+            string page1 = PageText(file, 1);
             PDFSigner f = TestApp.Start(file);
             try
             {
                 string working = TestApp.Get<string>(f, "_pdfFile");
-                var del = TestApp.Answer("DeletePagesForm", d =>
-                {
-                    TestApp.Get<TextBox>(d, "txtTo").Text = "1";
-                    var yes = TestApp.AnswerMessageBox(DialogResult.Yes);
-                    TestApp.Get<Button>(d, "btnOK").PerformClick();
-                });
-                TestApp.Click(f, "mnuToolsDeletePages");
-                Assert.True(del.Done);
-                Assert.Equal(1, Pages(working));
-                Assert.Equal(page2, PageText(working, 1));
-
+                // A value still in its box when a page tool runs is kept.
+                Func<TextBox> name = () => TestApp.Get<PictureBox>(f, "_innerpic").Controls.OfType<TextBox>().Single(c => c.Tag.ToString().EndsWith(";Name"));
+                name().Text = "Typed Value";
+                TestApp.Call(f, "txtBox_KeyDown", name(), new KeyEventArgs(Keys.E));
                 var open = AnswerFileDialog(other);
-                var ins = TestApp.Answer("InsertPagesForm", d =>
-                {
-                    TestApp.Get<RadioButton>(d, "rdoFirst").Checked = true;
-                    TestApp.Get<ComboBox>(d, "cmbLocation").SelectedIndex = 0;
-                    TestApp.Get<Button>(d, "btnOK").PerformClick();
-                });
-                TestApp.Click(f, "mnuToolsInsertPages");
-                Assert.True(open.Done && ins.Done);
-                Assert.Equal(2, Pages(working));
-                Assert.Contains("OTHER PAGE", PageText(working, 1));
-                Assert.Equal(page2, PageText(working, 2));
-
-                open = AnswerFileDialog(other);
                 var rep = TestApp.Answer("ReplacePagesForm", d =>
                 {
                     TestApp.Get<TextBox>(d, "txtFromOriginal").Text = "2";
@@ -145,6 +162,34 @@ namespace SignTool.Tests
                 Assert.True(open.Done && rep.Done);
                 Assert.Equal(2, Pages(working));
                 Assert.Contains("OTHER PAGE", PageText(working, 2));
+                Assert.Equal("Typed Value", name().Text);
+                PdfReader reader = new PdfReader(working);
+                Assert.Equal("Typed Value", reader.AcroFields.GetField("Name"));
+                reader.Close();
+
+                open = AnswerFileDialog(other);
+                var ins = TestApp.Answer("InsertPagesForm", d =>
+                {
+                    TestApp.Get<RadioButton>(d, "rdoFirst").Checked = true;
+                    TestApp.Get<ComboBox>(d, "cmbLocation").SelectedIndex = 0;
+                    TestApp.Get<Button>(d, "btnOK").PerformClick();
+                });
+                TestApp.Click(f, "mnuToolsInsertPages");
+                Assert.True(open.Done && ins.Done);
+                Assert.Equal(3, Pages(working));
+                Assert.Contains("OTHER PAGE", PageText(working, 1));
+                Assert.Equal(page1, PageText(working, 2));
+
+                var del = TestApp.Answer("DeletePagesForm", d =>
+                {
+                    TestApp.Get<TextBox>(d, "txtTo").Text = "1";
+                    var yes = TestApp.AnswerMessageBox(DialogResult.Yes);
+                    TestApp.Get<Button>(d, "btnOK").PerformClick();
+                });
+                TestApp.Click(f, "mnuToolsDeletePages");
+                Assert.True(del.Done);
+                Assert.Equal(2, Pages(working));
+                Assert.Equal(page1, PageText(working, 1));
                 Assert.True(TestApp.Get<bool>(f, "_dirty"));
             }
             finally { Close(f); }
@@ -158,6 +203,7 @@ namespace SignTool.Tests
             PDFSigner f = TestApp.Start(TestApp.CopyOf());
             try
             {
+                RetypedComment(f);
                 var controller = new PreviewPrintController();
                 var dlg = TestApp.Answer("DialogForm", d =>
                 {
@@ -169,6 +215,8 @@ namespace SignTool.Tests
                 });
                 TestApp.Click(f, "mnuFilePrint");
                 Assert.True(dlg.Done);
+                // What is printed is the working copy, with the comment as retyped.
+                Assert.Equal(new[] { "Retyped text" }, Comments(TestApp.Get<string>(f, "_pdfFile")));
                 PreviewPageInfo[] printed = controller.GetPreviewPageInfo();
                 Assert.Single(printed);
                 using (var bmp = new Bitmap(printed[0].Image, 200, 280))
@@ -184,12 +232,15 @@ namespace SignTool.Tests
             PDFSigner f = TestApp.Start(TestApp.CopyOf());
             try
             {
+                RetypedComment(f);
+                string[] previewed = null;
                 int first = -1, next = -1;
                 System.Drawing.Image firstImage = null, nextImage = null;
                 string[] preselected = null;
-                var controller = new PreviewPrintController();
+                PreviewPrintController controller = new PreviewPrintController(), all = new PreviewPrintController();
                 var dlg = TestApp.Answer("PrintPreviewForm", d =>
                 {
+                    previewed = Comments(TestApp.Get<string>(d, "_pdfFileName"));
                     var pages = TestApp.Get<ToolStripComboBox>(d, "hToolcmbNavigation");
                     first = pages.SelectedIndex;
                     firstImage = TestApp.Get<PictureBox>(d, "_innerpic").Image;
@@ -206,6 +257,14 @@ namespace SignTool.Tests
                         p.AcceptButton.PerformClick();
                     });
                     TestApp.Get<ToolStripButton>(d, "hToolPrint").PerformClick();
+                    // All prints every page.
+                    TestApp.Answer("DialogForm", p =>
+                    {
+                        TestApp.Get<PrintDocument>(d, "_printDocument").PrintController = all;
+                        p.Controls.Cast<Control>().Single(c => c.Text == "Print range").Controls.OfType<RadioButton>().Single(r => r.Text == "&All").Checked = true;
+                        p.AcceptButton.PerformClick();
+                    });
+                    TestApp.Get<ToolStripButton>(d, "hToolPrint").PerformClick();
                     d.Close();
                 });
                 var error = TestApp.AnswerMessageBox(DialogResult.OK);
@@ -219,6 +278,8 @@ namespace SignTool.Tests
                 Assert.NotSame(firstImage, nextImage);
                 Assert.Equal(new[] { "Pa&ges", "2", "2" }, preselected);
                 Assert.Single(controller.GetPreviewPageInfo());
+                Assert.Equal(2, all.GetPreviewPageInfo().Length);
+                Assert.Equal(new[] { "Retyped text" }, previewed);
             }
             finally { Close(f); }
         }
