@@ -524,7 +524,8 @@ namespace SignTool
                 if (strCBoxValue != string.Empty)
                 {
                     // exportValue is the export value without its slash. The parent default value
-                    // state test below compares against it after dropping that value's own slash.
+                    // state test below compares against it after dropping that value's own slash
+                    // and # escapes.
                     strCBoxValue = strCBoxValue.Substring(1);
                     exportValue = strCBoxValue;
                 }
@@ -591,7 +592,7 @@ namespace SignTool
                                     {
                                         CheckBoxState = false;
                                     }
-                                    else if (exportValue == defaultState.ToString().Substring(1))
+                                    else if (exportValue == PdfName.DecodeName(defaultState.ToString()))
                                     {
                                         CheckBoxState = true;
                                     }

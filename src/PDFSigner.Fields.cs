@@ -85,12 +85,13 @@ namespace SignTool
                             {
                                 if (!PdfName.Off.Equals(state))
                                 {
-                                    export = state.ToString();
+                                    // The export value as the document names it, without the name's # escapes.
+                                    export = "/" + PdfName.DecodeName(state.ToString());
                                 }
                             }
                         }
                         PdfName curState = widget.GetAsName(PdfName.As);
-                        chkBox.Checked = curState != null && curState.ToString() == export;
+                        chkBox.Checked = curState != null && "/" + PdfName.DecodeName(curState.ToString()) == export;
                         chkBox.CheckAlign = ContentAlignment.MiddleCenter;
                         chkBox.Tag = export + ";" + toolTip + ";" + (fldType == AcroFields.FIELD_TYPE_RADIOBUTTON ? "Radio;" : "") + rect + ";" + i + ";" + fldName;
                         chkBox.Click += new EventHandler(this.chkBoxField_Click);

@@ -55,7 +55,7 @@ namespace SignTool
         public string ListBoxName { get; set; }
         public string tooltip { get; set; }
         public string[] ListItems { get; set; }
-        public int SelectedItemIndex { get; set; }
+        public int SelectedItemIndex { get; set; } = -1;
         public bool MultipleSelection { get; set; }
         public string FieldXPosition { get; set; }
         public string FieldYPosition { get; set; }

@@ -21,8 +21,11 @@ namespace SignTool.Tests
         static void Close(PDFSigner f)
         {
             TestApp.Set(f, "_dirty", false);
+            // Edits still held in a box are asked about on closing: they are dropped.
+            var ask = TestApp.AnswerMessageBox(DialogResult.No);
             f.Close();
             TestApp.Pump();
+            ask.Stop();
         }
 
         [Fact]
@@ -65,10 +68,12 @@ namespace SignTool.Tests
             finally { Close(f); }
         }
 
-        [Fact]
-        public void TypedTickedChosenValues_AreSaved_AndShownOnReopen()
+        [Theory]
+        [InlineData("Yes", "Green")]
+        [InlineData("Yes please", "Light green")]
+        public void TypedTickedChosenValues_AreSaved_AndShownOnReopen(string agree, string green)
         {
-            string file = TestApp.CopyOf();
+            string file = agree == "Yes" ? TestApp.CopyOf() : WithSpacedExports();
             PDFSigner f = TestApp.Start(file);
             try
             {
@@ -77,7 +82,7 @@ namespace SignTool.Tests
                 TestApp.Call(f, "txtBox_KeyDown", name, new KeyEventArgs(Keys.E));
                 UserClick((CheckBox)Controls(f, "Agree").Single());
                 CheckBox[] colours = Controls(f, "Colour").Cast<CheckBox>().ToArray();
-                UserClick(colours.Single(c => c.Tag.ToString().StartsWith("/Green;")));
+                UserClick(colours.Single(c => c.Tag.ToString().StartsWith("/" + green + ";")));
                 Assert.Single(colours, c => c.Checked);
                 ((ListBox)Controls(f, "Size").Single()).SelectedIndex = 2;
                 ((ComboBox)Controls(f, "Country").Single()).SelectedIndex = 1;
@@ -86,7 +91,7 @@ namespace SignTool.Tests
 
                 PdfReader reader = new PdfReader(file);
                 AcroFields af = reader.AcroFields;
-                Assert.Equal(new[] { "Alice Smith Jr Esq 2nd", "Yes", "Green", "Large", "France", "REF-001" },
+                Assert.Equal(new[] { "Alice Smith Jr Esq 2nd", agree, green, "Large", "France", "REF-001" },
                     new[] { "Name", "Agree", "Colour", "Size", "Country", "Reference" }.Select(n => af.GetField(n)));
                 reader.Close();
 
@@ -97,7 +102,7 @@ namespace SignTool.Tests
                 Assert.Equal("Alice Smith Jr Esq 2nd", name.Text);
                 Assert.Equal(name.GetPositionFromCharIndex(0).Y, name.GetPositionFromCharIndex(name.Text.Length - 1).Y);
                 Assert.True(((CheckBox)Controls(f, "Agree").Single()).Checked);
-                Assert.StartsWith("/Green;", Controls(f, "Colour").Cast<CheckBox>().Single(c => c.Checked).Tag.ToString());
+                Assert.StartsWith("/" + green + ";", Controls(f, "Colour").Cast<CheckBox>().Single(c => c.Checked).Tag.ToString());
                 Assert.Equal("Large", ((ListBox)Controls(f, "Size").Single()).SelectedItem);
                 Assert.Equal("France", Controls(f, "Country").Single().Text);
                 Assert.False(TestApp.Get<bool>(f, "_dirty"));
@@ -105,7 +110,7 @@ namespace SignTool.Tests
             finally { Close(f); }
         }
 
-        /// <summary>A copy of the sample in which Name and Country have a second widget, on page 2.</summary>
+        /// <summary>A copy of the sample in which Name and Country have a second widget, on page 2, and Size has no default.</summary>
         static string WithSecondWidgets()
         {
             string file = TestApp.CopyOf(), copy = file + ".widgets.pdf";
@@ -113,6 +118,30 @@ namespace SignTool.Tests
             PdfStamper stamper = new PdfStamper(reader, new System.IO.FileStream(copy, System.IO.FileMode.Create));
             stamper.AddAnnotation(new TextField(stamper.Writer, new iTextSharp.text.Rectangle(100, 100, 250, 120), "Name").GetTextField(), 2);
             stamper.AddAnnotation(new TextField(stamper.Writer, new iTextSharp.text.Rectangle(100, 50, 250, 70), "Country") { Choices = new[] { "Other" }, FontSize = 14 }.GetComboField(), 2);
+            stamper.AcroFields.GetFieldItem("Size").GetValue(0).Remove(PdfName.Dv);
+            stamper.Close();
+            return copy;
+        }
+
+        /// <summary>A copy of the sample whose Agree and Green states are names with spaces: "Yes please", "Light green".</summary>
+        static string WithSpacedExports()
+        {
+            string file = TestApp.CopyOf(), copy = file + ".spaced.pdf";
+            PdfReader reader = new PdfReader(file);
+            PdfStamper stamper = new PdfStamper(reader, new System.IO.FileStream(copy, System.IO.FileMode.Create));
+            foreach (var (field, state, spaced) in new[] { ("Agree", "Yes", "Yes please"), ("Colour", "Green", "Light green") })
+            {
+                AcroFields.Item item = stamper.AcroFields.GetFieldItem(field);
+                for (int i = 0; i < item.Size; i++)
+                    foreach (PdfName appearance in new[] { PdfName.N, PdfName.D })
+                    {
+                        PdfDictionary states = item.GetWidget(i).GetAsDict(PdfName.AP).GetAsDict(appearance);
+                        PdfObject stream = states?.Get(new PdfName(state));
+                        if (stream == null) continue;
+                        states.Remove(new PdfName(state));
+                        states.Put(new PdfName(spaced), stream);
+                    }
+            }
             stamper.Close();
             return copy;
         }
@@ -133,6 +162,7 @@ namespace SignTool.Tests
                     ("Size", "frmListBoxProp", "", "232", "txtFontSize", "10"),
                     ("Country", "frmComboBoxProp", "", "322", "cmbFontSize", "10"),
                 };
+                int defaultItem = -2;
                 foreach (var (field, dialog, toolTip, y, fontBox, fontSize) in expected)
                 {
                     Control control = Controls(f, field)[0];
@@ -148,6 +178,7 @@ namespace SignTool.Tests
                     var dlg = TestApp.Answer(dialog, d =>
                     {
                         shown = new[] { "txtName", "txtTooltip", "txtXPosition", "txtYPosition", fontBox ?? "txtName" }.Select(n => TestApp.Get<Control>(d, n).Text).ToArray();
+                        if (field == "Size") defaultItem = TestApp.Get<ListBox>(d, "lstItems").SelectedIndex;
                         d.Close();
                     });
                     TestApp.Call(f, "contextMnuProperties_clicked", menu, new ToolStripItemClickedEventArgs(properties));
@@ -155,6 +186,8 @@ namespace SignTool.Tests
                     Assert.True(dlg.Done, dialog);
                     Assert.Equal(new[] { field, toolTip, "150", y, fontSize ?? field }, shown);
                 }
+                // The list's default (/DV Small) is marked; without a /DV no item is.
+                Assert.Equal(secondWidgets ? -1 : 0, defaultItem);
             }
             finally { Close(f); }
         }
