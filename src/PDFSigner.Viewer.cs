@@ -547,6 +547,8 @@ namespace SignTool
                 _Bmp = bitmap;
                 _innerpic.Image = _Bmp;
                 _innerpic.Size = _Bmp.Size;
+                // The shown page's height in points, with which hovering and clicks flip Y.
+                _picBoxHeight = _innerpic.Height * ((float)_pdfPageHeight / (float)curPageHeight);
                 if (oldBitmap != null)
                 {
                     oldBitmap.Dispose();

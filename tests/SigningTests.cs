@@ -18,10 +18,10 @@ namespace SignTool.Tests
         /// <summary>The message of an answered Mono message box.</summary>
         static string Message(TestApp.Answered box) => box.Text + " " + TestApp.Get<string>(box.Form, "msgbox_text");
 
-        static void Mouse(PDFSigner f, string handler, float x, float y)
+        static void Mouse(PDFSigner f, string handler, float x, float y, MouseButtons button = MouseButtons.Left)
         {
             double scale = TestApp.Get<double>(f, "curPageWidth") / TestApp.Get<double>(f, "_pdfPageWidth");
-            TestApp.Call(f, handler, TestApp.Get<PictureBox>(f, "_innerpic"), new MouseEventArgs(MouseButtons.Left, 1, (int)(x * scale), (int)(y * scale), 0));
+            TestApp.Call(f, handler, TestApp.Get<PictureBox>(f, "_innerpic"), new MouseEventArgs(button, 1, (int)(x * scale), (int)(y * scale), 0));
             TestApp.Pump();
         }
 
@@ -155,6 +155,9 @@ namespace SignTool.Tests
                 TestApp.Get<ToolStripComboBox>(f, "hToolcmbNavigation").SelectedIndex = 1;
                 TestApp.Pump();
                 // The sample's blank field Signature1 is at (100, 600)-(300, 680) on page 2 (842 high).
+                // Pointed at before any click, it shows the hand.
+                Mouse(f, "_innerpic_MouseMove", 200, 842 - 640, MouseButtons.None);
+                Assert.Equal(Cursors.Hand, TestApp.Get<PictureBox>(f, "_innerpic").Cursor);
                 var tooFew = TestApp.AnswerMessageBox(DialogResult.OK);
                 var fewInk = Ink(3);
                 Mouse(f, "_innerpic_MouseDown", 200, 842 - 640);
