@@ -487,7 +487,12 @@ namespace SignTool
                     image.SetAbsolutePosition(0, 0);
                     appearance.AddImage(image);
                     stampAnnot.SetAppearance(PdfAnnotation.APPEARANCE_NORMAL, appearance);
+                    // AddAnnotation turns the /Rect of a rotated page as if it were given on the shown
+                    // page. stampRect is in page space already: marked used, the stamp is only listed
+                    // in the page's /Annots there, and it is written here.
+                    stampAnnot.SetUsed();
                     stamper.AddAnnotation(stampAnnot, page);
+                    stamper.Writer.AddToBody(stampAnnot, stampAnnot.IndirectReference);
                     stamper.Close();
                     stamper = null;
                     reader.Close();

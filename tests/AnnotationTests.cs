@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Drawing;
+using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using iTextSharp.text.pdf;
@@ -8,9 +9,24 @@ using Xunit;
 
 namespace SignTool.Tests
 {
-    /// <summary>Sticky notes, text comments, pencil ink and stamps on tests/data/sample.pdf.</summary>
+    /// <summary>Sticky notes, text comments, pencil ink and stamps on tests/data/sample.pdf, upright or with page 1 turned and cropped.</summary>
     public class AnnotationTests
     {
+        /// <summary>The /Rotate of page 1 and whether it gets a crop box with a different margin on each side.</summary>
+        public static TheoryData<int, bool> Pages => new TheoryData<int, bool> { { 0, false }, { 0, true }, { 90, false }, { 90, true }, { 180, true }, { 270, true } };
+
+        /// <summary>A copy of the sample whose page 1 is turned and, if asked, cropped.</summary>
+        static string CopyOf(int rotation, bool cropped)
+        {
+            string file = TestApp.CopyOf();
+            PdfReader reader = new PdfReader(File.ReadAllBytes(file));
+            reader.GetPageN(1).Put(PdfName.Rotate, new PdfNumber(rotation));
+            if (cropped) reader.GetPageN(1).Put(PdfName.Cropbox, new PdfArray(new float[] { 72, 50, 540, 760 }));
+            using (FileStream output = new FileStream(file, FileMode.Create)) new PdfStamper(reader, output).Close();
+            reader.Close();
+            return file;
+        }
+
         /// <summary>A mouse event on the page at (x, y) page units from its top-left corner.</summary>
         static void Mouse(PDFSigner f, string handler, MouseButtons button, float x, float y)
         {
@@ -46,7 +62,23 @@ namespace SignTool.Tests
             return count;
         }
 
-        static float Left(PdfDictionary annot) => Math.Min(annot.GetAsArray(PdfName.Rect).GetAsNumber(0).FloatValue, annot.GetAsArray(PdfName.Rect).GetAsNumber(2).FloatValue);
+        /// <summary>The box of an annotation of page 1 on the shown (turned, cropped) page, in page units from its top-left corner.</summary>
+        static RectangleF Shown(string file, PdfDictionary annot)
+        {
+            PdfReader reader = new PdfReader(file);
+            try
+            {
+                iTextSharp.text.Rectangle c = reader.GetCropBox(1), r = PdfReader.GetNormalizedRectangle(annot.GetAsArray(PdfName.Rect));
+                switch (reader.GetPageRotation(1))
+                {
+                    case 90: return RectangleF.FromLTRB(r.Bottom - c.Bottom, r.Left - c.Left, r.Top - c.Bottom, r.Right - c.Left);
+                    case 180: return RectangleF.FromLTRB(c.Right - r.Right, r.Bottom - c.Bottom, c.Right - r.Left, r.Top - c.Bottom);
+                    case 270: return RectangleF.FromLTRB(c.Top - r.Top, c.Right - r.Right, c.Top - r.Bottom, c.Right - r.Left);
+                    default: return RectangleF.FromLTRB(r.Left - c.Left, c.Top - r.Top, r.Right - c.Left, c.Top - r.Bottom);
+                }
+            }
+            finally { reader.Close(); }
+        }
 
         /// <summary>Right-click on the item, then Delete in the properties menu, answering Yes.</summary>
         static void RightClickDelete(PDFSigner f, object control, string handler, float x, float y)
@@ -100,7 +132,7 @@ namespace SignTool.Tests
                 Save(f);
                 PdfDictionary note = Annots(file, PdfName.Text).Single();
                 Assert.Equal("Please check", note.GetAsString(PdfName.Contents).ToUnicodeString());
-                Assert.InRange(Left(note), 100 - 2, 100 + 2);
+                Assert.InRange(Shown(file, note).Left, 100 - 2, 100 + 2);
 
                 RightClickDelete(f, TestApp.Get<PictureBox>(f, "_innerpic"), "_innerpic_MouseDown", 105, 125);
                 Assert.Empty(Annots(TestApp.Get<string>(f, "_pdfFile"), PdfName.Text));
@@ -153,7 +185,7 @@ namespace SignTool.Tests
                 Assert.True(dlg.Done, "text asked");
                 PdfDictionary comment = Annots(TestApp.Get<string>(f, "_pdfFile"), PdfName.Freetext).Single();
                 Assert.Equal("First text", comment.GetAsString(PdfName.Contents).ToUnicodeString());
-                Assert.InRange(Left(comment), 60 - 2, 60 + 2);
+                Assert.InRange(Shown(file, comment).Left, 60 - 2, 60 + 2);
                 Assert.True(Ink(f, 60, 500, 260, 560) > blank, "comment shown on the page");
 
                 TextBox box = TestApp.Get<PictureBox>(f, "_innerpic").Controls.OfType<TextBox>().Single(b => b.Text == "First text");
@@ -197,29 +229,32 @@ namespace SignTool.Tests
             finally { Close(f); }
         }
 
-        [Fact]
-        public void DynamicStamp_IsPlacedAtTheClick_SavedAndDeleted()
+        [Theory, MemberData(nameof(Pages))]
+        public void DynamicStamp_IsPlacedAtTheClick_SavedAndDeleted(int rotation, bool cropped)
         {
             var registry = new UpdateRegistry();
             Dictionary<string, object> saved = registry.GetRegistryValues();
             var settings = new Dictionary<string, object>(saved) { ["StampType"] = "2", ["FieldName1"] = "APPROVED", ["FieldName2"] = "QA", ["FieldName3"] = "", ["BackgroundImagePath"] = "" };
             registry.SetRegistryValues(settings);
-            string file = TestApp.CopyOf();
+            string file = CopyOf(rotation, cropped);
             PDFSigner f = TestApp.Start(file);
             try
             {
-                int blank = Ink(f, 150, 600, 450, 750);
+                int blank = Ink(f, 150, 300, 450, 450);
                 TestApp.Click(f, "hToolStamp");
-                Mouse(f, "_innerpic_MouseDown", MouseButtons.Left, 150, 600);
-                Assert.True(Ink(f, 150, 600, 450, 750) > blank, "stamp shown on the page");
+                Mouse(f, "_innerpic_MouseDown", MouseButtons.Left, 150, 300);
+                Assert.True(Ink(f, 150, 300, 450, 450) > blank, "stamp shown on the page");
                 Save(f);
                 PdfDictionary stamp = Annots(file, PdfName.Stamp).Single();
-                Assert.InRange(Left(stamp), 150 - 2, 150 + 2);
+                RectangleF shown = Shown(file, stamp);
+                Assert.InRange(shown.Left, 150 - 2, 150 + 2);
+                Assert.InRange(shown.Top, 300 - 2, 300 + 2);
+                Assert.True(shown.Width > shown.Height, "upright as the stamp image");
                 Assert.NotNull(stamp.GetAsDict(PdfName.Ap));
 
-                RightClickDelete(f, TestApp.Get<PictureBox>(f, "_innerpic"), "_innerpic_MouseDown", 170, 620);
+                RightClickDelete(f, TestApp.Get<PictureBox>(f, "_innerpic"), "_innerpic_MouseDown", 170, 320);
                 Assert.Empty(Annots(TestApp.Get<string>(f, "_pdfFile"), PdfName.Stamp));
-                Assert.Equal(blank, Ink(f, 150, 600, 450, 750));
+                Assert.Equal(blank, Ink(f, 150, 300, 450, 450));
             }
             finally
             {
