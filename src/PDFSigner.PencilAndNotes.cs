@@ -589,7 +589,7 @@ namespace SignTool {
                         } else if (rotation == 90) {
                             sealRect = new iTextSharp.text.Rectangle(_X1 + 20, _pMediaBottom - _Y1 - 20, _X1, _pMediaBottom - _Y1);
                         } else if (rotation == 180) {
-                            sealRect = new iTextSharp.text.Rectangle(_X1 + 20, _pMediaBottom - _Y1 + 20, _X1, _pMediaBottom - _Y1);
+                            sealRect = new iTextSharp.text.Rectangle(_X1 + 20, _pMediaBottom - _Y1 - 20, _X1, _pMediaBottom - _Y1);
                         } else if (rotation == 270) {
                             sealRect = new iTextSharp.text.Rectangle(_X1 + 20, _pMediaBottom - _Y1 - 20, _X1, _pMediaBottom - _Y1);
                         }

@@ -106,10 +106,10 @@ namespace SignTool.Tests
             TestApp.Pump();
         }
 
-        [Fact]
-        public void StickyNote_IsAdded_ShowsItsTextWhenPointedAt_SavedAndDeleted()
+        [Theory, MemberData(nameof(Pages))]
+        public void StickyNote_IsAdded_ShowsItsTextWhenPointedAt_SavedAndDeleted(int rotation, bool cropped)
         {
-            string file = TestApp.CopyOf();
+            string file = CopyOf(rotation, cropped);
             PDFSigner f = TestApp.Start(file);
             try
             {
@@ -133,6 +133,7 @@ namespace SignTool.Tests
                 PdfDictionary note = Annots(file, PdfName.Text).Single();
                 Assert.Equal("Please check", note.GetAsString(PdfName.Contents).ToUnicodeString());
                 Assert.InRange(Shown(file, note).Left, 100 - 2, 100 + 2);
+                Assert.InRange(Shown(file, note).Top, 120 - 2, 120 + 2);
 
                 RightClickDelete(f, TestApp.Get<PictureBox>(f, "_innerpic"), "_innerpic_MouseDown", 105, 125);
                 Assert.Empty(Annots(TestApp.Get<string>(f, "_pdfFile"), PdfName.Text));
