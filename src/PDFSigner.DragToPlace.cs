@@ -564,9 +564,10 @@ namespace SignTool
 
                         if (rotation == 0)
                         {
-                            // Rectangle normalises its corners, so the swapped X order in the
-                            // rotated branches still gives a valid box. The rotated cases depend
-                            // on the appearance matrices below to place the text.
+                            // Rectangle keeps the corners as given: after the turn AddAnnotation
+                            // applies, a 90 degree page stores [urx ury llx lly], which
+                            // ShowTextAnnotation orders. The rotated cases depend on the
+                            // appearance matrices below to place the text.
                             rect = new Rectangle(_X1, pgtop - _Y2, _X2, pgtop - _Y1);
                         }
                         else if (rotation == 90)

@@ -90,8 +90,10 @@ namespace SignTool
                     // here and ends the loop in the catch.
                     if (((PdfName)annot.Get(PdfName.SUBTYPE)).Equals(PdfName.FREETEXT))
                     {
-                        //Calculating fields positions
-                        PdfArray fldpositions = annot.GetAsArray(PdfName.RECT);
+                        //Calculating fields positions. A /Rect may name any two opposite corners
+                        // (one dragged on a 90 degree page is stored as [urx ury llx lly]), so it
+                        // is ordered first.
+                        PdfArray fldpositions = new PdfRectangle(PdfReader.GetNormalizedRectangle(annot.GetAsArray(PdfName.RECT)));
 
                         // For a rotation other than 0, 90, 180 or 270 no branch runs, and the box
                         // keeps the TextBox default position and size.

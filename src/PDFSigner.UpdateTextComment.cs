@@ -445,6 +445,10 @@ namespace SignTool
                                         rRight = rRight - textboxPdfWidth1;
                                     }
 
+                                    // cropped values: x counts back from the right edge of the crop box
+                                    rLeft = rLeft + _cropRight;
+                                    rRight = rRight + _cropRight;
+
                                     rBottom = rBottom + pdfYOffset;
                                     rTop = rTop + pdfYOffset;
 
@@ -490,6 +494,9 @@ namespace SignTool
                                     }
 
                                     // cropped values
+                                    rLeft = rLeft + _cropRight;
+                                    rRight = rRight + _cropRight;
+
                                     rTop = rTop + _cropBottom;
                                     rBottom = rBottom + _cropBottom;
 

@@ -166,39 +166,43 @@ namespace SignTool.Tests
             finally { Close(f); }
         }
 
-        [Fact]
-        public void TextComment_IsAdded_EditedInPlace_SavedAndDeleted()
+        [Theory, MemberData(nameof(Pages))]
+        public void TextComment_IsAdded_EditedInPlace_SavedAndDeleted(int rotation, bool cropped)
         {
-            string file = TestApp.CopyOf();
+            string file = CopyOf(rotation, cropped);
             PDFSigner f = TestApp.Start(file);
             try
             {
-                int blank = Ink(f, 60, 500, 260, 560);
+                int blank = Ink(f, 60, 300, 260, 360);
                 TestApp.Click(f, "hToolTextAnnotation");
                 var dlg = TestApp.Answer("TextAnnotationForm", d =>
                 {
                     TestApp.Get<TextBox>(d, "txtComments").Text = "First text";
                     TestApp.Get<Button>(d, "btnOK").PerformClick();
                 });
-                Mouse(f, "_innerpic_MouseDown", MouseButtons.Left, 60, 500);
-                Mouse(f, "_innerpic_MouseMove", MouseButtons.Left, 260, 560);
-                Mouse(f, "_innerpic_MouseUp", MouseButtons.Left, 260, 560);
+                Mouse(f, "_innerpic_MouseDown", MouseButtons.Left, 60, 300);
+                Mouse(f, "_innerpic_MouseMove", MouseButtons.Left, 260, 360);
+                Mouse(f, "_innerpic_MouseUp", MouseButtons.Left, 260, 360);
                 Assert.True(dlg.Done, "text asked");
                 PdfDictionary comment = Annots(TestApp.Get<string>(f, "_pdfFile"), PdfName.Freetext).Single();
                 Assert.Equal("First text", comment.GetAsString(PdfName.Contents).ToUnicodeString());
                 Assert.InRange(Shown(file, comment).Left, 60 - 2, 60 + 2);
-                Assert.True(Ink(f, 60, 500, 260, 560) > blank, "comment shown on the page");
+                Assert.True(Ink(f, 60, 300, 260, 360) > blank, "comment shown on the page");
 
                 TextBox box = TestApp.Get<PictureBox>(f, "_innerpic").Controls.OfType<TextBox>().Single(b => b.Text == "First text");
+                Assert.InRange(box.Left, Px(f, 60) - 2, Px(f, 60) + 2);
+                Assert.InRange(box.Width, Px(f, 200) - 2, Px(f, 200) + 3);
                 box.Text = "Edited text";
                 TestApp.Call(f, "textAnnot_KeyDown", box, new KeyEventArgs(Keys.T));
                 Save(f);
-                Assert.Equal("Edited text", Annots(file, PdfName.Freetext).Single().GetAsString(PdfName.Contents).ToUnicodeString());
+                comment = Annots(file, PdfName.Freetext).Single();
+                Assert.Equal("Edited text", comment.GetAsString(PdfName.Contents).ToUnicodeString());
+                Assert.InRange(Shown(file, comment).Left, 60 - 2, 60 + 2);
 
                 box = TestApp.Get<PictureBox>(f, "_innerpic").Controls.OfType<TextBox>().Single(b => b.Text == "Edited text");
                 RightClickDelete(f, box, "txtBoxShowTextAnnotation_MouseDown", 5, 5);
                 Assert.Empty(Annots(TestApp.Get<string>(f, "_pdfFile"), PdfName.Freetext));
-                Assert.Equal(blank, Ink(f, 60, 500, 260, 560));
+                Assert.Equal(blank, Ink(f, 60, 300, 260, 360));
             }
             finally { Close(f); }
         }
