@@ -22,12 +22,11 @@ namespace SignTool {
 
         /// <summary>
         /// Removes the first ink annotation on the current page whose rectangle contains the last
-        /// clicked point (_X1, _Y1), then rewrites the file. Returns false when the page has no
-        /// annotations, a step fails, or the save fails.
+        /// clicked point (_X1, _Y1), then rewrites the file. Returns false when no ink annotation
+        /// lies there, a step fails, or the save fails.
         /// </summary>
         private bool ErasePencilDrawing() {
 
-            int rotation;
             try {
 
 
@@ -40,8 +39,6 @@ namespace SignTool {
 
                 // Page numbers in iTextSharp are 1-based, while the navigation combo index is
                 // 0-based.
-                rotation = _reader.GetPageRotation(hToolcmbNavigation.SelectedIndex + 1);
-
                 PdfDictionary pageDict = _reader.GetPageN(hToolcmbNavigation.SelectedIndex + 1);
                 PdfArray annotsArray = pageDict.GetAsArray(PdfName.ANNOTS);
                 // A page with no /Annots entry, or an empty one, has nothing to erase, so the
@@ -56,78 +53,19 @@ namespace SignTool {
                 }
 
                 // Only /Ink annotations are tested, so stamps, comments and other annotation types
-                // are never erased by this click.
-                foreach (PdfObject obj in annotsArray.ArrayList) {
-
-                    PdfDictionary annot = (PdfDictionary)PdfReader.GetPdfObject(obj);
-                    if (annot.Get(PdfName.SUBTYPE).Equals(PdfName.INK)) {
-
-                        // The /Rect array holds llx, lly, urx, ury in PDF user space. Each value
-                        // is parsed from its ToString form, so the parse follows the current
-                        // culture's number format.
-                        PdfArray annotRectArray = annot.GetAsArray(PdfName.RECT);
-
-                        iTextSharp.text.Rectangle mediaRect = _reader.GetPageSizeWithRotation(hToolcmbNavigation.SelectedIndex + 1);
-
-                        // Distance from the page top to the crop top, measured in the rotated page
-                        // size. The hit tests below shift the stored rectangle by this amount and
-                        // by _cropLeft so it lines up with the click, which is measured on the
-                        // cropped view.
-                        float _mediaBottom = mediaRect.Height - _CropTop;
-                        // The click is taken in view coordinates, so each rotation maps it back
-                        // onto the unrotated page axes before the comparison. The four branches
-                        // mirror the point mapping in PencilDrawing.
-                        if (rotation == 90) {
-
-                            float _x = _Y1;
-                            float _y = _X1;
-
-                            if ((_x >= float.Parse(annotRectArray.ArrayList[0].ToString()) - _mediaBottom && _x <= float.Parse(annotRectArray.ArrayList[2].ToString()) - _mediaBottom) && (_y >= float.Parse(annotRectArray.ArrayList[1].ToString()) - _cropLeft && _y <= float.Parse(annotRectArray.ArrayList[3].ToString()) - _cropLeft)) {
-                                // Only the reference in /Annots is removed here.
-                                // RemoveUnusedObjects then drops the orphaned annotation and
-                                // appearance objects so they are not carried into the rewritten
-                                // file.
-                                annotsArray.Remove(annotsArray.ArrayList.IndexOf(obj));
-                                _reader.RemoveUnusedObjects();
-                                // Stops after the first hit, so overlapping strokes are removed
-                                // one per click, in /Annots order.
-                                break;
-                            }
-                        } else if (rotation == 180) {
-
-                            float _x = mediaRect.Width - _X1;
-                            float _y = _Y1;
-
-                            if ((_x <= float.Parse(annotRectArray.ArrayList[2].ToString()) + _cropLeft && _x >= float.Parse(annotRectArray.ArrayList[0].ToString()) + _cropLeft) && (_y <= float.Parse(annotRectArray.ArrayList[3].ToString()) - _mediaBottom && _y >= float.Parse(annotRectArray.ArrayList[1].ToString()) - _mediaBottom)) {
-                                annotsArray.Remove(annotsArray.ArrayList.IndexOf(obj));
-                                _reader.RemoveUnusedObjects();
-                                break;
-                            }
-
-                        } else if (rotation == 270) {
-                            float _x = mediaRect.Height - _Y1;
-                            float _y = mediaRect.Width - _X1;
-
-                            if ((_x <= float.Parse(annotRectArray.ArrayList[2].ToString()) + _mediaBottom && _x >= float.Parse(annotRectArray.ArrayList[0].ToString()) + _mediaBottom) && (_y >= float.Parse(annotRectArray.ArrayList[1].ToString()) + _cropLeft && _y <= float.Parse(annotRectArray.ArrayList[3].ToString()) + _cropLeft)) {
-                                annotsArray.Remove(annotsArray.ArrayList.IndexOf(obj));
-                                _reader.RemoveUnusedObjects();
-                                break;
-                            }
-
-                        } else {
-
-                            float _x = _X1;
-                            float _y = mediaRect.Height - _Y1;
-
-                            if ((_x <= float.Parse(annotRectArray.ArrayList[2].ToString()) - _cropLeft && _x >= float.Parse(annotRectArray.ArrayList[0].ToString()) - _cropLeft) && (_y <= float.Parse(annotRectArray.ArrayList[3].ToString()) + _mediaBottom && _y >= float.Parse(annotRectArray.ArrayList[1].ToString()) + _mediaBottom)) {
-                                annotsArray.Remove(annotsArray.ArrayList.IndexOf(obj));
-                                _reader.RemoveUnusedObjects();
-                                break;
-                            }
-
-                        }
-                    }
+                // are never erased by this click. The box is mapped onto the shown (turned,
+                // cropped) page by FindAnnotation, as DrawPencilRectangle finds it. Without a hit,
+                // nothing is written.
+                RectangleF box;
+                int index;
+                if (FindAnnotation(_reader, PdfName.INK, _X1, _Y1, null, out box, out index) == null) {
+                    return false;
                 }
+                // Only the reference in /Annots is removed here. RemoveUnusedObjects then drops
+                // the orphaned annotation and appearance objects so they are not carried into
+                // the rewritten file.
+                annotsArray.Remove(index);
+                _reader.RemoveUnusedObjects();
 
                 _memoryStream = null;
                 using (_memoryStream = new MemoryStream()) {
@@ -323,7 +261,7 @@ namespace SignTool {
 
                             // Each rotation swaps or mirrors the axes so the stored ink lies where
                             // it was drawn once the viewer applies /Rotate. The branches must stay
-                            // in step with the hit tests in ErasePencilDrawing.
+                            // in step with MapAnnotationPoint, which the hit tests use.
                             if (rotation == 90) {
                                 pencilPointArray[pencilPointArrayCount] = _Y;
                                 pencilPointArrayCount++;

@@ -61,115 +61,19 @@ namespace SignTool
 				{
 					return;
 				}
-                //get the current PDF page rotation.
-                int pageRotation = _reader.GetPageRotation(hToolcmbNavigation.SelectedIndex + 1);
-                PdfDictionary annot;
-                PdfArray rect;
-                iTextSharp.text.Rectangle pageRect;
-                var width = 0F;
-                var height = 0F;
-
-				foreach (PdfObject po in annots.ArrayList)
-				{
-					annot = (PdfDictionary)PdfReader.GetPdfObject(po);
-					// check for Annot subtype only Ink Annotations
-					if (annot.Get(PdfName.SUBTYPE).Equals(PdfName.INK))
-					{
-						rect = annot.GetAsArray(PdfName.RECT);
-						pageRect = _reader.GetPageSizeWithRotation(hToolcmbNavigation.SelectedIndex + 1);
-						width = pageRect.Width;
-                        height = pageRect.Height;
-                        //if the pdf page is roatated 90 degree, then calculate the corners of the pencil rectangle accordingly and check for the existance of ink annotation.
-						if (pageRotation == 90)
-						{
-							float pdfy0 = _Y1;
-							float pdfx0 = _X1;
-							// At 90 degrees the axes are swapped: the pointer's Y is tested
-							// against the annotation's X range (Rect entries 0 and 2) and the
-							// pointer's X against its Y range (entries 1 and 3). Rect holds llx,
-							// lly, urx, ury.
-							if (pdfy0 >= float.Parse(rect.ArrayList[0].ToString()) && pdfy0 <= float.Parse(rect.ArrayList[2].ToString()) &&
-								pdfx0 >= float.Parse(rect.ArrayList[1].ToString()) && pdfx0 <= float.Parse(rect.ArrayList[3].ToString()))
-							{
-								_gX0 = 0; _gX1 = 0;
-								_gY0 = 0; _gY1 = 0;
-								_gX0 = float.Parse(rect.ArrayList[1].ToString());
-								_gX1 = float.Parse(rect.ArrayList[3].ToString());
-								// Stores the box in unrotated view coordinates, so the stored Y
-								// values come from the annotation's X values measured down from
-								// the page height.
-								_gY0 = height - float.Parse(rect.ArrayList[2].ToString());
-								_gY1 = height - float.Parse(rect.ArrayList[0].ToString());
-								_pencilRect = true;
-								// Only the first ink annotation that contains the pointer is used.
-								// _pencilRect is only ever set to true here, never cleared.
-								break;
-							}
-						}
-                        //if the pdf page is roatated 180 degree, then calculate the corners of the pencil rectangle accordingly and check for the existance of ink annotation.
-						else if (pageRotation == 180)
-						{
-							// At 180 degrees the pointer X is mirrored across the page width
-							// before the test. The pointer Y is used as it stands.
-							float pdfx0 = width - _X1;
-							float pdfy0 = _Y1;
-							if (pdfx0 <= float.Parse(rect.ArrayList[2].ToString()) && pdfx0 >= float.Parse(rect.ArrayList[0].ToString()) &&
-								pdfy0 <= float.Parse(rect.ArrayList[3].ToString()) && pdfy0 >= float.Parse(rect.ArrayList[1].ToString()))
-							{
-								_gX0 = 0; _gX1 = 0;
-								_gY0 = 0; _gY1 = 0;
-								// Mirrors both axes back. The lower bound comes from the upper
-								// Rect entry, so _gX0 stays less than or equal to _gX1.
-								_gX0 = width - float.Parse(rect.ArrayList[2].ToString());
-								_gX1 = width - float.Parse(rect.ArrayList[0].ToString());
-								_gY0 = height - float.Parse(rect.ArrayList[3].ToString());
-								_gY1 = height - float.Parse(rect.ArrayList[1].ToString());
-								_pencilRect = true;
-								break;
-							}
-						}
-                        //if the pdf page is roatated 270 degree, then calculate the corners of the pencil rectangle accordingly and check for the existance of ink annotation.
-						else if (pageRotation == 270)
-						{
-							// At 270 degrees both pointer coordinates are mirrored and the axes
-							// are swapped.
-							float pdfy0 = height - _Y1;
-							float pdfx0 = width - _X1;
-							if (pdfy0 <= float.Parse(rect.ArrayList[2].ToString()) && pdfy0 >= float.Parse(rect.ArrayList[0].ToString()) &&
-								pdfx0 >= float.Parse(rect.ArrayList[1].ToString()) && pdfx0 <= float.Parse(rect.ArrayList[3].ToString()))
-							{
-								_gX0 = 0; _gX1 = 0;
-								_gY0 = 0; _gY1 = 0;
-								_gX0 = width - float.Parse(rect.ArrayList[3].ToString());
-								_gX1 = width - float.Parse(rect.ArrayList[1].ToString());
-								_gY0 = float.Parse(rect.ArrayList[0].ToString());
-								_gY1 = float.Parse(rect.ArrayList[2].ToString());
-								_pencilRect = true;
-								break;
-							}
-						}
-                        //if the pdf page is not rotated, then calculate the corners of the pencil rectangle accordingly and check for the existance of ink annotation.
-						else
-						{
-							float pdfx0 = _X1;
-							// Pointer Y counts down from the top, while PDF Y counts up from the
-							// bottom. The value is flipped before comparing it with the Rect.
-							float pdfy0 = height - _Y1;
-							if (pdfx0 <= float.Parse(rect.ArrayList[2].ToString()) && pdfx0 >= float.Parse(rect.ArrayList[0].ToString()) &&
-								pdfy0 <= float.Parse(rect.ArrayList[3].ToString()) && pdfy0 >= float.Parse(rect.ArrayList[1].ToString()))
-							{
-								_gX0 = 0; _gX1 = 0;
-								_gY0 = 0; _gY1 = 0;
-								_gX0 = float.Parse(rect.ArrayList[0].ToString());
-								_gY0 = float.Parse(rect.ArrayList[1].ToString());
-								_gX1 = float.Parse(rect.ArrayList[2].ToString());
-								_gY1 = float.Parse(rect.ArrayList[3].ToString());
-								_pencilRect = true;
-								break;
-							}
-						}
-					}
-				}
+                // The first ink annotation under the pointer, found as checkStickyNoteExists finds a
+                // note: its /Rect, corners in any order, is mapped onto the shown (turned, cropped)
+                // page. _gY0/_gY1 count up from the bottom of the shown page for PaintPencilRectangle.
+                RectangleF box;
+                int index;
+                if (FindAnnotation(_reader, PdfName.INK, _X1, _Y1, null, out box, out index) != null)
+                {
+                    _gX0 = box.Left;
+                    _gX1 = box.Right;
+                    _gY0 = (float)_pdfPageHeight - box.Bottom;
+                    _gY1 = (float)_pdfPageHeight - box.Top;
+                    _pencilRect = true;
+                }
 			}
 			catch (Exception ex)
 			{

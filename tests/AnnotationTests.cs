@@ -86,7 +86,7 @@ namespace SignTool.Tests
             TestApp.Call(f, handler, control, new MouseEventArgs(MouseButtons.Right, 1, Px(f, x), Px(f, y), 0));
             TestApp.Get<ContextMenuStrip>(f, "_contextProperties").Close();
             ToolStripItem delete = TestApp.Get<ToolStripItem>(f, "_deleteMnu");
-            Assert.True(delete.Available, "Delete offered");
+            Assert.True(delete.Available && delete.Tag != null, "Delete offered");
             var yes = TestApp.AnswerMessageBox(DialogResult.Yes);
             TestApp.Call(f, "contextMnuProperties_clicked", TestApp.Get<ContextMenuStrip>(f, "_contextProperties"), new ToolStripItemClickedEventArgs(delete));
             TestApp.Pump();
@@ -207,29 +207,35 @@ namespace SignTool.Tests
             finally { Close(f); }
         }
 
-        [Fact]
-        public void PencilLine_IsDrawn_SavedAndDeleted()
+        [Theory, MemberData(nameof(Pages))]
+        public void PencilLine_IsDrawn_SavedAndDeleted(int rotation, bool cropped)
         {
-            string file = TestApp.CopyOf();
+            string file = CopyOf(rotation, cropped);
             PDFSigner f = TestApp.Start(file);
             try
             {
-                int blank = Ink(f, 100, 700, 250, 760);
+                int blank = Ink(f, 100, 400, 250, 460);
                 TestApp.Click(f, "hToolPencil");
-                Mouse(f, "_innerpic_MouseDown", MouseButtons.Left, 100, 700);
+                Mouse(f, "_innerpic_MouseDown", MouseButtons.Left, 100, 400);
                 for (int i = 1; i <= 15; i++)
-                    Mouse(f, "_innerpic_MouseMove", MouseButtons.Left, 100 + i * 10, 700 + i * 4);
-                Mouse(f, "_innerpic_MouseUp", MouseButtons.Left, 250, 760);
-                Assert.True(Ink(f, 100, 700, 250, 760) > blank, "line shown on the page");
+                    Mouse(f, "_innerpic_MouseMove", MouseButtons.Left, 100 + i * 10, 400 + i * 4);
+                Mouse(f, "_innerpic_MouseUp", MouseButtons.Left, 250, 460);
+                Assert.True(Ink(f, 100, 400, 250, 460) > blank, "line shown on the page");
                 Save(f);
                 PdfDictionary ink = Annots(file, PdfName.Ink).Single();
                 PdfArray points = ink.GetAsArray(PdfName.Inklist).GetAsArray(0);
                 Assert.True(points.Size >= 20);
-                Assert.InRange(points.GetAsNumber(0).FloatValue, 100 - 2, 100 + 2);
+                Assert.InRange(Shown(file, ink).Left, 100 - 2, 100 + 2);
 
-                RightClickDelete(f, TestApp.Get<PictureBox>(f, "_innerpic"), "_innerpic_MouseDown", 180, 732);
+                RightClickDelete(f, TestApp.Get<PictureBox>(f, "_innerpic"), "_innerpic_MouseDown", 180, 432);
                 Assert.Empty(Annots(TestApp.Get<string>(f, "_pdfFile"), PdfName.Ink));
-                Assert.Equal(blank, Ink(f, 100, 700, 250, 760));
+                Assert.Equal(blank, Ink(f, 100, 400, 250, 460));
+
+                // Delete once more where nothing is left: the saved document stays unchanged.
+                Save(f);
+                var yes = TestApp.AnswerMessageBox(DialogResult.Yes);
+                TestApp.Call(f, "contextMnuProperties_clicked", TestApp.Get<ContextMenuStrip>(f, "_contextProperties"), new ToolStripItemClickedEventArgs(TestApp.Get<ToolStripItem>(f, "_deleteMnu")));
+                Assert.True(yes.Done && !TestApp.Get<bool>(f, "_dirty"), "asked, nothing deleted, nothing changed");
             }
             finally { Close(f); }
         }
