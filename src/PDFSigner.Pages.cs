@@ -376,7 +376,7 @@ namespace SignTool
         {
             bool fileNode = (e.Node != null && e.Node.Parent != null);
             _btnView.Enabled = fileNode;
-            _btnDelete.Enabled = fileNode && _btnAttach.Enabled;
+            _btnDelete.Enabled = fileNode && _btnAttach.Enabled && _secureOptions.DeleteButton;
         }
 
         /// <summary>

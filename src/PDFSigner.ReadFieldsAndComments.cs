@@ -183,10 +183,12 @@ namespace SignTool
                         txtBoxShowTextAnnotation.GotFocus += new EventHandler(this.txtBoxShowTextAnnotation_GotFocus);
 
                         // Editable only when neither the signed version nor a signed document is
-                        // shown, text annotations are enabled and _editTextComment is set.
+                        // shown, text annotations are enabled, annotations may be rewritten as
+                        // deleting does (UpdateTextAnnotation rewrites the whole file) and
+                        // _editTextComment is set.
                         if (!_signedVersion)
                         {
-                            if (!_isDocumentSigned && _secureOptions.HToolTextAnnotation)
+                            if (!_isDocumentSigned && _secureOptions.HToolTextAnnotation && _secureOptions.EnableDelete)
                             {
                                 if (_editTextComment)
                                 {

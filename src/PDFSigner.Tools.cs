@@ -176,7 +176,7 @@ namespace SignTool
                         hToolcmbNavigation.SelectedIndex = 0;
                         // Deleting is allowed only while more than one page remains, so a document
                         // can never be emptied.
-                        if (hToolcmbNavigation.Items.Count > 1)
+                        if (hToolcmbNavigation.Items.Count > 1 && _secureOptions.MnuToolsDeletePages)
                         {
                             mnuToolsDeletePages.Enabled = true;
                         }
@@ -460,7 +460,7 @@ namespace SignTool
 
                         hToollblPageNo.Text = ResourceSigner.Common_of + " " + PdfPages.ToString();
                         hToolcmbNavigation.SelectedIndex = 0;
-                        if (hToolcmbNavigation.Items.Count > 1)
+                        if (hToolcmbNavigation.Items.Count > 1 && _secureOptions.MnuToolsDeletePages)
                         {
                             mnuToolsDeletePages.Enabled = true;
                         }
@@ -582,7 +582,7 @@ namespace SignTool
                             if (IsReplaced)
                             {
                                 SetDirtyFlag();
-                                if (hToolcmbNavigation.Items.Count > 1)
+                                if (hToolcmbNavigation.Items.Count > 1 && _secureOptions.MnuToolsDeletePages)
                                 {
                                     mnuToolsDeletePages.Enabled = true;
                                 }

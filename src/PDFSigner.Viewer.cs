@@ -833,13 +833,21 @@ namespace SignTool
         {
             bool doc = !string.IsNullOrEmpty(_pdfFile) && File.Exists(_pdfFile);
             int permissions = ~0;
+            // A tool that rewrites the whole file (a stamper not in append mode) writes it
+            // unencrypted, so it stays off while the permission bits apply.
+            bool rewrite = true;
             if (doc && isEncrypted)
             {
                 PdfReader reader = OpenWorkingCopy();
+                // The tools write through readers opened without the permissions password, which
+                // the library allows with this switch on; whether it was given is read with it off.
+                PdfReader.AllowOpenWithFullPermissions = false;
                 if (!reader.IsOpenedWithFullPermissions)
                 {
                     permissions = reader.Permissions;
+                    rewrite = false;
                 }
+                PdfReader.AllowOpenWithFullPermissions = true;
                 reader.Close();
             }
             bool print = doc && (permissions & PdfWriter.ALLOW_PRINTING) != 0;
@@ -881,14 +889,14 @@ namespace SignTool
             _secureOptions.HToolTextAnnotation = annotate;
             _secureOptions.HToolPencil = annotate;
             _secureOptions.HToolStamp = annotate;
-            _secureOptions.HToolErase = annotate;
-            _secureOptions.HToolDeleteSickyComment = annotate;
-            _secureOptions.EnableDelete = annotate;
+            _secureOptions.HToolErase = annotate && rewrite;
+            _secureOptions.HToolDeleteSickyComment = annotate && rewrite;
+            _secureOptions.EnableDelete = annotate && rewrite;
             _secureOptions.AttachButton = annotate;
-            _secureOptions.DeleteButton = annotate;
-            _secureOptions.MnuToolsExtractPages = copy;
+            _secureOptions.DeleteButton = annotate && rewrite;
+            _secureOptions.MnuToolsExtractPages = copy && rewrite;
             _secureOptions.MnuToolsInsertPages = assemble;
-            _secureOptions.MnuToolsDeletePages = assemble;
+            _secureOptions.MnuToolsDeletePages = assemble && rewrite;
             _secureOptions.MnuToolsReplacePages = assemble;
 
             mnuFileOpen.Enabled = _secureOptions.MnuFileOpen;
@@ -921,7 +929,7 @@ namespace SignTool
             mnuToolsInsertPages.Enabled = _secureOptions.MnuToolsInsertPages;
             mnuToolsDeletePages.Enabled = _secureOptions.MnuToolsDeletePages;
             mnuToolsReplacePages.Enabled = _secureOptions.MnuToolsReplacePages;
-            mnuToolsManipulatePages.Enabled = copy || assemble;
+            mnuToolsManipulatePages.Enabled = _secureOptions.MnuToolsExtractPages || assemble;
             if (!doc)
             {
                 hToolFirstPage.Enabled = false;

@@ -261,7 +261,7 @@ namespace SignTool.Tests
         }
 
         [Fact]
-        public void SecureDocument_WritesFileThatNeedsItsOpenPassword()
+        public void SecureDocument_WritesFileThatNeedsItsOpenPassword_ReopenedItAllowsWhatItsPermissionsGrant()
         {
             string file = TestApp.CopyOf();
             PDFSigner f = TestApp.Start(file);
@@ -272,6 +272,8 @@ namespace SignTool.Tests
                 {
                     TestApp.Get<TextBox>(d, "txtOpenPassword").Text = "open1";
                     TestApp.Get<TextBox>(d, "txtPermissionsPassword").Text = "perm1";
+                    // "All allowed except extract pages", no printing.
+                    TestApp.Get<ComboBox>(d, "cmbChangesAllowed").SelectedIndex = 4;
                     var yes = TestApp.AnswerMessageBox(DialogResult.Yes);
                     TestApp.Get<Button>(d, "btnOK").PerformClick();
                     done = TestApp.AnswerMessageBox(DialogResult.OK);
@@ -281,6 +283,32 @@ namespace SignTool.Tests
                 Assert.ThrowsAny<Exception>(() => new PdfReader(file));
                 PdfReader reader = new PdfReader(file, Encoding.UTF8.GetBytes("open1"));
                 Assert.Equal(2, reader.NumberOfPages);
+                int permissions = reader.Permissions;
+                reader.Close();
+
+                // Reopened with the open password: printing stays off (not granted), and so does
+                // Delete Pages, whose full rewrite would drop the encryption.
+                AnswerFileDialog(file);
+                TestApp.Answer("Form", d => { d.Controls["txtPassword"].Text = "open1"; d.AcceptButton.PerformClick(); });
+                TestApp.Click(f, "hToolOpenFile");
+                Assert.False(TestApp.Get<ToolStripItem>(f, "mnuFilePrint").Enabled);
+                Assert.False(TestApp.Get<ToolStripItem>(f, "mnuToolsDeletePages").Enabled);
+                // A field left unsaved asks again when the window closes: that second error box is answered too.
+                var error = TestApp.Answer("MessageBoxForm", d => { TestApp.AnswerMessageBox(DialogResult.OK); d.DialogResult = DialogResult.OK; });
+                TextBox name = TestApp.Get<PictureBox>(f, "_innerpic").Controls.OfType<TextBox>().Single(c => c.Tag.ToString().EndsWith(";Name"));
+                name.Text = "Alice";
+                TestApp.Call(f, "txtBox_KeyDown", name, new KeyEventArgs(Keys.E));
+                TestApp.Click(f, "hToolSave");
+                error.Stop();
+                Assert.False(error.Done, error.Text);
+                var ins = TestApp.Answer("InsertPagesForm", d => TestApp.Get<Button>(d, "btnOK").PerformClick());
+                var open = AnswerFileDialog(OtherPdf("OTHER PAGE"));
+                TestApp.Click(f, "mnuToolsInsertPages");
+                Assert.True(open.Done && ins.Done);
+                Assert.False(TestApp.Get<ToolStripItem>(f, "mnuToolsDeletePages").Enabled);
+                TestApp.Click(f, "hToolSave");
+                reader = new PdfReader(file, Encoding.UTF8.GetBytes("open1"));
+                Assert.Equal(new object[] { "Alice", 3, true, permissions }, new object[] { reader.AcroFields.GetField("Name"), reader.NumberOfPages, reader.IsEncrypted(), reader.Permissions });
                 reader.Close();
             }
             finally { Close(f); }

@@ -199,5 +199,32 @@ namespace SignTool.Tests
             }
             finally { Close(f); SetCertificate(string.Empty, string.Empty); }
         }
+
+        [Fact]
+        public void BlankFieldClick_SignsDocumentSecuredForFieldSigningOnly_WhichStaysEncrypted()
+        {
+            SetCertificate(Path.Combine(TestApp.DataDir, "test-signer.pfx"), PfxPassword);
+            string file = TestApp.CopyOf();
+            // As Secure Document writes it with a permissions password only and "Existing field signing and form fields filling".
+            byte[] plain = File.ReadAllBytes(file);
+            using (FileStream output = new FileStream(file, FileMode.Create))
+                PdfEncryptor.Encrypt(new PdfReader(plain), output, null, System.Text.Encoding.UTF8.GetBytes("perm1"), PdfWriter.ALLOW_FILL_IN | PdfWriter.ALLOW_SCREENREADERS, true);
+            int permissions = Read(file, r => r.Permissions);
+            PDFSigner f = TestApp.Start(file);
+            try
+            {
+                TestApp.Get<ToolStripComboBox>(f, "hToolcmbNavigation").SelectedIndex = 1;
+                TestApp.Pump();
+                var error = TestApp.AnswerMessageBox(DialogResult.OK);
+                var ink = Ink(60);
+                Mouse(f, "_innerpic_MouseDown", 200, 842 - 640);
+                Assert.True(ink.Done);
+                TestApp.Click(f, "hToolSave");
+                error.Stop();
+                Assert.False(error.Done, error.Text);
+                Assert.Equal(new object[] { true, true, permissions }, Read(file, r => new object[] { r.AcroFields.VerifySignature("Signature1").Verify(), r.IsEncrypted(), r.Permissions }));
+            }
+            finally { Close(f); SetCertificate(string.Empty, string.Empty); }
+        }
     }
 }
