@@ -82,10 +82,10 @@ namespace SignTool.Tests
             TestApp.Call(f, "textAnnot_KeyDown", box, new KeyEventArgs(Keys.T));
         }
 
-        /// <summary>The text comments of page 1 of a file.</summary>
-        static string[] Comments(string file)
+        /// <summary>The text comments of page 1 of a file (opened with its open password, if any).</summary>
+        static string[] Comments(string file, string password = null)
         {
-            PdfReader reader = new PdfReader(file);
+            PdfReader reader = new PdfReader(file, password == null ? null : Encoding.UTF8.GetBytes(password));
             try
             {
                 PdfArray annots = reader.GetPageN(1).GetAsArray(PdfName.Annots);
@@ -225,14 +225,26 @@ namespace SignTool.Tests
             finally { Close(f); }
         }
 
-        [Fact]
-        public void PrintPreview_ShowsPage1AndPagesThrough_PrintsTheShownPage()
+        [Theory]
+        [InlineData(null)]
+        [InlineData("contraseña")]
+        public void PrintPreview_ShowsPage1AndPagesThrough_PrintsTheShownPage(string openPassword)
         {
             Assert.True(PrinterSettings.InstalledPrinters.Count > 0, "no printer installed");
-            PDFSigner f = TestApp.Start(TestApp.CopyOf());
+            string file = TestApp.CopyOf();
+            if (openPassword != null)
+            {
+                // Secured with a non-ASCII open password, which is its permissions password too.
+                byte[] plain = File.ReadAllBytes(file);
+                using (FileStream output = new FileStream(file, FileMode.Create))
+                    PdfEncryptor.Encrypt(new PdfReader(plain), output, Encoding.UTF8.GetBytes(openPassword), Encoding.UTF8.GetBytes(openPassword), 0, true);
+                TestApp.Answer("Form", d => { d.Controls["txtPassword"].Text = openPassword; d.AcceptButton.PerformClick(); });
+            }
+            PDFSigner f = TestApp.Start(file);
             try
             {
-                RetypedComment(f);
+                // (Retyped in place, a comment rewrites the secured file unencrypted: that case has none.)
+                if (openPassword == null) RetypedComment(f);
                 string[] previewed = null;
                 int first = -1, next = -1;
                 System.Drawing.Image firstImage = null, nextImage = null;
@@ -240,8 +252,10 @@ namespace SignTool.Tests
                 PreviewPrintController controller = new PreviewPrintController(), all = new PreviewPrintController();
                 var dlg = TestApp.Answer("PrintPreviewForm", d =>
                 {
-                    previewed = Comments(TestApp.Get<string>(d, "_pdfFileName"));
+                    previewed = Comments(TestApp.Get<string>(d, "_pdfFileName"), openPassword);
                     var pages = TestApp.Get<ToolStripComboBox>(d, "hToolcmbNavigation");
+                    // A preview that could not read the document is closed once shown (this may run during its Load).
+                    if (pages.Items.Count == 0) { d.Shown += delegate { d.Close(); }; d.Close(); return; }
                     first = pages.SelectedIndex;
                     firstImage = TestApp.Get<PictureBox>(d, "_innerpic").Image;
                     TestApp.Call(d, "hToolNextPage_Click", d, EventArgs.Empty);
@@ -279,7 +293,7 @@ namespace SignTool.Tests
                 Assert.Equal(new[] { "Pa&ges", "2", "2" }, preselected);
                 Assert.Single(controller.GetPreviewPageInfo());
                 Assert.Equal(2, all.GetPreviewPageInfo().Length);
-                Assert.Equal(new[] { "Retyped text" }, previewed);
+                Assert.Equal(openPassword == null ? new[] { "Retyped text" } : new string[0], previewed);
             }
             finally { Close(f); }
         }
