@@ -28,7 +28,7 @@ namespace SignTool.Tests
         }
 
         /// <summary>A mouse event on the page at (x, y) page units from its top-left corner.</summary>
-        static void Mouse(PDFSigner f, string handler, MouseButtons button, float x, float y)
+        internal static void Mouse(PDFSigner f, string handler, MouseButtons button, float x, float y)
         {
             TestApp.Call(f, handler, TestApp.Get<PictureBox>(f, "_innerpic"), new MouseEventArgs(button, 1, Px(f, x), Px(f, y), 0));
             TestApp.Pump();
@@ -36,10 +36,10 @@ namespace SignTool.Tests
 
         static int Px(PDFSigner f, float units) => (int)Math.Round(units * TestApp.Get<double>(f, "curPageWidth") / TestApp.Get<double>(f, "_pdfPageWidth"));
 
-        /// <summary>Annotations of the subtype on page 1 of a file.</summary>
-        static List<PdfDictionary> Annots(string file, PdfName subtype)
+        /// <summary>Annotations of the subtype on page 1 of a file (opened with its open password, if any).</summary>
+        internal static List<PdfDictionary> Annots(string file, PdfName subtype, string password = null)
         {
-            PdfReader reader = new PdfReader(file);
+            PdfReader reader = new PdfReader(file, password == null ? null : System.Text.Encoding.UTF8.GetBytes(password));
             try
             {
                 PdfArray annots = reader.GetPageN(1).GetAsArray(PdfName.Annots);

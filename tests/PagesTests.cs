@@ -70,30 +70,17 @@ namespace SignTool.Tests
                 TestApp.Get<TextBox>(d, "txtComments").Text = "First text";
                 TestApp.Get<Button>(d, "btnOK").PerformClick();
             });
-            PictureBox page = TestApp.Get<PictureBox>(f, "_innerpic");
-            double scale = TestApp.Get<double>(f, "curPageWidth") / TestApp.Get<double>(f, "_pdfPageWidth");
-            // A drag from (60, 500) to (260, 560) page units.
-            TestApp.Call(f, "_innerpic_MouseDown", page, new MouseEventArgs(MouseButtons.Left, 1, (int)(60 * scale), (int)(500 * scale), 0));
-            foreach (string handler in new[] { "_innerpic_MouseMove", "_innerpic_MouseUp" })
-                TestApp.Call(f, handler, page, new MouseEventArgs(MouseButtons.Left, 1, (int)(260 * scale), (int)(560 * scale), 0));
-            TestApp.Pump();
-            TextBox box = page.Controls.OfType<TextBox>().Single(b => b.Text == "First text");
+            AnnotationTests.Mouse(f, "_innerpic_MouseDown", MouseButtons.Left, 60, 500);
+            AnnotationTests.Mouse(f, "_innerpic_MouseMove", MouseButtons.Left, 260, 560);
+            AnnotationTests.Mouse(f, "_innerpic_MouseUp", MouseButtons.Left, 260, 560);
+            TextBox box = TestApp.Get<PictureBox>(f, "_innerpic").Controls.OfType<TextBox>().Single(b => b.Text == "First text");
             box.Text = "Retyped text";
             TestApp.Call(f, "textAnnot_KeyDown", box, new KeyEventArgs(Keys.T));
         }
 
         /// <summary>The text comments of page 1 of a file (opened with its open password, if any).</summary>
-        static string[] Comments(string file, string password = null)
-        {
-            PdfReader reader = new PdfReader(file, password == null ? null : Encoding.UTF8.GetBytes(password));
-            try
-            {
-                PdfArray annots = reader.GetPageN(1).GetAsArray(PdfName.Annots);
-                return Enumerable.Range(0, annots?.Size ?? 0).Select(i => annots.GetAsDict(i)).Where(a => PdfName.Freetext.Equals(a.Get(PdfName.Subtype)))
-                    .Select(a => a.GetAsString(PdfName.Contents).ToUnicodeString()).ToArray();
-            }
-            finally { reader.Close(); }
-        }
+        static string[] Comments(string file, string password = null) =>
+            AnnotationTests.Annots(file, PdfName.Freetext, password).Select(a => a.GetAsString(PdfName.Contents).ToUnicodeString()).ToArray();
 
         static void Close(PDFSigner f)
         {
