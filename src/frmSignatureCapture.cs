@@ -448,8 +448,6 @@ namespace SignTool
                 catch (Exception)
                 {
                     MessageBox.Show(ResourceSigner.Common_MSG_InfCorrupted, ResourceSigner.Common_PdocSigner, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
-                    // Returning ends Load here, before device detection, layout and StartSign.
-                    return;
                 }
             }
 

@@ -14,7 +14,7 @@ namespace SignTool.Tests
     /// <summary>Page tools, printing, attachments, Secure Document, Preferences and Settings on the sample PDF.</summary>
     public class PagesTests
     {
-        const string DataFolder = "/usr/share/ixsaLia Signer Duo/ixsaLia Signer/";
+        internal const string DataFolder = "/usr/share/ixsaLia Signer Duo/ixsaLia Signer/";
 
         /// <summary>A user-visible text of the program.</summary>
         static string Text(string key) => (string)typeof(PDFSigner).Assembly.GetType("SignTool.ResourceSigner")

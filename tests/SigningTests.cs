@@ -166,8 +166,15 @@ namespace SignTool.Tests
                 string work = TestApp.Get<string>(f, "_pdfFile");
                 Assert.Empty(Read(work, r => r.AcroFields.GetSignatureNames()));
 
+                // A signer list with a signer that lacks a last name is reported as damaged; the pad still starts.
+                File.WriteAllText(PagesTests.DataFolder + "ixsaLiaSigner.cfg", "<Signers><Signer><FirstName>Bob</FirstName></Signer></Signers>");
+                TestApp.Answered padRefused = null;
+                var damaged = TestApp.Answer("MessageBoxForm", d => { d.DialogResult = DialogResult.OK; padRefused = TestApp.AnswerMessageBox(DialogResult.OK); });
                 var ink = Ink(60, "Bob", "Ray");
                 Mouse(f, "_innerpic_MouseDown", 200, 842 - 640);
+                padRefused.Stop();
+                Assert.Contains(Text("Common_MSG_InfCorrupted"), Message(damaged));
+                Assert.False(padRefused.Done, padRefused.Text);
                 Assert.True(ink.Done);
                 Assert.True(Read(work, r => r.AcroFields.VerifySignature("Signature1").Verify()));
 
@@ -200,7 +207,7 @@ namespace SignTool.Tests
                 Close(version);
                 Assert.False(File.Exists(temp));
             }
-            finally { Close(f); SetCertificate(string.Empty, string.Empty); }
+            finally { Close(f); SetCertificate(string.Empty, string.Empty); File.Delete(PagesTests.DataFolder + "ixsaLiaSigner.cfg"); }
         }
 
         [Fact]
