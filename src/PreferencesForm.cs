@@ -721,9 +721,6 @@ namespace SignTool
                     catch (Exception)
                     {
                         MessageBox.Show(ResourceSigner.Common_MSG_InfCorrupted, ResourceSigner.Common_IxsaliaSigner, MessageBoxButtons.OK, MessageBoxIcon.Information);
-                        // On a corrupt file this return also skips the comment option and the
-                        // dirty reset below, so the form opens marked as changed.
-                        return;
                     }
                 }
                 LoadSignerInfo();

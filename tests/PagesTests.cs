@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Drawing;
 using System.Drawing.Printing;
 using System.IO;
@@ -386,6 +387,16 @@ namespace SignTool.Tests
             string stamps = DataFolder + "Dynamic Stamps/";
             try
             {
+                // A damaged signer list is reported; the other preferences still show as stored, unchanged.
+                File.WriteAllText(DataFolder + "ixsaLiaSigner.cfg", "not xml");
+                registry.SetRegistryValues(new Dictionary<string, object> { ["TextComment"] = "1" });
+                bool asStored = false;
+                var damaged = TestApp.AnswerMessageBox(DialogResult.OK);
+                var first = TestApp.Answer("PreferencesForm", d => { asStored = TestApp.Get<CheckBox>(d, "chkEditComment").Checked && !TestApp.Get<bool>(d, "_dirty"); d.Close(); });
+                TestApp.Click(f, "mnuToolsPreferences");
+                Assert.True(damaged.Done && first.Done && asStored);
+                File.Delete(DataFolder + "ixsaLiaSigner.cfg");
+
                 string refused = null, image = Path.Combine(Path.GetTempPath(), "background.png");
                 bool kept = false;
                 var dlg = TestApp.Answer("PreferencesForm", d =>
