@@ -168,9 +168,8 @@ namespace SignTool.Tests
 
                 // A signer list with a signer that lacks a last name is reported as damaged; the pad still starts.
                 File.WriteAllText(PagesTests.DataFolder + "ixsaLiaSigner.cfg", "<Signers><Signer><FirstName>Bob</FirstName></Signer></Signers>");
-                TestApp.Answered padRefused = null;
-                var damaged = TestApp.Answer("MessageBoxForm", d => { d.DialogResult = DialogResult.OK; padRefused = TestApp.AnswerMessageBox(DialogResult.OK); });
-                var ink = Ink(60, "Bob", "Ray");
+                TestApp.Answered ink = null, padRefused = null;
+                var damaged = TestApp.Answer("MessageBoxForm", d => { ink = Ink(60, "Bob", "Ray"); padRefused = TestApp.AnswerMessageBox(DialogResult.OK); d.DialogResult = DialogResult.OK; });
                 Mouse(f, "_innerpic_MouseDown", 200, 842 - 640);
                 padRefused.Stop();
                 Assert.Contains(Text("Common_MSG_InfCorrupted"), Message(damaged));
