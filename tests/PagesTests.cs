@@ -391,8 +391,8 @@ namespace SignTool.Tests
                 File.WriteAllText(DataFolder + "ixsaLiaSigner.cfg", "not xml");
                 registry.SetRegistryValues(new Dictionary<string, object> { ["TextComment"] = "1" });
                 bool asStored = false;
-                var damaged = TestApp.AnswerMessageBox(DialogResult.OK);
-                var first = TestApp.Answer("PreferencesForm", d => { asStored = TestApp.Get<CheckBox>(d, "chkEditComment").Checked && !TestApp.Get<bool>(d, "_dirty"); d.Close(); });
+                TestApp.Answered first = null;
+                var damaged = TestApp.Answer("MessageBoxForm", m => { first = TestApp.Answer("PreferencesForm", d => { asStored = TestApp.Get<CheckBox>(d, "chkEditComment").Checked && !TestApp.Get<bool>(d, "_dirty"); d.Close(); }); m.DialogResult = DialogResult.OK; });
                 TestApp.Click(f, "mnuToolsPreferences");
                 Assert.True(damaged.Done && first.Done && asStored);
                 File.Delete(DataFolder + "ixsaLiaSigner.cfg");
